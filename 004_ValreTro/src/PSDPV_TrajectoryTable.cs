@@ -164,7 +164,7 @@ namespace ValreTro
             sw.WriteLine("UserDomainName;" + Environment.UserDomainName);
             sw.WriteLine("UserName;" + Environment.UserName);
             sw.WriteLine("MachineName;" + Environment.MachineName);
-            sw.WriteLine("OS Verson;" + cOSInfo.CompleteVersionString);
+            sw.WriteLine("OS Verson;" + OSInfo.CompleteVersionString);
             sw.WriteLine("");
             
             sw.WriteLine("step;time [ms];jerk [units/s³];accel/decel[units/s²];velocity [units/s];distance[units];");
