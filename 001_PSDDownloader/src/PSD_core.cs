@@ -94,7 +94,7 @@ namespace PSD_Downloader
             TheMainForm = The_MainForm;
 
             // Portable Installation?
-            string path_essaycam_db = DIR_BuildExePath(@"\DB");
+            string path_essaycam_db = DIR_BuildExePath(@"/DB");
 
             PATH_CommonAppData = Environment.GetFolderPath(
             Environment.SpecialFolder.CommonApplicationData);
@@ -109,10 +109,10 @@ namespace PSD_Downloader
             else
             {
                 PATH_DB = Path.Combine(PATH_CommonAppData,
-                    @"Seldelio Fennotor\PSD1_TOOL\DB");
+                    @"Seldelio Fennotor/PSD1_TOOL/DB");
 
                 PATH_PSD_ToolData = Path.Combine(PATH_CommonAppData,
-                    @"Seldelio Fennotor\PSD1_TOOL\PSD_TOOLDATA");
+                    @"Seldelio Fennotor/PSD1_TOOL/PSD_TOOLDATA");
             }
             PATH_DB_LUT = Path.Combine(PATH_DB,@"LUT");
             PATH_DB_GUI = Path.Combine(PATH_DB, @"GUI");
@@ -332,7 +332,7 @@ namespace PSD_Downloader
             {
                 return false;
             }
-            string thefilename = Path.GetFileName(DL_File);
+            string thefilename = Path.GetFileName(DL_File.Replace('\\', '/'));
             if (string.IsNullOrEmpty(DL_TargetPath))
             {
                 DL_TargetPath = Path.Combine(PSD_core.PATH_PSD_ToolData, @"Download", thefilename);
