@@ -44,11 +44,7 @@ namespace PSD_Downloader
         // runs after PSD_core's own handler, which shows the result and sets the close timer
         private void WC_DownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
         {
-            if (e.Cancelled)
-            {
-                DL_Finished((int)WebExceptionStatus.RequestCanceled, "The download has been cancelled");
-            }
-            else if (e.Error != null)
+            if (e.Error != null)
             {
                 // error number: the HTTP status, else the WebException status
                 WebException we = e.Error as WebException;
