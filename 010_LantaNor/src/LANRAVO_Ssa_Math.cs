@@ -9,7 +9,7 @@ namespace LantaNor
     /// <summary>
     /// Mathematic functions for LANRAVO_Ssa Frequency function measurement
     /// </summary>
-    public class LANRAVO_Ssa_Math
+    public class PSD_Ssa_Math
     {
 
         /// <summary>
@@ -37,7 +37,7 @@ namespace LantaNor
         private double[] _FG_Frequenz;   // Frequenzgang
 
         private eSystemNo _SystemNo;
-        private LANRAVO_Ssa_Status _TheStatus;
+        private PSD_Ssa_Status _TheStatus;
          
         public double[] SamplesOUT
         {
@@ -78,7 +78,7 @@ namespace LantaNor
             }
         }
 
-        public LANRAVO_Ssa_Math(int srd, int n, eSystemNo systemNo, LANRAVO_Ssa_Status theStatus)
+        public PSD_Ssa_Math(int srd, int n, eSystemNo systemNo, PSD_Ssa_Status theStatus)
         {
             _SystemNo = systemNo;
             _TheStatus = theStatus;
@@ -302,7 +302,7 @@ namespace LantaNor
             }
         }
 
-        public bool GUI_FillChartValues(LANRAVO_Ssa_guiFA theFAchart)
+        public bool GUI_FillChartValues(PSD_Ssa_guiFA theFAchart)
         {
             if (theFAchart == null)
                 return false;

@@ -35,6 +35,8 @@ namespace LantaNor
 
     /// <summary>
     /// Numbers are not contiguous: the closing states start at 9 and ShowResult is 100.
+    /// The optimization view (sa_*) and the online loop (selectAndReady, toRUN, ...) drive the
+    /// same status object, so their names are aliases of these states.
     /// </summary>
     public enum eSsaActionState
     {
@@ -46,6 +48,14 @@ namespace LantaNor
 
         ForceClosing = 10,
         ShowResult = 100,
+
+        sa__ready = Off, selectAndReady = Off,
+        sa_saving_settings = PreStart, toRUN = PreStart,
+        sa_activating_system = Running,
+        sa_reading_ssadata = RdValues, HasDone = RdValues,
+        sa_deactivating_system = Closing, Stop = Closing,
+        sa_entry_stop = ForceClosing, ForceStop = ForceClosing,
+        sa_entry_end = ShowResult, Has_ValuesTransfered = ShowResult,
     };
 
     public enum eSystemNo
@@ -60,6 +70,10 @@ namespace LantaNor
         ClosedCurrentControlLoop = 7,
         Plant_CurrentToSpeed = 8,
         Plant_CurrentToPosition = 9,
+        Current2_KIN0_State4 = 10,
+        InternalCurrents_p461 = 11,
+        InternalTorque_p871 = 12,
+        MotorVoltage = 13,
     };
 
     public enum eTJIMeasurement
@@ -112,6 +126,36 @@ namespace LantaNor
 
         S98_FwFailureState = 98,
         S99_FailureState = 99,
+
+        // names of the online loop (011 PSD_Tcp_Do_TJIndentification)
+        TJI_SM_idle = S00_Off,
+        TJI_SM_start_d_1 = S01_StartMeasure1,
+        TJI_SM_start_d_2_1 = S01_StartMeasure2,
+        TJI_SM_identifying = S02_DoMeasure,
+        TJI_SM_wait_for_result = S03_IdentificationFinished,
+        TJI_SM_done = S10_Showresult,
+        TJI_SM_downloadScope = S12_UploadScopeValues,
+        TJI_SM_scope_done = S20_ShowresultWait,
+        TJN_SM_pushBtn = S30_DoJext,
+        TJN_SM_waitVC1 = S31_WAIT_Bit10,
+        TJN_SM_waitVC2 = S32_JextExecuted,
+        TJN_SM_wait_for_result = S03_IdentificationFinished,
+        TAT_SM_start_d_1 = S35_DoStartTuning,
+        TAT_SM_identifying = S36_StartTuningExecuted,
+        TAT_SM_wait_for_result = S39_ResetAction,
+        TAS_SM_wait_state_idle2 = 40,
+        TAT_SM_write_flash = S80_ActivateWrFlashButton,
+        TJI_SM_firmware_error = S98_FwFailureState,
+        TJI_SM_error = S99_FailureState,
+    }
+
+    /// <summary>
+    /// Drive objects of the TJI function: 0x24D0 takes control, mode and settings (subindex 1..10),
+    /// the results follow in 0x24D1 and the status in 0x24D2.
+    /// </summary>
+    public enum eTJIIndex
+    {
+        TJI_MAIN = 0x24D0,
     }
 
     public enum eTriggerEdge
