@@ -33,6 +33,8 @@ namespace LantaNor
 
         public PSD_Ssa_guiSET()
         {
+            Name = "PSD_Ssa_guiSET";
+            Size = new Size(538, 401); // before the rows, which anchor to it
             ToolStrip tsTop = new ToolStrip { RenderMode = ToolStripRenderMode.System };
             btnStart = new ToolStripButton("Start measure") { Font = new Font("Segoe UI", 11.25F) };
             lblSSaStatus = new ToolStripLabel("");
@@ -47,8 +49,6 @@ namespace LantaNor
             edtAmplitude = AddRow("Amplitude (1% .. 100%)", new NumericUpDown { Minimum = 1, Maximum = 100, Value = 10 });
 
             Controls.Add(tsTop);
-            Name = "PSD_Ssa_guiSET";
-            Size = new Size(538, 401);
         }
 
         private static ComboBox NewCombo(Type e)

@@ -55,7 +55,7 @@ namespace System.Windows.Forms.DataVisualization.Charting
             if (Max - Min < 1e-9) { Min -= 1; Max += 1; }
         }
         internal double Step { get { return IsLogarithmic ? 1 : (Max - Min) / 5; } }
-        internal string Label(double u) { return IsLogarithmic ? Math.Pow(10, u).ToString("G3") : u.ToString("G4"); }
+        internal string Label(double u) { return IsLogarithmic ? Math.Pow(10, u).ToString("0.######") : u.ToString("G4"); }
     }
 
     public class ChartArea
