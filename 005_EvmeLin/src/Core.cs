@@ -165,6 +165,8 @@ namespace EvmeLin
         {
             if (File.Exists(filepath))
             {
+                // The caption and the next Open dialog show the file loaded last.
+                this.Filename = filepath;
                 LoadFromStringArray(File.ReadAllLines(filepath));
                 return true;
             }

@@ -372,7 +372,7 @@ namespace EvmeLin
             this.btnCH2Offset.Size = new System.Drawing.Size(43, 22);
             this.btnCH2Offset.Tag = "CH2o";
             this.btnCH2Offset.Text = "Offset";
-            this.btnCH2Offset.ToolTipText = "CH1 select Offset";
+            this.btnCH2Offset.ToolTipText = "CH2 select Offset";
             this.btnCH2Offset.Click += new System.EventHandler(this.btnCHxOffset_Click);
             this.btnCH2Offset.MouseEnter += new System.EventHandler(this.btnCHxOffset_MouseEnter);
             this.btnCH2Offset.MouseLeave += new System.EventHandler(this.btnCHxOffset_MouseLeave);
@@ -557,7 +557,7 @@ namespace EvmeLin
             this.btnCH3YDIV_Selector.Size = new System.Drawing.Size(36, 22);
             this.btnCH3YDIV_Selector.Tag = "CH3";
             this.btnCH3YDIV_Selector.Text = "YDIV";
-            this.btnCH3YDIV_Selector.ToolTipText = "CH1 select YDIV";
+            this.btnCH3YDIV_Selector.ToolTipText = "CH3 select YDIV";
             this.btnCH3YDIV_Selector.MouseDown += new System.Windows.Forms.MouseEventHandler(this.btnCH3YDIV_Selector_MouseDown);
             this.btnCH3YDIV_Selector.MouseEnter += new System.EventHandler(this.btnCHxYDIV_Selector_MouseEnter);
             this.btnCH3YDIV_Selector.MouseLeave += new System.EventHandler(this.btnCHxYDIV_Selector_MouseLeave);
@@ -571,7 +571,7 @@ namespace EvmeLin
             this.btnCH3Offset.Size = new System.Drawing.Size(43, 22);
             this.btnCH3Offset.Tag = "CH3o";
             this.btnCH3Offset.Text = "Offset";
-            this.btnCH3Offset.ToolTipText = "CH1 select Offset";
+            this.btnCH3Offset.ToolTipText = "CH3 select Offset";
             this.btnCH3Offset.Click += new System.EventHandler(this.btnCHxOffset_Click);
             this.btnCH3Offset.MouseEnter += new System.EventHandler(this.btnCHxOffset_MouseEnter);
             this.btnCH3Offset.MouseLeave += new System.EventHandler(this.btnCHxOffset_MouseLeave);
@@ -704,7 +704,7 @@ namespace EvmeLin
             this.btnCH4YDIV_Selector.Size = new System.Drawing.Size(36, 22);
             this.btnCH4YDIV_Selector.Tag = "CH4";
             this.btnCH4YDIV_Selector.Text = "YDIV";
-            this.btnCH4YDIV_Selector.ToolTipText = "CH1 select YDIV";
+            this.btnCH4YDIV_Selector.ToolTipText = "CH4 select YDIV";
             this.btnCH4YDIV_Selector.MouseDown += new System.Windows.Forms.MouseEventHandler(this.btnCH4YDIV_Selector_MouseDown);
             this.btnCH4YDIV_Selector.MouseEnter += new System.EventHandler(this.btnCHxYDIV_Selector_MouseEnter);
             this.btnCH4YDIV_Selector.MouseLeave += new System.EventHandler(this.btnCHxYDIV_Selector_MouseLeave);
@@ -718,7 +718,7 @@ namespace EvmeLin
             this.btnCH4Offset.Size = new System.Drawing.Size(43, 22);
             this.btnCH4Offset.Tag = "CH4o";
             this.btnCH4Offset.Text = "Offset";
-            this.btnCH4Offset.ToolTipText = "CH1 select Offset";
+            this.btnCH4Offset.ToolTipText = "CH4 select Offset";
             this.btnCH4Offset.Click += new System.EventHandler(this.btnCHxOffset_Click);
             this.btnCH4Offset.MouseEnter += new System.EventHandler(this.btnCHxOffset_MouseEnter);
             this.btnCH4Offset.MouseLeave += new System.EventHandler(this.btnCHxOffset_MouseLeave);
