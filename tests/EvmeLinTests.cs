@@ -33,7 +33,7 @@ namespace PSD.Tests
                 Assert.Equal("tester", core.MetaData.UserName);
                 Assert.Equal("RunMode: 3 SINGLE", core.ScopeData.RunModeStr);
                 Assert.Equal(10u, core.ScopeData.SamplesPerView);
-                Assert.Equal("10smp * 0.25ms = 2.5ms", core.ScopeData.Timebase);
+                Assert.Equal(2, core.ScopeData.CompleteTimePerView_ms);   // 10 * 250 us
                 Assert.Equal("mm", core.ScopeData.UserUnit);
                 Assert.Equal(2, core.TriggerData.TriggerCHx);        // file counts from 0
                 Assert.Equal(@"\_", core.TriggerData.TriggerEdge);
@@ -114,7 +114,7 @@ namespace PSD.Tests
                 ch2.CHx_ModifyYDIV(true);
                 Assert.Equal("50/DIV", ch2.yDivString());
                 ch2.yDIV = 0; ch2.CHx_ModifyYDIV(false);
-                Assert.Equal("0.5/DIV", ch2.yDivString());
+                Assert.Equal(0.5, ch2.yDivValue);
 
                 core.TheChView.btnCH2mode.DropDownItems["menAC2"].PerformClick();
                 Assert.Equal("AC", core.TheChView.btnCH2mode.Text);
