@@ -7,6 +7,7 @@ using System.IO;
 using System.Diagnostics;
 using System.Drawing;
 using System.Xml.Linq;
+using DorveRel;
 
 namespace PSDErrViewer
 {
@@ -118,18 +119,18 @@ namespace PSDErrViewer
                     ei.ForceDefaultReaction = Str2Bool(x[1]);
                     int i = 0;
                     if (Int32.TryParse(x[2], out i)) ei.CanOpenID = i;
-                    ei.ErrText = x[3];
-                    ei.ErrRem = x[4];
-                    if (Int32.TryParse(x[5], out i)) ei.ErrCat = i;
-                    if (Int32.TryParse(x[6], out i)) ei.ErrWord = i;
-                    ei.ErrNipple = Byte.Parse(x[7]);
+                    ei.errText = x[3];
+                    ei.errRem = x[4];
+                    if (Int32.TryParse(x[5], out i)) ei.errCat = i;
+                    if (Int32.TryParse(x[6], out i)) ei.errWord = i;
+                    ei.errNipple = Byte.Parse(x[7]);
                     if (Int32.TryParse(x[8], out i)) ei.DefaultErrorReaction = (eErrorReaction)i;
-                    if (Int32.TryParse(x[9], out i)) ei.ErrPrioMin = i;
+                    if (Int32.TryParse(x[9], out i)) ei.errPrioMin = i;
                     ei.Implemented = Str2Bool(x[10]);
                     ei.NotQuittable = Str2Bool(x[11]);
                     if (Int32.TryParse(x[12], out i)) ei.EventID = i;
 
-                    TreeNode tn = tv.Nodes.Add(ei.ErrText2);
+                    TreeNode tn = tv.Nodes.Add(ei.errText2);
                     tn.Tag = ei;
                     counter++;
                 }
@@ -177,20 +178,20 @@ namespace PSDErrViewer
                     ei.ForceDefaultReaction = Str2Bool(x[1]);
                     int i = 0;
                     if (Int32.TryParse(x[2], out i)) ei.CanOpenID = i;
-                    ei.ErrText = x[3];
-                    ei.ErrRem = x[4];
-                    if (Int32.TryParse(x[5], out i)) ei.ErrCat = i;
-                    if (Int32.TryParse(x[6], out i)) ei.ErrWord = i;
-                    ei.ErrNipple = Byte.Parse(x[7]);
+                    ei.errText = x[3];
+                    ei.errRem = x[4];
+                    if (Int32.TryParse(x[5], out i)) ei.errCat = i;
+                    if (Int32.TryParse(x[6], out i)) ei.errWord = i;
+                    ei.errNipple = Byte.Parse(x[7]);
                     if (Int32.TryParse(x[8], out i)) ei.DefaultErrorReaction = (eErrorReaction)i;
-                    if (Int32.TryParse(x[9], out i)) ei.ErrPrioMin = i;
+                    if (Int32.TryParse(x[9], out i)) ei.errPrioMin = i;
                     ei.Implemented = Str2Bool(x[10]);
                     ei.NotQuittable = Str2Bool(x[11]);
                     if (Int32.TryParse(x[12], out i)) ei.EventID = i;
                     if (ei.CanOpenID > 0)
                     {
                         ListViewItem lvi = lv.Items.Add(ei.CANopen_ID());
-                        lvi.SubItems.Add(ei.ErrText);
+                        lvi.SubItems.Add(ei.errText);
                         lvi.Tag = ei;
                         counter++;
                     }
@@ -259,7 +260,7 @@ namespace PSDErrViewer
                     try
                     {
                         PSD_ErrorItem ei = (PSD_ErrorItem)lvi.Tag;
-                        sb.AppendLine(ei.ErrText2);
+                        sb.AppendLine(ei.errText2);
 
                     }
                     catch
@@ -287,16 +288,16 @@ namespace PSDErrViewer
 
         private string REM_ErrDescDevFilePath(int canOpenID, string subfolder)
         {
-            return string.Format(@"{0}\DOC\ERR\{2}\ERR0x{1}.rtf", PATH_DB, canOpenID.ToString("X4"), subfolder);
+            return string.Format("{0}/DOC/ERR/{2}/ERR0x{1}.rtf", PATH_DB, canOpenID.ToString("X4"), subfolder);
         }
 
         private string PATH_MetaInfo()
         {
-            return string.Format(@"{0}\DOC\meta\metainfo.rtf", PATH_DB);
+            return string.Format("{0}/DOC/meta/metainfo.rtf", PATH_DB);
         }
         private string PATH_Infotable()
         {
-            return string.Format(@"{0}\DOC\meta\infotable.rtf", PATH_DB);
+            return string.Format("{0}/DOC/meta/infotable.rtf", PATH_DB);
         }
 
 
@@ -323,7 +324,7 @@ namespace PSDErrViewer
             }
             else
             {
-                GUI_Info1(string.Format("Error: 0x{0} {1}", ei.CanOpenID.ToString("X4"), ei.ErrText), Color.Yellow);
+                GUI_Info1(string.Format("Error: 0x{0} {1}", ei.CanOpenID.ToString("X4"), ei.errText), Color.Yellow);
                 if (ei.NotQuittable)
                 {
                     GUI_Info2("Error is NOT quittable", Color.Yellow);
@@ -626,7 +627,7 @@ namespace PSDErrViewer
             {
                 theMain.rtf.ReadOnly = false;
                 theMain.rtf.Select(startpos, length - startpos);
-                theMain.rtf.SelectedRtf = string.Format("");
+                theMain.rtf.SelectedText = ""; // Mono: setting SelectedRtf to "" throws after the delete
                 theMain.rtf.ReadOnly = true;
             }
         }
@@ -676,7 +677,7 @@ namespace PSDErrViewer
         private void GUI_Export_AddLine(StringBuilder sb, PSD_ErrorItem ei)
         {
             char c = ';';
-            string s1 = string.Format("{0}{3}0x{1}{3}{2}{3}", ei.CanOpenID, ei.CanOpenID.ToString("X4"), ei.ErrText, c);
+            string s1 = string.Format("{0}{3}0x{1}{3}{2}{3}", ei.CanOpenID, ei.CanOpenID.ToString("X4"), ei.errText, c);
             s1 = s1 + ei.GUI_ErrorReactionStr() + c.ToString();
             s1 = s1 + ei.ForceDefaultReaction.ToString() + c.ToString();
             s1 = s1 + ei.GUI_QuittableStr() + c.ToString();
@@ -795,7 +796,7 @@ namespace PSDErrViewer
             if (ei == null) return string.Format("no info {0}", infoID);
             if (infoID == 0)
             {
-                return string.Format("Error: 0x{0} {1}", ei.CanOpenID.ToString("X4"), ei.ErrText);
+                return string.Format("Error: 0x{0} {1}", ei.CanOpenID.ToString("X4"), ei.errText);
             }
             if (infoID == 1)
             {
