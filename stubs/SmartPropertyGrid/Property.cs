@@ -16,6 +16,7 @@ namespace VisualHint.SmartPropertyGrid
         internal Property Parent;
         internal PropertyGrid Grid;
         internal bool IsCategory, IsHyperLink, Expanded = true;
+        internal int Index;   // place among its siblings
         string displayName, comment = "";
         Color backColor = Color.Empty;
 
@@ -102,8 +103,7 @@ namespace VisualHint.SmartPropertyGrid
             while (p != null)
             {
                 List<Property> siblings = p.Parent != null ? p.Parent.Children : (p.Grid != null ? p.Grid.Roots : null);
-                int i = siblings == null ? -1 : siblings.IndexOf(p);
-                if (i >= 0 && i + 1 < siblings.Count) return new PropertyEnumerator(siblings[i + 1]);
+                if (siblings != null && p.Index + 1 < siblings.Count) return new PropertyEnumerator(siblings[p.Index + 1]);
                 p = p.Parent;
             }
             return new PropertyEnumerator(null);

@@ -111,7 +111,9 @@ namespace VisualHint.SmartPropertyGrid
             Property under = parent == null ? null : parent.Property;
             p.Grid = this;
             p.Parent = under;
-            (under == null ? Roots : under.Children).Add(p);
+            List<Property> siblings = under == null ? Roots : under.Children;
+            p.Index = siblings.Count;
+            siblings.Add(p);
             Relayout();
             return new PropertyEnumerator(p);
         }
@@ -119,6 +121,7 @@ namespace VisualHint.SmartPropertyGrid
         public void Clear()
         {
             EndEdit(false);
+            foreach (Property p in Roots) p.Grid = null;
             Roots.Clear();
             selected = null;
             scroll.Value = 0;
@@ -255,7 +258,7 @@ namespace VisualHint.SmartPropertyGrid
                     }
                     g.DrawLine(line, split, y, split, y + h);
                     TextRenderer.DrawText(g, p.DisplayName, Font, new Rectangle(x + 2, y, split - x - 2, h), fore, TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
-                    Color valueFore = p.Value.ReadOnly && ReadOnlyVisual == ReadOnlyVisuals.Grayed ? SystemColors.GrayText : ForeColor;
+                    Color valueFore = p.Value.ReadOnly && ReadOnlyVisual == ReadOnlyVisuals.Grayed ? Color.DimGray : ForeColor;
                     TextRenderer.DrawText(g, p.Value.DisplayString, Font, new Rectangle(split + 3, y, w - split - 3, h), valueFore, TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
                 }
                 if (CommentsH > 0)
