@@ -290,7 +290,7 @@ namespace VisualHint.SmartPropertyGrid
             return i < rows.Count ? rows[i] : null;
         }
 
-        void Select(Property p)
+        void SelectRow(Property p)
         {
             if (p == selected) return;
             selected = p;
@@ -303,7 +303,7 @@ namespace VisualHint.SmartPropertyGrid
             EndEdit(true);
             Focus();
             Property p = RowAt(e.Y);
-            Select(p);
+            SelectRow(p);
             base.OnMouseDown(e);
             if (p == null || e.Button != MouseButtons.Left) return;
             int x = Margin0 + p.Level * Indent;
@@ -346,7 +346,7 @@ namespace VisualHint.SmartPropertyGrid
             else if (e.KeyCode == Keys.Enter && selected.IsHyperLink) OnHyperLinkPropertyClicked(new PropertyHyperLinkClickedEventArgs(new PropertyEnumerator(selected)));
             else if (e.KeyCode == Keys.Enter && selected.Value != null) BeginEdit(selected);
             if (i < 0) return;
-            Select(rows[i]);
+            SelectRow(rows[i]);
             if (i < scroll.Value) scroll.Value = i;
             else if (i >= scroll.Value + scroll.LargeChange && scroll.Visible) scroll.Value = i - scroll.LargeChange + 1;
         }
