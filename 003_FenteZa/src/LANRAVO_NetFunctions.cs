@@ -58,7 +58,7 @@ namespace FenteZa
         /// Returns an entry only for a successful reply from a device with the maker's MAC prefix.
         /// Timeouts, other devices and exceptions all give null.
         /// </summary>
-        public static LanravoIpInfo NET_DoPing(IPAddress ipadr, int timeout)
+        public static PsdIpInfo NET_DoPing(IPAddress ipadr, int timeout)
         {
             Ping pingSender = new Ping();
             PingReply reply;
@@ -72,7 +72,7 @@ namespace FenteZa
                     string MacId = NET_getMACadr(ipadr);
                     if (CHECK_IsLANRAVO_MacId(MacId))
                     {
-                        LanravoIpInfo psdip = new LanravoIpInfo(ipadr, MacId, reply.RoundtripTime);
+                        PsdIpInfo psdip = new PsdIpInfo(ipadr, MacId, reply.RoundtripTime);
                         return psdip;
                     }
                 }
@@ -84,7 +84,7 @@ namespace FenteZa
             return null;
         }
 
-        public static LanravoIpInfo NET_DoPing2(IPAddress ipadr, int timeout)
+        public static PsdIpInfo NET_DoPing2(IPAddress ipadr, int timeout)
         {
             Ping pingSender = new Ping();
             PingReply reply;
@@ -95,7 +95,7 @@ namespace FenteZa
                 string MacId = NET_getMACadr(ipadr);
                 if (CHECK_IsLANRAVO_MacId(MacId))
                 {
-                    LanravoIpInfo psdip = new LanravoIpInfo(ipadr, MacId, 0);
+                    PsdIpInfo psdip = new PsdIpInfo(ipadr, MacId, 0);
                     return psdip;
                 }
             }

@@ -30,7 +30,7 @@ namespace FenteZa
         private IPEndPoint theEndpoint;
         private string theLanravoDeviceIP;
         private int theLanravoDevicePort;
-        private LANRAVO_AsciiCmd lastAsciiCmd;
+        private PSD_AsciiCmd lastAsciiCmd;
 
         public LANRAVO_TcpAlib()
         {
@@ -137,7 +137,7 @@ namespace FenteZa
         public bool DO_SendCmd(string acmd)
         {
             // Replaces lastAsciiCmd, so only the reply to the most recent command is kept.
-            lastAsciiCmd = new LANRAVO_AsciiCmd(acmd);
+            lastAsciiCmd = new PSD_AsciiCmd(acmd);
             bool ReplyIsTerminated = false;
             byte[] updata = new byte[1024];
             try
@@ -199,7 +199,7 @@ namespace FenteZa
             // Appends the CR terminator. ASCIIEncoding replaces any non-ASCII character with '?'.
             return asciiEncoding.GetBytes(cmd + '\r');
         }
-        public LANRAVO_AsciiCmd GetLastAsciiCmd { get { return lastAsciiCmd; } }
+        public PSD_AsciiCmd GetLastAsciiCmd { get { return lastAsciiCmd; } }
         public string Get_TCP_IpAdr { get { return theLanravoDeviceIP; } }
         public int Get_TCP_Port { get { return theLanravoDevicePort; } }
 
@@ -331,16 +331,16 @@ namespace FenteZa
             return false;
         }
 
-        public LanravoIpInfo DO_LANRAVO_DeviceIndentification(LanravoIpInfo psdin)
+        public PsdIpInfo DO_LANRAVO_DeviceIndentification(PsdIpInfo psdin)
         {
             bool ret = false;
             if (!Connect(psdin.IpAdr.ToString()))
             {
                 return null;
             }
-            // Fields whose read fails keep what LanravoIpInfo(psdin) set. The method returns null
+            // Fields whose read fails keep what PsdIpInfo(psdin) set. The method returns null
             // only when the connection cannot be made.
-            LanravoIpInfo psdipinfo = new LanravoIpInfo(psdin);
+            PsdIpInfo psdipinfo = new PsdIpInfo(psdin);
             //Order code : Main.Device Identification.Product code(0x2020 subindex 0x1)
             if (DO_SendCmd(0x2020, 0x1))
             {

@@ -35,6 +35,7 @@ namespace FenteZa {
             }
             else {
                 theCore.GUI_ShowOpeningList();
+                SYSTIMER_Start(TimerMode.ScanAgain, 1000);  //then scan again
             }
 
         }

@@ -1,13 +1,11 @@
 using System;
 using System.Windows.Forms;
-using PSD_UDP_Functions;
-using PSD_NetFunctions;
 
 namespace FenteZa
 {
     public partial class guiPSD1M3 : UserControl
     {
-        public PSD_NetFunctions.BtnPressed btnPressedmethod;
+        public LANRAVO_NetFunctions.BtnPressed btnPressedmethod;
         public guiPSD1M3(PsdIpInfo thepsdinfo)
         {
             // InitializeComponent must run first; btnIP, toolTip and lbxInfo are null until it
