@@ -46,7 +46,8 @@ namespace PSD.Tests
             { "O$2020.1", "PSD1MW2-0400" }, { "O$2020.2", "SN4711" }, { "O$2605.8", "drive-one" },
             { "O$2020.4", "66051" }, { "O$2020.5", "321" }, { "O$2020.9", "65538" }, { "O$2020.10", "12" } };
 
-        // The smallest drive: listens on port 44821, inside namespace ns when one is given.
+        // The smallest drive: listens on port 44821, inside namespace ns when one is given, and like a
+        // device serves one connection at a time.
         static TcpListener StartDrive(string ns, IPAddress ip)
         {
             TcpListener l = null;
@@ -67,7 +68,7 @@ namespace PSD.Tests
                 {
                     TcpClient c;
                     try { c = l.AcceptTcpClient(); } catch { return; }
-                    new Thread(() => Answer(c)) { IsBackground = true }.Start();
+                    Answer(c);
                 }
             }) { IsBackground = true }.Start();
             ready.Wait();
@@ -120,7 +121,8 @@ namespace PSD.Tests
 
         // Scan over 198.18.78.1..2: the machine's own end answers the ping but has no drive MAC, the
         // drive is listed with its identity. Then 007's call: FenteZa.exe "#AUTOSCAN#" writes
-        // Upload/ScannedIpList.txt and ends. Without root, only the identity step, on loopback.
+        // Upload/ScannedIpList.txt and ends (the drive must be free again for it). Without root, only
+        // the identity step, twice, on loopback.
         [Fact]
         public void ScanFindsTheDriveAndAutoscanWritesTheList()
         {
@@ -133,7 +135,8 @@ namespace PSD.Tests
                 {
                     if (!ns)
                     {
-                        AssertDrive(new LANRAVO_TcpAlib().DO_LANRAVO_DeviceIndentification(new PsdIpInfo(IPAddress.Loopback, "00-0D-AB-00-00-02", 0)));
+                        for (int i = 0; i < 2; i++)
+                            AssertDrive(new LANRAVO_TcpAlib().DO_LANRAVO_DeviceIndentification(new PsdIpInfo(IPAddress.Loopback, "00-0D-AB-00-00-02", 0)));
                         return;
                     }
                     using (var frm = new frmMain())
@@ -148,7 +151,9 @@ namespace PSD.Tests
                     File.Delete(list);
                     string exe = Path.Combine(Bin, "FenteZa.exe");
                     Process p = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" #AUTOSCAN#") { UseShellExecute = false });
-                    Assert.True(p.WaitForExit(20000));
+                    if (!p.WaitForExit(20000))
+                        p.Kill();
+                    Assert.Equal(0, p.ExitCode);
                     var ini = new LANRAVO_inifile(list);
                     Assert.Equal(1, ini.INI_RdInt("Meta", "Count", 0));
                     Assert.Equal("198.18.78.2", ini.INI_RdStr("ITEM1", "IP", ""));

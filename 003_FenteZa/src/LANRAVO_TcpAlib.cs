@@ -92,6 +92,8 @@ namespace FenteZa
         public bool DisConnect()
         {
             bool isConnected = false;
+            if (srv != null)
+                srv.Close();
             return isConnected;
         }
 
