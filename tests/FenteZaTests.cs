@@ -164,11 +164,7 @@ namespace PSD.Tests
                 }
                 finally { drive.Stop(); }
             }
-            finally
-            {
-                if (ns)
-                    Sh(NetDown);
-            }
+            finally { Sh(NetDown); }
         }
 
         // The next start shows the last list; the selected drive gets the panel of its order code,
