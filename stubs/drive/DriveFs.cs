@@ -141,14 +141,37 @@ namespace DriveStub
                     catch (Exception) { Result(Ready, ErrCantOpen); }
                     return;
                 case 13:
-                    // reboot: open files are closed, the file system starts idle
+                    // reboot: open files are closed, the values come back from flash, the file system starts idle
                     if (file != null) { file.Close(); file = null; }
+                    if (File.Exists(Local(ObjDirBin))) Flash(2);
                     Result(Ready | Success, 0);
                     return;
                 default:
                     Result(Ready, ErrNotSupported);
                     return;
             }
+        }
+
+        const string ObjDirBin = "SYSTEM\\ObjDir.bin";
+
+        /// <summary>
+        /// Flash command 0x2064.1: 1 writes the object values to SYSTEM\ObjDir.bin, 2 reloads them from
+        /// there (after a configuration download put a new ObjDir.bin on the drive).
+        /// </summary>
+        public int Flash(uint cmd)
+        {
+            string p = Local(ObjDirBin);
+            if (cmd == 1)
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(p));
+                File.WriteAllBytes(p, table.ObjDir());
+            }
+            else if (cmd == 2)
+            {
+                if (!File.Exists(p)) return DriveTable.ErrValue;
+                table.LoadObjDir(File.ReadAllBytes(p));
+            }
+            return 0;
         }
 
         void NextDirItem()

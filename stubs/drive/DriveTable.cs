@@ -191,6 +191,47 @@ namespace DriveStub
             return d.ToArray();
         }
 
+        /// <summary>
+        /// The values as the drive's SYSTEM\ObjDir.bin holds them (DorveRel PSD_ObjDir/PSD_ObjDirItem):
+        /// header count, device code, device version, firmware code, firmware version (u32 each), then per
+        /// object subindex(2), index(2), size(2), value; all little-endian.
+        /// </summary>
+        public byte[] ObjDir()
+        {
+            MemoryStream m = new MemoryStream();
+            BinaryWriter w = new BinaryWriter(m);
+            w.Write((uint)objs.Count); w.Write(0u); w.Write(0u); w.Write(0u); w.Write(UInt(0x2040, 4));
+            foreach (Obj o in objs)
+            {
+                w.Write((ushort)o.Sub); w.Write((ushort)o.Index); w.Write((ushort)o.Value.Length);
+                w.Write(Swap(o, o.Value));
+            }
+            return m.ToArray();
+        }
+
+        /// <summary>Takes the values of an ObjDir.bin for the objects the table holds.</summary>
+        public void LoadObjDir(byte[] b)
+        {
+            for (int p = 0x14; p + 6 <= b.Length;)
+            {
+                int sidx = BitConverter.ToUInt16(b, p), idx = BitConverter.ToUInt16(b, p + 2), n = BitConverter.ToUInt16(b, p + 4);
+                if (p + 6 + n > b.Length) break;
+                Obj o = Find(idx, sidx);
+                byte[] v = new byte[n];
+                Array.Copy(b, p + 6, v, 0, n);
+                if (o != null && (IsStr(o) || n == o.Size)) o.Value = Swap(o, v);
+                p += 6 + n;
+            }
+        }
+
+        // numbers are big-endian on the wire and little-endian in ObjDir.bin
+        static byte[] Swap(Obj o, byte[] v)
+        {
+            byte[] r = (byte[])v.Clone();
+            if (!IsStr(o)) Array.Reverse(r);
+            return r;
+        }
+
         static byte[] Be(long v, int n)
         {
             byte[] r = new byte[n];
