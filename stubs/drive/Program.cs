@@ -83,8 +83,9 @@ namespace DriveStub
             if (buf.Count == 0) return null;
             byte t = buf[0];
             if (t == '\r' || t == '\n') { buf.RemoveAt(0); return new byte[0]; }
-            if (t == '_' || t == 'O')
+            if (t >= 0x20 && t < 0x7F)
             {
+                // ASCII command (_?, O$...); binary frames start with 0x94, 0xA4, 0xC4 or 0xC0
                 int cr = buf.IndexOf((byte)'\r');
                 if (cr < 0) return null;
                 string cmd = Encoding.ASCII.GetString(buf.GetRange(0, cr).ToArray());
