@@ -69,8 +69,12 @@ namespace DriveStub
                     }
                 }
             }
-            catch (SocketException) { }
-            catch (ObjectDisposedException) { }
+            catch (Exception e) when (!(e is SocketException || e is ObjectDisposedException))
+            {
+                // a request the stand-in cannot take ends this connection, not the stand-in
+                Console.Error.WriteLine("PSD-DriveStub: " + e.Message);
+            }
+            catch (Exception) { }
             s.Close();
         }
 
@@ -109,7 +113,7 @@ namespace DriveStub
             else
             {
                 buf.Clear();
-                return Frame(0x07, 0x00, 0x01);
+                return Nak(DriveTable.ErrFrame);
             }
             if (buf.Count < total) return null;
             byte[] f = buf.GetRange(0, total).ToArray();
