@@ -513,7 +513,7 @@ namespace BrinoTro
       TCP_SetEndpointData(ipadr, theTcpSettings.PSD_ServoManager.INI_RdInt("TCP", "PORT", 44821));
       lblIpStatus.ToolTipText = string.Format("TCP Target IP{0}   Right mouse button: Ping to ip adr{0}   Left mouse button: change ip adress dialog", System.Environment.NewLine);
 
-      PSD_core.OS_Version_String = OSInfo.CompleteVersionString;
+      PSD_core.OS_Version_String = ValreTro.OSInfo.CompleteVersionString;
 
       Debug.WriteLine("  # Create Core finished <main>");
     }
@@ -1786,7 +1786,7 @@ namespace BrinoTro
       // error list
       if (cmdID == eExecuteCmds.SHOW_ERROR_LIST)
       {
-        theCfgCore.GUI_ShowErrorList();
+        theCfgCore.GUI_ShowErrorList(0, 0);
         return true;
       }
 

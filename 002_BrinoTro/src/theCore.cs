@@ -113,7 +113,7 @@ namespace BrinoTro
       theDlg.lbxInfo.Items.Clear();
       theDlg.lbxInfo.Items.Add(string.Format("Version:    {0}", theDlg.Text));
       theDlg.lbxInfo.Items.Add("");
-      theDlg.lbxInfo.Items.Add(string.Format("OS-version: {0}", LormeVel.OSInfo.CompleteVersionString));
+      theDlg.lbxInfo.Items.Add(string.Format("OS-version: {0}", ValreTro.OSInfo.CompleteVersionString));
 
       theDlg.ShowDialog();
     }
@@ -453,7 +453,7 @@ namespace BrinoTro
       tvdlg.tv.Nodes.Clear();
 
       tvdlg.tv.ShowLines = false;
-      tvdlg.TV_AddNode("OS", LormeVel.OSInfo.CompleteVersionString);
+      tvdlg.TV_AddNode("OS", ValreTro.OSInfo.CompleteVersionString);
       tvdlg.TV_AddNode(".NET", Environment.Version.ToString());
       tvdlg.TV_AddNode(" SysDir", Environment.SystemDirectory);
       tvdlg.TV_AddNode(" Culture", System.Windows.Forms.Application.CurrentCulture.DisplayName);

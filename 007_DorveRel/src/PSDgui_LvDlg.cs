@@ -58,7 +58,8 @@ namespace DorveRel
 
 			CopySDcard = 3000,
 
-			Reboot = 4000
+			Reboot = 4000,
+			MsgBeforeSafetyDownload = 5000,
 		}
 
 		private eLcDlgStyle dlgStyle;

@@ -16,7 +16,11 @@ namespace DorveRel
          Hint_ActivateSetupMode,
          Hint_AutoTuneandActiveLoadControl,
          Hint_LoadControlAndExternalSetpoint,
-         HINT_RestartAfterSafetyDownload
+         HINT_RestartAfterSafetyDownload,
+         ShowAdvicePara002 = HINT_RestartAfterSafetyDownload,
+         RS_GodMode,
+         TestForm1,
+         TestForm2,
       }
 
       #region init form

@@ -13,5 +13,14 @@ namespace DorveRel
         SafetyCfg = 10,
         AllInOneMode = 100,
         AxisNotAvailable = 999,
+        Device = DeviceCfg,
+        Axis1 = Axis1Cfg,
+        Axis2 = Axis2Cfg,
+        Axis3 = Axis3Cfg,
+        Safety = SafetyCfg,
+        eWizNmSafePar = SafetyCfg,
+        eWizNmNormal = DeviceCfg,
+        eWizNmPLC1 = Axis1Cfg,
+        eWizNmPLC = Axis2Cfg,
     }
 }

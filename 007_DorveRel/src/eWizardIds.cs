@@ -66,5 +66,8 @@ namespace DorveRel
         /// </summary>
         AxisNotAvailable = 999,
         RS_GodMode = 2000,
+        _402_Device = DeviceSettings,
+        _020_ODI = DeviceOnlineIdentification,
+        wizConfig1 = DeviceSelection,
     }
 }

@@ -27,7 +27,15 @@ namespace LormeVel {
         DLL_GuiLib=103,
         DLL_SaaLib=104,
         DLL_ZibLib=105,
-        DLL_SpgV33071=106
+        DLL_SpgV33071=106,
+        PSD_ServoManager = EXE_ServoManager,
+        PSD_ObjectEditor = EXE_PsdObjectEditor,
+        PSD_ErrorViewer = EXE_PsdErrorViewer,
+        PSDP_Pdt_App = EXE_Psd1PFwDl,
+        Dll_TCPLIB = DLL_TcpLib,
+        Tcl_ProfileLib = DLL_ProfileLib,
+        Tcl_SAALib = DLL_SaaLib,
+        Tcl_GridLib = DLL_SpgV33071,
     }
 
     /// <summary>
