@@ -220,7 +220,7 @@ namespace MiveLio
         public string IPC_GetInterfaceFile()
 		{
 			// look for *.ipc files in %ToolDataPath%\IPC
-			string[] ipcfilelist = Directory.GetFiles(PATH_ToolData_IPC, "*.ipc");
+			string[] ipcfilelist = Directory.GetFiles(PATH_ToolData_IPC, "*.IPC");
 			foreach (string filepath in ipcfilelist)
 			{
 				if (PSM_ProcessIDisAlive(Path.GetFileName(filepath)))
@@ -251,9 +251,11 @@ namespace MiveLio
 				//		psmwatch-34108
 				id = Int32.Parse(ipcfile.Substring(3, filenameLen - 7));	// get process id
 				Process prc = Process.GetProcessById(id);
-				if (prc.MainModule.ModuleName.ToLower() == "psd-servomanager.exe")
+				// Under Mono the main module is the runtime, so the process is also matched by name.
+				if (prc.MainModule.ModuleName.ToLower() == "psd-servomanager.exe" || Process.GetProcessesByName("PSD-ServoManager").Any(p => p.Id == id))
 				{
-					isAlive = prc.Responding;
+					// Mono reports Responding as false always; there a running process counts.
+					isAlive = prc.Responding || (Type.GetType("Mono.Runtime") != null && !prc.HasExited);
 				}
 			}
 			catch (Exception) { }
@@ -284,9 +286,8 @@ namespace MiveLio
                 GUI_AddError("DB Path not found !");
                 return;
             }
-            // The whole path is upper-cased and every "\DB" replaced, so C:\Tools\DB becomes
-            // C:\TOOLS\PSD_TOOLDATA. Windows paths ignore case, so the folder is the same.
-            PATH_ToolData = PATH_DB.ToUpper().Replace(@"\DB", @"\PSD_TOOLDATA");
+            // The tool data folder sits beside the DB folder, so C:\Tools\DB gives C:\Tools\PSD_TOOLDATA.
+            PATH_ToolData = Path.Combine(Path.GetDirectoryName(PATH_DB.TrimEnd('\\', '/')), "PSD_TOOLDATA");
             PATH_ToolData_IPC = Path.Combine(PATH_ToolData, "IPC");
             theMain.tslblDbPath.Text = PATH_DB;
 
@@ -455,7 +456,7 @@ namespace MiveLio
                 return true;
             }
 
-            PATH_DB = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), @"Seldelio Fennotor\PSD1_Tool\DB");
+            PATH_DB = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Seldelio Fennotor/PSD1_Tool/DB");
             if (Directory.Exists(PATH_DB))
             {
                 PATH_buildLUT();
@@ -1055,7 +1056,7 @@ namespace MiveLio
         {
             string imatch = $"0x{TheSelObj.obj.Index.ToString("X4")}";
             string smatch = $"0x{TheSelObj.obj.SubIndex.ToString("X2")}";
-            string firstFile = String.Format(@"{0}\DOC\PAR\DEV\P{1}.{2}.rtf",	// which rtf file will be open
+            string firstFile = String.Format("{0}/DOC/PAR/DEV/P{1}.{2}.rtf",	// which rtf file will be open
             PATH_DB, imatch, smatch);
             if (File.Exists(firstFile)) return firstFile;
 
@@ -1096,7 +1097,7 @@ namespace MiveLio
                     {
                         continue;
                     }
-                    string filedesc = string.Format(@"{0}\DOC\PAR\DEV\{1}", PATH_DB, it[4]); // Tab 4 filename of rtfdesc
+                    string filedesc = string.Format("{0}/DOC/PAR/DEV/{1}", PATH_DB, it[4]); // Tab 4 filename of rtfdesc
                     if (File.Exists(filedesc))
                     {
                         return filedesc;
@@ -1107,7 +1108,7 @@ namespace MiveLio
         }
         string REM_RTF_SubIndex0Path()
         {
-            return String.Format(@"{0}\DOC\PAR\DEV\subindex0.rtf", PATH_DB);
+            return String.Format("{0}/DOC/PAR/DEV/subindex0.rtf", PATH_DB);
         }
         #endregion
 
@@ -1433,7 +1434,7 @@ namespace MiveLio
             theMain.rtf.Select(st, ln - st);                    //Select(Int32, Int32)Selects a range of text in the RichTextBox
             if (st > 10)                                        // if beginning of region match has been found
             {
-                theMain.rtf.SelectedText = String.Format("", null);
+                theMain.rtf.SelectedText = "";
                 theMain.rtf.AppendText("\n\n\n\n\n");           // nach unten füllen wegen sichtbarkeit kurzer pdo seiten
             }
         }
@@ -1707,7 +1708,7 @@ namespace MiveLio
 			{
 				if (theIPC == null) return false;
 				if (theIPC.TheServerProcess == null) return false;                        // should exists
-				if (!theIPC.TheServerProcess.Responding) return false;                     // is up
+				if (!theIPC.TheServerProcess.Responding && (Type.GetType("Mono.Runtime") == null || theIPC.TheServerProcess.HasExited)) return false;                     // is up
                 return true;
 			}
 		}

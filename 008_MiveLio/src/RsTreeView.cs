@@ -40,7 +40,7 @@ namespace MiveLio
                 e.Graphics.FillRectangle(new SolidBrush(SelBackColor), e.Bounds);
                 TextRenderer.DrawText(e.Graphics,
                       e.Node.Text,                            // The text
-                      e.Node.NodeFont,                        // Font
+                      e.Node.NodeFont ?? Font,                        // Font
                       e.Bounds,                               // Bounding rectangle
                       SelForeColor, SelBackColor,
                               TextFormatFlags.Default);       // Text formatting flags
@@ -50,7 +50,7 @@ namespace MiveLio
                 e.Graphics.FillRectangle(new SolidBrush(bckC), e.Bounds);
                 TextRenderer.DrawText(e.Graphics,
                            e.Node.Text,                            // The text
-                           e.Node.NodeFont,                        // Font
+                           e.Node.NodeFont ?? Font,                        // Font
                            e.Bounds,                               // Bounding rectangle
                            forC, bckC,                             // Colors
                            TextFormatFlags.Default);               // Text formatting flags

@@ -161,7 +161,7 @@ namespace MiveLio
             sysTimer.Enabled = false;
             if (theCore.IPC_Available)
             {
-                if (theCore.theIPC.TheServerProcess.Responding)
+                if (theCore.theIPC.TheServerProcess.Responding || (Type.GetType("Mono.Runtime") != null && !theCore.theIPC.TheServerProcess.HasExited))
                 {
                     lblIPC.BackColor = Color.LightGreen;
                 }

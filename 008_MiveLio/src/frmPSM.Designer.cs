@@ -209,7 +209,7 @@ namespace MiveLio
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
             this.Name = "frmPSM";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
-            this.Text = "shows running LANRAVO-ServoManager instances";
+            this.Text = "shows running PSD-ServoManager instances";
             this.Load += new System.EventHandler(this.frmPSM_Load);
             this.tsPSMTop.ResumeLayout(false);
             this.tsPSMTop.PerformLayout();

@@ -24,7 +24,7 @@ namespace MiveLio
         {
             // The name is matched without the ".exe" extension. With no running instance the array
             // is empty and the list stays cleared.
-            targetProcess = Process.GetProcessesByName("LANRAVO-ServoManager");
+            targetProcess = Process.GetProcessesByName("PSD-ServoManager");
             lvPrc.Items.Clear();
             ListViewItem newItem;
             foreach (var prc in targetProcess)
