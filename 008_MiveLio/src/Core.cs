@@ -251,8 +251,7 @@ namespace MiveLio
 				//		psmwatch-34108
 				id = Int32.Parse(ipcfile.Substring(3, filenameLen - 7));	// get process id
 				Process prc = Process.GetProcessById(id);
-				// Under Mono the main module is the runtime, so the process is also matched by name.
-				if (prc.MainModule.ModuleName.ToLower() == "psd-servomanager.exe" || Process.GetProcessesByName("PSD-ServoManager").Any(p => p.Id == id))
+				if (prc.MainModule.ModuleName.ToLower() == "psd-servomanager.exe" || PRC_RunsExe(prc, "PSD-ServoManager.exe"))
 				{
 					// Mono reports Responding as false always; there a running process counts.
 					isAlive = prc.Responding || (Type.GetType("Mono.Runtime") != null && !prc.HasExited);
@@ -261,6 +260,19 @@ namespace MiveLio
 			catch (Exception) { }
 			return isAlive;            
 		}
+        /// <summary>
+        /// Under Mono a program runs as "mono PSD-ServoManager.exe": its main module and process name are the
+        /// runtime's, so the exe is looked for in the process's command line.
+        /// </summary>
+        public static bool PRC_RunsExe(Process prc, string exe)
+        {
+            if (Type.GetType("Mono.Runtime") == null) return false;
+            try
+            {
+                return File.ReadAllText($"/proc/{prc.Id}/cmdline").Split('\0').Any(a => Path.GetFileName(a).ToLower() == exe.ToLower());
+            }
+            catch (Exception) { return false; }
+        }
         #endregion
         /// <summary>
         /// Order matters. The DB path must be found first, since PATH_ToolData and the INI location

@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Linq;
 using System.Windows.Forms;
 
 namespace MiveLio
@@ -25,6 +26,10 @@ namespace MiveLio
             // The name is matched without the ".exe" extension. With no running instance the array
             // is empty and the list stays cleared.
             targetProcess = Process.GetProcessesByName("PSD-ServoManager");
+            if (targetProcess.Length == 0)
+            {
+                targetProcess = Process.GetProcesses().Where(p => Core.PRC_RunsExe(p, "PSD-ServoManager.exe")).ToArray();
+            }
             lvPrc.Items.Clear();
             ListViewItem newItem;
             foreach (var prc in targetProcess)
