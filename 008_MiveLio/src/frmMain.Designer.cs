@@ -469,6 +469,8 @@ namespace MiveLio
             this.edtSearch.Margin = new System.Windows.Forms.Padding(10, 0, 1, 0);
             this.edtSearch.Name = "edtSearch";
             this.edtSearch.Size = new System.Drawing.Size(148, 38);
+            // Mono sizes a ToolStripTextBox to its text (an empty one gets no width): keep the designed width.
+            this.edtSearch.TextBox.MinimumSize = new System.Drawing.Size(this.edtSearch.Width, 0);
             this.edtSearch.Text = "search here";
             this.edtSearch.KeyDown += new System.Windows.Forms.KeyEventHandler(this.edtSearch_KeyDown);
             this.edtSearch.MouseDown += new System.Windows.Forms.MouseEventHandler(this.edtSearch_MouseDown);
@@ -876,6 +878,7 @@ namespace MiveLio
             this.edtTerminalCmd.Font = new System.Drawing.Font("Segoe UI", 9F);
             this.edtTerminalCmd.Name = "edtTerminalCmd";
             this.edtTerminalCmd.Size = new System.Drawing.Size(223, 34);
+            this.edtTerminalCmd.TextBox.MinimumSize = new System.Drawing.Size(this.edtTerminalCmd.Width, 0);
             this.edtTerminalCmd.KeyDown += new System.Windows.Forms.KeyEventHandler(this.edtTerminalCmd_KeyDown);
             // 
             // btnClr
@@ -1069,6 +1072,7 @@ namespace MiveLio
             this.edtSobCmd.Font = new System.Drawing.Font("Segoe UI", 9F);
             this.edtSobCmd.Name = "edtSobCmd";
             this.edtSobCmd.Size = new System.Drawing.Size(598, 34);
+            this.edtSobCmd.TextBox.MinimumSize = new System.Drawing.Size(this.edtSobCmd.Width, 0);
             this.edtSobCmd.KeyDown += new System.Windows.Forms.KeyEventHandler(this.edtSobCmd_KeyDown);
             // 
             // tpPSM
@@ -1210,6 +1214,7 @@ namespace MiveLio
             this.edtValue.HideSelection = false;
             this.edtValue.Name = "edtValue";
             this.edtValue.Size = new System.Drawing.Size(328, 41);
+            this.edtValue.TextBox.MinimumSize = new System.Drawing.Size(this.edtValue.Width, 0);
             this.edtValue.KeyDown += new System.Windows.Forms.KeyEventHandler(this.edtValue_KeyDown);
             this.edtValue.TextChanged += new System.EventHandler(this.edtValue_TextChanged);
             // 
