@@ -94,8 +94,9 @@ namespace PSD.Tests
         public void ServoManagerListedAndItsIpcFileFound()
         {
             string dir = Path.Combine(Path.GetTempPath(), "mivelio" + Guid.NewGuid().ToString("N"));
-            string ipc = Path.Combine(dir, "PSD_TOOLDATA", "IPC");
+            string ipc = Path.Combine(dir, "IPC");
             Directory.CreateDirectory(Path.Combine(dir, "DB"));
+            Directory.CreateDirectory(Path.Combine(dir, "PSD_TOOLDATA", "IPC"));
             Directory.CreateDirectory(ipc);
             File.Copy(Path.Combine(Bin, "MiveLio.exe"), Path.Combine(dir, "PSD-ServoManager.exe"));
             var psi = new ProcessStartInfo("mono", "\"" + Path.Combine(dir, "PSD-ServoManager.exe") + "\"") { UseShellExecute = false };
@@ -104,6 +105,7 @@ namespace PSD.Tests
             var srv = Process.Start(psi);
             try
             {
+                for (int i = 0; i < 50 && !Core.PRC_RunsExe(srv, "PSD-ServoManager.exe"); i++) System.Threading.Thread.Sleep(100);
                 var psm = new frmPSM();
                 typeof(frmPSM).GetMethod("GetBrinoTroProcess", Priv).Invoke(psm, null);
                 var lv = (ListView)typeof(frmPSM).GetField("lvPrc", Priv).GetValue(psm);
@@ -117,7 +119,7 @@ namespace PSD.Tests
             }
             finally
             {
-                srv.Kill();
+                if (!srv.HasExited) srv.Kill();
                 srv.WaitForExit();
                 Directory.Delete(dir, true);
             }
