@@ -11,7 +11,7 @@ namespace DorveRel
   [Guid("E4C12E7E-343B-4b77-8AC0-32F766549B1C")]
   [ComVisible(true)]
 #endif
-  public struct LANRAVOScopeStatus
+  public struct PSDScopeStatus
   {
     public int    Status;
     public int    SweepPos;

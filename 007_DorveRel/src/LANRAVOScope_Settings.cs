@@ -7,17 +7,16 @@ using System.Windows.Forms;
 using System.Diagnostics;
 using DorveRel.Properties;
 using ValreTro;
-using LANRAVOSsaLib;
 
 namespace DorveRel
 {
     /******************************************************************************/
     /*
-    /*  Die Klasse LANRAVOScope_Settings ist die Controllerklasse im MVC Pattern
+    /*  Die Klasse PSDScope_Settings ist die Controllerklasse im MVC Pattern
     /*
     /******************************************************************************/
 
-    public class LANRAVOScope_Settings
+    public class PSDScope_Settings
     {
         
         private const uint arraySize = 2000;
@@ -49,10 +48,10 @@ namespace DorveRel
 
         private eScopeState state;
 
-        private LANRAVOScope_ChInfo ch1;
-        private LANRAVOScope_ChInfo ch2;
-        private LANRAVOScope_ChInfo ch3;
-        private LANRAVOScope_ChInfo ch4;
+        private PSDScope_ChInfo ch1;
+        private PSDScope_ChInfo ch2;
+        private PSDScope_ChInfo ch3;
+        private PSDScope_ChInfo ch4;
 
         private eScopeMode scopeRunMode;
 
@@ -62,7 +61,7 @@ namespace DorveRel
 
         private int selCHno;
 
-        public LANRAVOScope_TheView TheScopeView;
+        public PSDScope_TheView TheScopeView;
 
         private bool SaveSettings;
 
@@ -79,7 +78,7 @@ namespace DorveRel
 
         public Color GUI_RunModeColor;
 
-        public LANRAVOScopeStatus SCOPE_Status;
+        public PSDScopeStatus SCOPE_Status;
 
         /// <summary>
         /// MousewheelMode, was soll bei RAD-Bewegung gemacht werden
@@ -118,15 +117,15 @@ namespace DorveRel
         /// </summary>
         /// <param name="theScopeView"></param>
 
-        public LANRAVOScope_Settings(LANRAVOScope_TheView theScopeView)
+        public PSDScope_Settings(PSDScope_TheView theScopeView)
         {
             TheScopeView = theScopeView;
             state = eScopeState.Off;
             // alle 4 Kanäle intialisieren
-            ch1 = new LANRAVOScope_ChInfo(1, arraySize, CH_GetDefaultColor(1),this);
-            ch2 = new LANRAVOScope_ChInfo(2, arraySize, CH_GetDefaultColor(2),this);
-            ch3 = new LANRAVOScope_ChInfo(3, arraySize, CH_GetDefaultColor(3),this);
-            ch4 = new LANRAVOScope_ChInfo(4, arraySize, CH_GetDefaultColor(4),this);
+            ch1 = new PSDScope_ChInfo(1, arraySize, CH_GetDefaultColor(1),this);
+            ch2 = new PSDScope_ChInfo(2, arraySize, CH_GetDefaultColor(2),this);
+            ch3 = new PSDScope_ChInfo(3, arraySize, CH_GetDefaultColor(3),this);
+            ch4 = new PSDScope_ChInfo(4, arraySize, CH_GetDefaultColor(4),this);
             //
             scopeRunMode = eScopeMode.ScopeOff;
             fontSize = 10;
@@ -208,7 +207,7 @@ namespace DorveRel
         {
             string erg = string.Format("META{0}{1}{0}{2}{0}{3}{0}{4}{0}{5}{0}{6}",
                 csvlimiter, Version, DateTime.Now.ToString(), Environment.UserName,
-                Environment.MachineName, LANRAVO_core.OS_Version_String, LANRAVO_core.LANRAVO_ServoManager_VersionU32);
+                Environment.MachineName, PSD_core.OS_Version_String, PSD_core.PSD_ServoManager_VersionU32);
             return erg;
         }
 
@@ -407,7 +406,7 @@ namespace DorveRel
             set { scopeGridColor = value; }
         }
 
-        private LANRAVOScope_SettingsView theSettingsView
+        private PSDScope_SettingsView theSettingsView
         {
             get { return TheScopeView.TheSettingsView; }
         }
@@ -644,17 +643,17 @@ namespace DorveRel
             return x_left + x_div*n;
         }
 
-        public LANRAVOScope_ChInfo CH1
+        public PSDScope_ChInfo CH1
         {
             get { return ch1; }
         }
 
-        public LANRAVOScope_ChInfo CH2
+        public PSDScope_ChInfo CH2
         {
             get { return ch2; }
         }
 
-        public LANRAVOScope_ChInfo CH3
+        public PSDScope_ChInfo CH3
         {
             get
             {
@@ -662,7 +661,7 @@ namespace DorveRel
             }
         }
 
-        public LANRAVOScope_ChInfo CH4
+        public PSDScope_ChInfo CH4
         {
             get
             {
@@ -674,7 +673,7 @@ namespace DorveRel
         /// <summary>
         /// Any number other than 2, 3 or 4 returns CH1.
         /// </summary>
-        public LANRAVOScope_ChInfo CHx(int chno)
+        public PSDScope_ChInfo CHx(int chno)
         {
             if (chno == 2) return ch2;
             else if (chno == 3) return ch3;
@@ -762,7 +761,7 @@ namespace DorveRel
         /// Must run before any Paint_* call, because every drawing routine reads these fields and
         /// the stored Graphics.
         /// </summary>
-        public void CalcDimensions(PaintEventArgs e, LANRAVOScope_TheView theView)
+        public void CalcDimensions(PaintEventArgs e, PSDScope_TheView theView)
         {
 
             pea = e;
@@ -798,7 +797,7 @@ namespace DorveRel
         /// Only the first painter whose run mode matches draws and returns. A bare grid is drawn
         /// only when no mode matches.
         /// </summary>
-        public void Paint_Scope(PaintEventArgs e, LANRAVOScope_TheView theView)
+        public void Paint_Scope(PaintEventArgs e, PSDScope_TheView theView)
         {
 
             CalcDimensions(e, theView);
@@ -1338,7 +1337,7 @@ namespace DorveRel
         /// <summary>
         /// 
         /// </summary>
-        public void DO_StartScope(LANRAVO_OPT_MainView theOptView)
+        public void DO_StartScope(PSD_OPT_MainView theOptView)
         {
 
             // Channels are first packed to the front, because the used-channel count only counts
@@ -1348,7 +1347,7 @@ namespace DorveRel
             // The scope refuses to start with no source set on CH1 after packing.
             if (this._usedChannels < 1)
             {
-                LANRAVO_core.GUI_ShowError("Couldn't start scope", "No channels selected", 5);
+                PSD_core.GUI_ShowError("Couldn't start scope", "No channels selected", 5);
                 return;
             }
 
@@ -1357,7 +1356,7 @@ namespace DorveRel
             // Zeittemplate einstellen
             if (!SCOPE_CalcSweepLen())
             {
-                LANRAVO_core.GUI_ShowError("Couldn't start scope", "Couldn't calc sweeplen", 5);
+                PSD_core.GUI_ShowError("Couldn't start scope", "Couldn't calc sweeplen", 5);
                 return;
             }
             // Parameter aus dem Settingsfenster lesen
@@ -1365,7 +1364,7 @@ namespace DorveRel
             // Trigger setzen
             if (!DO_StartScope_TriggerSettings(theOptView))
             {
-                LANRAVO_core.GUI_ShowError("Couldn't start scope", String.Format("Trigger channel {0} not set", (theSettingsView.cbxTriggerChannel.SelectedIndex + 1)),5);
+                PSD_core.GUI_ShowError("Couldn't start scope", String.Format("Trigger channel {0} not set", (theSettingsView.cbxTriggerChannel.SelectedIndex + 1)),5);
                 return;
             }
             // The settings are flagged and saved before the state changes, so the file always
@@ -1383,7 +1382,7 @@ namespace DorveRel
         /// Trigger setzen
         /// </summary>
         /// <returns></returns>
-        public bool DO_StartScope_TriggerSettings(LANRAVO_OPT_MainView theOptView)
+        public bool DO_StartScope_TriggerSettings(PSD_OPT_MainView theOptView)
         {
             // cbxTriggerChannel is zero-based; UsedTriggerChannel adds 1.
             StartValue_TriggerChannel = this.theSettingsView.cbxTriggerChannel.SelectedIndex;
@@ -1431,13 +1430,13 @@ namespace DorveRel
         /// Stores the trigger level both in increments and in user units, whichever the edit box
         /// shows. uu is the increments-to-user-unit factor of the axis.
         /// </summary>
-        private bool Start_CalcUUTriggerLevel(LANRAVO_OPT_MainView theOptView)
+        private bool Start_CalcUUTriggerLevel(PSD_OPT_MainView theOptView)
         {
            
 
             var ch = this.CHx(UsedTriggerChannel);
 
-            LANRAVO_Object TheObj = ch.TheObject;
+            PSD_Object TheObj = ch.TheObject;
             var strLevelNUU = this.theSettingsView.edtTriggerLevel.Text;
 
             // A channel without an object is initialised here. If that object is still invalid,
@@ -1554,7 +1553,7 @@ namespace DorveRel
 
         public void GUI_ShowValueScreen()
         {
-            var vsc = new LANRAVOScope_ValuesDlg(this);
+            var vsc = new PSDScope_ValuesDlg(this);
             vsc.Show();
         }
 
@@ -1577,12 +1576,12 @@ namespace DorveRel
 
         public void GUI_SelectBackColor() {
            
-            BackColor = LANRAVO_core.GUI_SelectColor(BackColor);
+            BackColor = PSD_core.GUI_SelectColor(BackColor);
         }
 
         public void GUI_SelectGridColor()
         {
-            scopeGridColor = LANRAVO_core.GUI_SelectColor(scopeGridColor);
+            scopeGridColor = PSD_core.GUI_SelectColor(scopeGridColor);
         }
 
         /// <summary>
@@ -1708,7 +1707,7 @@ namespace DorveRel
         /// </summary>
         public void YDIV_AutoScale_Channel(int chno)
         {
-            LANRAVOScope_ChInfo ch = CHx(chno);
+            PSDScope_ChInfo ch = CHx(chno);
             // Digital channels are not scaled; only their offset is recalculated.
             if (ch.Is_MODE_DIG)
             {
@@ -2351,7 +2350,7 @@ namespace DorveRel
 
         public ToolTip MouseToolTip;
 
-        private string GUI_GetChValueString(LANRAVOScope_ChInfo chx, int mouseptrArr)
+        private string GUI_GetChValueString(PSDScope_ChInfo chx, int mouseptrArr)
         {
             if (!this.MouseInside) return "";
             if (!chx.IsSet)
@@ -2460,10 +2459,10 @@ namespace DorveRel
             PSDoptLoadStaParFile fl;
             if (advanced)
             {
-                 fl = new PSDoptLoadStaParFile(LANRAVO_core.PATH_OptTree("Advanced.stalist"));
+                 fl = new PSDoptLoadStaParFile(PSD_core.PATH_OptTree("Advanced.stalist"));
             }else
             {
-                fl = new PSDoptLoadStaParFile(LANRAVO_core.PATH_OptTree("Standard.stalist"));
+                fl = new PSDoptLoadStaParFile(PSD_core.PATH_OptTree("Standard.stalist"));
             }
               
 
@@ -2474,13 +2473,13 @@ namespace DorveRel
 
             if (fl.StatusTree_BuildNew(dlgSourceList.tv, TheScopeView.TheOptView.ActualStatus.CntAxis))
             {
-                if (TheScopeView.TheOptView.ActualStatus.LANRAVO_isPLC)
+                if (TheScopeView.TheOptView.ActualStatus.PSD_isPLC)
                 {
                     fl.StatusTree_Add_PlcRecipe(dlgSourceList.tv, TheScopeView.TheOptView.ActualStatus.CntAxis);
                 }
                 fl.DO_RemoveIOBoardObjects(
-                    TheScopeView.TheOptView.ActualStatus.DeviceState.LANRAVO_HasIOBoard1,
-                    TheScopeView.TheOptView.ActualStatus.DeviceState.LANRAVO_HasIOBoard2);
+                    TheScopeView.TheOptView.ActualStatus.DeviceState.PSD_HasIOBoard1,
+                    TheScopeView.TheOptView.ActualStatus.DeviceState.PSD_HasIOBoard2);
             }
         }
 
@@ -2495,7 +2494,7 @@ namespace DorveRel
             // ignored.
             if (this.dlgSourceList.tv.SelectedNode.Tag != null)
             {
-                var lv = (LANRAVO_onl_StatusItem)this.dlgSourceList.tv.SelectedNode.Tag;
+                var lv = (PSD_onl_StatusItem)this.dlgSourceList.tv.SelectedNode.Tag;
                 var ch = this.CHx(this.selCHno);
                 ch.SetSourceObj(lv.Idx, lv.Sidx, lv.Name);
                 this.dlgSourceList.Hide();
@@ -2973,7 +2972,7 @@ namespace DorveRel
         /// <summary>
         /// UsedTriggerChannel is one-based; any value other than 1 to 3 returns CH4.
         /// </summary>
-        private LANRAVOScope_ChInfo TRIGGER_GetChannel
+        private PSDScope_ChInfo TRIGGER_GetChannel
         {
 
             get
@@ -3205,7 +3204,7 @@ namespace DorveRel
 
         public string GET_Project_Settings_Path(int no)
         {
-            return Path.Combine(LANRAVO_core.PATH_TempProjectFolder,string.Format("scopeset{0}.ini",no));
+            return Path.Combine(PSD_core.PATH_TempProjectFolder,string.Format("scopeset{0}.ini",no));
         }
 
      
@@ -3216,12 +3215,12 @@ namespace DorveRel
             saveDialog.Title = "Save scope settings to file";
             saveDialog.FileName = "scopesettings.scpset";
             saveDialog.Filter = "scope setting files (*.scpset)|*.scpset|All files (*.*)|*.*";
-            saveDialog.InitialDirectory = LANRAVO_core.PATH_GetInitialDir(stringScopeSettings);
+            saveDialog.InitialDirectory = PSD_core.PATH_GetInitialDir(stringScopeSettings);
             if (saveDialog.ShowDialog() == DialogResult.OK)
             {
                 SaveSettings = true;
                 SAVE_ScopeSettings(saveDialog.FileName);
-                LANRAVO_core.PATH_SetInitialDir(stringScopeSettings, saveDialog.FileName);
+                PSD_core.PATH_SetInitialDir(stringScopeSettings, saveDialog.FileName);
             }
         }
 
@@ -3231,11 +3230,11 @@ namespace DorveRel
             openDialog.Title = "Load scope settings from file";
             openDialog.Filter = "scope setting files (*.scpset)|*.scpset|All files (*.*)|*.*";
             openDialog.FileName = "";
-            openDialog.InitialDirectory = LANRAVO_core.PATH_GetInitialDir(stringScopeSettings);
+            openDialog.InitialDirectory = PSD_core.PATH_GetInitialDir(stringScopeSettings);
             if (openDialog.ShowDialog() == DialogResult.OK)
             {
                 LOAD_ScopeSettings(openDialog.FileName, false);
-                LANRAVO_core.PATH_SetInitialDir(stringScopeSettings, openDialog.FileName);
+                PSD_core.PATH_SetInitialDir(stringScopeSettings, openDialog.FileName);
             }
         }
 
@@ -3281,7 +3280,7 @@ namespace DorveRel
                 return false;
             }
 
-            var ini = new LANRAVO_inifile(filepath);
+            var ini = new PSD_inifile(filepath);
             int xl = ini.INI_RdInt(stringScopeSettings, "RunMode", 0);
             this.BackColor = Color.FromArgb(ini.INI_RdInt("Backcolor",Color.LightBlue.ToArgb()));
             this.scopeGridColor = Color.FromArgb(ini.INI_RdInt("Gridcolor",Color.Yellow.ToArgb()));
@@ -3393,11 +3392,11 @@ namespace DorveRel
             {
             }
 
-            var ini = new LANRAVO_inifile(filepath);
+            var ini = new PSD_inifile(filepath);
             ini.INI_WrStr("META", "User", Environment.UserName);
-            ini.INI_WrStr("Machine", string.Format("{0} [{1}]", Environment.MachineName, LANRAVO_core.OS_Version_String));
+            ini.INI_WrStr("Machine", string.Format("{0} [{1}]", Environment.MachineName, PSD_core.OS_Version_String));
             ini.INI_WrStr("Date", (DateTime.Now).ToString());
-            ini.INI_WrStr("VERSION", LANRAVO_core.LANRAVO_ServoManager_VersionStr);
+            ini.INI_WrStr("VERSION", PSD_core.PSD_ServoManager_VersionStr);
            
             SAVE__RunMode_Settings(ini);
             SAVE__Trigger_Settings(ini);
@@ -3409,7 +3408,7 @@ namespace DorveRel
         }
 
 
-        private void SAVE__RunMode_Settings(LANRAVO_inifile ini)
+        private void SAVE__RunMode_Settings(PSD_inifile ini)
         {
             ini.INI_WrInt(stringScopeSettings, "RunMode", (int)scopeRunMode);
             ini.INI_WrStr("RunModeStr", scopeRunMode.ToString());
@@ -3421,7 +3420,7 @@ namespace DorveRel
             ini.INI_WrInt("Kx125us", _kx125us);
         }
 
-        private void SAVE__Channel_Settings(LANRAVO_inifile ini)
+        private void SAVE__Channel_Settings(PSD_inifile ini)
         {
             SAVE__Channel_Settings(ini, CHx(1));
             SAVE__Channel_Settings(ini, CHx(2));
@@ -3429,7 +3428,7 @@ namespace DorveRel
             SAVE__Channel_Settings(ini, CHx(4));
         }
 
-        private void SAVE__Channel_Settings(LANRAVO_inifile ini, LANRAVOScope_ChInfo ch)
+        private void SAVE__Channel_Settings(PSD_inifile ini, PSDScope_ChInfo ch)
         {
             ini.INI_WrStr(string.Format("CH{0}", ch.CH_number), "object", ch.GUI_ObjIdxSidxInfo2);
             ini.INI_WrStr("objectname", ch.ObjName);
@@ -3449,10 +3448,10 @@ namespace DorveRel
         /// </summary>
         /// <param name="ini"></param>
         /// <param name="chno"></param>
-        private void LOAD_Channel_Settings(LANRAVO_inifile ini, int chno)
+        private void LOAD_Channel_Settings(PSD_inifile ini, int chno)
         {
             if (chno < 1 || chno > 4) return;
-            LANRAVOScope_ChInfo ch = CHx(chno);
+            PSDScope_ChInfo ch = CHx(chno);
 
             string sec = string.Format("CH{0}", chno);
             // Missing keys keep the current object and name; missing scale, colour and width fall
@@ -3501,7 +3500,7 @@ namespace DorveRel
         /// Trigger informationen speichern
         /// </summary>
         /// <param name="ini"></param>
-        public void SAVE__Trigger_Settings(LANRAVO_inifile ini)
+        public void SAVE__Trigger_Settings(PSD_inifile ini)
         {
             string sec = "Trigger";
 
@@ -3533,7 +3532,7 @@ namespace DorveRel
 
         public string GET_SCOPE_Settings_ProjectPath(int no)
         {
-            return Path.Combine(LANRAVO_core.PATH_TempProjectFolder,string.Format("scopeset{0}.scpset",no));
+            return Path.Combine(PSD_core.PATH_TempProjectFolder,string.Format("scopeset{0}.scpset",no));
         }
 
 
@@ -3558,7 +3557,7 @@ namespace DorveRel
                 return false;
             }
 
-            var ini = new LANRAVO_inifile(filepath);
+            var ini = new PSD_inifile(filepath);
 
             int xl = ini.INI_RdInt("Settings", "RunMode", 0);
             this.BackColor = Color.FromArgb(ini.INI_RdInt("Settings", "Backcolor", Color.LightBlue.ToArgb()));
@@ -3610,7 +3609,7 @@ namespace DorveRel
         {
             get
             {
-                return Path.Combine(LANRAVO_core.PATH_LANRAVO_ToolData, "scope.ini");
+                return Path.Combine(PSD_core.PATH_PSD_ToolData, "scope.ini");
             }
         }
 
@@ -3618,7 +3617,7 @@ namespace DorveRel
 
        
 
-        private LANRAVOScope_ChInfo TRIGGER_GetSelectedCHInfo(int trigCH)
+        private PSDScope_ChInfo TRIGGER_GetSelectedCHInfo(int trigCH)
         {
             if (trigCH == 0) return ch1;
             if (trigCH == 1) return ch2;
@@ -3752,19 +3751,19 @@ namespace DorveRel
 
         public void LoadMeasurement()
         {
-            var m = new LANRAVOScope_Measure(this.TheScopeView);
+            var m = new PSDScope_Measure(this.TheScopeView);
             m.LoadMeasurement();
         }
 
         public void ReLoadMeasurement()
         {
-            var m = new LANRAVOScope_Measure(this.TheScopeView);
-            m.LoadMeasurement(LANRAVO_core.LANRAVO_ServoManager.INI_RdStr("PATH", "LastOpenedScopeMeasure", ""));
+            var m = new PSDScope_Measure(this.TheScopeView);
+            m.LoadMeasurement(PSD_core.PSD_ServoManager.INI_RdStr("PATH", "LastOpenedScopeMeasure", ""));
         }
 
         public void SaveMeasurement(string userInfo)
         {
-            var m = new LANRAVOScope_Measure(this.TheScopeView, userInfo);
+            var m = new PSDScope_Measure(this.TheScopeView, userInfo);
             m.SaveMeasurement();
         }
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Drawing;
 using System.Diagnostics;
-using PsdSsaLib1;
 using ValreTro;
 
 namespace DorveRel

@@ -1,7 +1,4 @@
-using PSDguiCore;
 using ValreTro;
-using PSDSsaDataModel;
-using SPGV3AxisDataModel;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

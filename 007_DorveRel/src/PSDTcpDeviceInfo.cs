@@ -3,9 +3,6 @@ namespace DorveRel
 
     using System;
 
-    using PsdLib;
-    using PsdLib1;
-
    /// <summary>
    /// Holds connection details of a networked drive; port defaults to 44821 and all text fields
    /// start as empty strings, not null.

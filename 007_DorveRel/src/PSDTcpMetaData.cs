@@ -1,7 +1,5 @@
 using System;
 using System.Windows.Forms;
-
-using SPG_001_GUI;
 using ValreTro;
 
 namespace DorveRel

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using ValreTro;
 using System.ComponentModel;
-using SPG_001_GUI;
 using LantaNor;
 
 

@@ -1,4 +1,3 @@
-using SPGV33071;
 
 namespace DorveRel
 {

@@ -1,5 +1,3 @@
-using DorveRel.UI_Tools;
-using PSDPrmLib1;
 using System;
 using System.Diagnostics;
 

@@ -1,7 +1,5 @@
 using System;
 using System.Windows.Forms; 
-
-using SPGV33071 ;
 using ValreTro;
 namespace DorveRel
 {

@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using SPGV33071;
 using ValreTro;
 using LantaNor;
 namespace DorveRel

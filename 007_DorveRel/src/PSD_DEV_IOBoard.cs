@@ -1,4 +1,3 @@
-using Torralix.SsaLib ;
 using System;
 
 namespace DorveRel 

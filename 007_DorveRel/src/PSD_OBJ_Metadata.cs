@@ -1,5 +1,3 @@
-using EasyIni;
-using PSDPrmLib1;
 using System;
 using System.IO;
 using System.Text;

@@ -1,8 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using PSD_Constants;
-using PsdServoDLLnet;
 using DorveRel.Properties;
 
 
@@ -405,7 +403,7 @@ namespace DorveRel
         private void doHome()
         {
             FRMexecuteCmd(
-                 PSD_Constants.eExecuteCmds.onl_DO_Home, "Home");
+                 eExecuteCmds.onl_DO_Home, "Home");
         }
 
 

@@ -8,7 +8,7 @@ using System.Diagnostics;
 
 namespace DorveRel
 {
-    public class PSD_OPT_PGrid : PropertyGrid
+    public class PSD_OPT_PGrid : VisualHint.SmartPropertyGrid.PropertyGrid
     {
         private PropertyEnumerator gcatENUM = null;
         private PropertyEnumerator gpropENUM;
@@ -185,7 +185,7 @@ namespace DorveRel
             return false;
         }
 
-        protected override void OnPropertyChanged(PropertyChangedEventArgs e)
+        protected override void OnPropertyChanged(VisualHint.SmartPropertyGrid.PropertyChangedEventArgs e)
         {
             if (e == null) return;
 

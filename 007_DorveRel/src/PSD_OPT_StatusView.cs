@@ -1,5 +1,3 @@
-using PSD_HELPER_LIB;
-using Shared;
 using System;
 using System.ComponentModel;
 using System.Drawing;

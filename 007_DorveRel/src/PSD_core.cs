@@ -11,8 +11,6 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
-
-using SeldelioHF;
 using System.Linq;
 
 namespace DorveRel
@@ -1543,17 +1541,17 @@ namespace DorveRel
 
         public static void GUI_ShowError(string caption, string text, int showtime)
         {
-            PSDgui_MsgDlg2 m = new PSDgui_MsgDlg2(MessageBoxIcon.Hand, caption, text, showtime);
+            MessageDialog m = new MessageDialog(MessageBoxIcon.Hand, caption, text, showtime);
         }
 
         public static void GUI_ShowWarning(string caption, string text, int showtime)
         {
-            PSDgui_MsgDlg2 m = new PSDgui_MsgDlg2(MessageBoxIcon.Exclamation, caption, text, showtime);
+            MessageDialog m = new MessageDialog(MessageBoxIcon.Exclamation, caption, text, showtime);
         }
 
         public static void GUI_ShowInformation(string caption, string text, int showtime)
         {
-            PSDgui_MsgDlg2 m = new PSDgui_MsgDlg2(MessageBoxIcon.Asterisk, caption, text, showtime);
+            MessageDialog m = new MessageDialog(MessageBoxIcon.Asterisk, caption, text, showtime);
         }
 
         public static void GUI_ShowInformation(string caption, string msg)

@@ -1,4 +1,3 @@
-using EasyIni;
 using System;
 using System.IO;
 

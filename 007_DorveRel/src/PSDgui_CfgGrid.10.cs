@@ -2,8 +2,6 @@ using System.Windows.Forms;
 using VisualHint.SmartPropertyGrid;
 using LantaNor;
 using ValreTro;
-using static DorveRel.GUIAux;
-using static DorveRel.GuiPage_Axis;
 
 namespace DorveRel
 {

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.IO;
 
 using VisualHint.SmartPropertyGrid;
-using PSD_core;
 
 namespace DorveRel
 {

@@ -321,7 +321,7 @@ namespace DorveRel
                     this.INIT_AxisWorld();//only soft motion
                     return;
                 }
-                DorveRel.PSDgui_SMdlg smdlg = new DorveRel.PSDgui_SMdlg();
+                DorveRel.SoftMotionScalingDialog smdlg = new DorveRel.SoftMotionScalingDialog();
                 smdlg.scal = _metadata.GetAxis.UserUnit;
                 smdlg.ShowDialog();
                 // The world rows are rebuilt only if the dialog left a submit request set.

@@ -25,11 +25,11 @@ namespace DorveRel
                 System.Diagnostics.Debug.WriteLine(ex.Message);
                 return;
             }
-            LANRAVO_OBJ_Metadata prop;
+            PSD_OBJ_Metadata prop;
             // The description lookup is keyed by index, subindex and the current axis number, so
             // the same object can carry different help per axis.
-            prop = new LANRAVO_OBJ_Metadata(idx, sidx, _metadata.Core.USER_DevModeActive, _metadata.AxisNo);
-            prop = LANRAVO_core.LANRAVO_OBJ_UpdateMetaData(prop);
+            prop = new PSD_OBJ_Metadata(idx, sidx, _metadata.Core.USER_DevModeActive, _metadata.AxisNo);
+            prop = PSD_core.PSD_OBJ_UpdateMetaData(prop);
             if (prop.DescriptionFileIsValid)
             {
                 gpropENUM.Property.Comment = prop.comment;
@@ -78,9 +78,9 @@ namespace DorveRel
                 System.Diagnostics.Debug.WriteLine(ex.Message);
                 return;
             }
-            LANRAVO_OBJ_Metadata prop;
-            prop = new LANRAVO_OBJ_Metadata(idx, sidx, _metadata.Core.USER_DevModeActive, _metadata.AxisNo);
-            prop = LANRAVO_core.LANRAVO_OBJ_UpdateMetaData(prop);
+            PSD_OBJ_Metadata prop;
+            prop = new PSD_OBJ_Metadata(idx, sidx, _metadata.Core.USER_DevModeActive, _metadata.AxisNo);
+            prop = PSD_core.PSD_OBJ_UpdateMetaData(prop);
             if (prop.DescriptionFileIsValid)
             {
                 gpropENUM.Property.Comment = prop.comment;
@@ -111,7 +111,7 @@ namespace DorveRel
         /// <summary>
         /// Read-write axis row with the display name taken from the description.
         /// </summary>
-        void ADD_PropertyAxisOBJ(int id, String propName, Type valueType, object initValue, int idx, int sidx)
+        void ADD_PropertyAxisOBJ(int id, String propName, Type valueType, object initValue, int idx, int sidx = 0)
         {
             ADD_PropertyAxisOBJattr(id, propName, valueType, initValue, idx, sidx, attrRW, true);
         }
@@ -126,7 +126,7 @@ namespace DorveRel
         /// <summary>
         /// Read-only axis row with the display name taken from the description.
         /// </summary>
-        void ADD_PropertyAxisOBJRO(int id, String propName, Type valueType, object initValue, int idx, int sidx)
+        void ADD_PropertyAxisOBJRO(int id, String propName, Type valueType, object initValue, int idx = 0, int sidx = 0)
         {
             ADD_PropertyAxisOBJattr(id, propName, valueType, initValue, idx, sidx, attrRO,true);
         }
@@ -134,7 +134,7 @@ namespace DorveRel
         /// When setname is false, the caller's propName stays as the display name even if the
         /// description has a name.
         /// </summary>
-        void ADD_PropertyAxisOBJattr(int id, String propName, Type valueType, object initValue, int idx, int sidx, ReadOnlyAttribute theAttribute, bool setname)
+        void ADD_PropertyAxisOBJattr(int id, String propName, Type valueType, object initValue, int idx, int sidx, ReadOnlyAttribute theAttribute, bool setname = true)
         {
             try
             { gpropENUM = AppendManagedProperty(gcatENUM, id, propName, valueType, initValue, "", theAttribute); }
@@ -143,9 +143,9 @@ namespace DorveRel
                 System.Diagnostics.Debug.WriteLine(ex.Message);
                 return;
             }
-            LANRAVO_OBJ_Metadata prop;
-            prop = new LANRAVO_OBJ_Metadata(idx, sidx, _metadata.Core.USER_DevModeActive, _metadata.AxisNo);
-            prop = LANRAVO_core.LANRAVO_OBJ_UpdateMetaData(prop);
+            PSD_OBJ_Metadata prop;
+            prop = new PSD_OBJ_Metadata(idx, sidx, _metadata.Core.USER_DevModeActive, _metadata.AxisNo);
+            prop = PSD_core.PSD_OBJ_UpdateMetaData(prop);
             if (prop.DescriptionFileIsValid)
             {
                 gpropENUM.Property.Comment = prop.comment;
@@ -185,12 +185,12 @@ namespace DorveRel
                 System.Diagnostics.Debug.WriteLine(ex.Message);
                 return;
             }
-            LANRAVO_OBJ_Metadata prop;
-            prop = new LANRAVO_OBJ_Metadata(LANRAVO_core.Hlp.REM_Device_ObjFilePath(idx, sidx), _metadata.Core.USER_DevModeActive);
+            PSD_OBJ_Metadata prop;
+            prop = new PSD_OBJ_Metadata(PSD_core.Hlp.REM_Device_ObjFilePath(idx, sidx), _metadata.Core.USER_DevModeActive);
             // Index and subindex are set by hand because this constructor only receives the file
             // path, and the address suffix below uses them.
             prop.Index = idx; prop.SubIndex = sidx;
-            prop = LANRAVO_core.LANRAVO_OBJ_UpdateMetaData(prop);
+            prop = PSD_core.PSD_OBJ_UpdateMetaData(prop);
             if (prop.DescriptionFileIsValid)
             {
                 gpropENUM.Property.Comment = prop.comment;
@@ -235,8 +235,8 @@ namespace DorveRel
                 System.Diagnostics.Debug.WriteLine(ex.Message);
             }
 
-            LANRAVO_OBJ_Metadata prop;
-            prop = new LANRAVO_OBJ_Metadata(helpfile, _metadata.Core.USER_DevModeActive);
+            PSD_OBJ_Metadata prop;
+            prop = new PSD_OBJ_Metadata(helpfile, _metadata.Core.USER_DevModeActive);
             if (prop.DescriptionFileIsValid)
             {
                 gpropENUM.Property.Comment = prop.comment;
@@ -250,7 +250,7 @@ namespace DorveRel
                 {
                     // In this mode the comment is left empty on purpose; other developer sessions
                     // see the help file path instead.
-                    if (LANRAVO_core.RS_GodMode)
+                    if (PSD_core.RS_GodMode)
                     {
                     }
                     else
@@ -261,7 +261,7 @@ namespace DorveRel
             }
         }
 
-        void ADD_PropertyRO(int id, String propName, Type valueType, object initValue, String helpfile)
+        void ADD_PropertyRO(int id, String propName, Type valueType, object initValue, String helpfile = "")
         {
             ADD_Property_Attr(id, propName, valueType, initValue, helpfile, attrRO);
         }
@@ -283,7 +283,7 @@ namespace DorveRel
             catch (Exception ex)
             {
                 String _txt = String.Format("ERR Addproperty:  {0} {1} -> {2}", ltext, rtext, ex.Message);
-                LANRAVO_core.GUI_ShowError("ADD_PropertyRO", _txt);
+                PSD_core.GUI_ShowError("ADD_PropertyRO", _txt);
             }
         }
 
@@ -298,7 +298,7 @@ namespace DorveRel
             catch (Exception ex)
             {
                 String _txt = String.Format("ERR Addproperty:  {0} {1} -> {2}", ltext, rtext, ex.Message);
-                LANRAVO_core.GUI_ShowError("ADD_PropertyRO", _txt);
+                PSD_core.GUI_ShowError("ADD_PropertyRO", _txt);
             }
             // The metadata is applied to gpropENUM, which refers to the row just added to the
             // subcategory.
@@ -309,7 +309,7 @@ namespace DorveRel
         /// On failure to create the typed row, a read-only string row showing the exception is
         /// added in its place, so ADD_ParMetaFile always has a row to decorate.
         /// </summary>
-        void ADD_Property(int id, String propName, Type valueType, object initValue, String helpfile)
+        void ADD_Property(int id, String propName, Type valueType, object initValue, String helpfile = "")
         {
             try
             { gpropENUM = AppendManagedProperty(gcatENUM, id, propName, valueType, initValue, "",attrRW); }
@@ -325,7 +325,7 @@ namespace DorveRel
         /// Read-only counterpart of ADD_Property, keyed by object index and subindex instead of a
         /// help file.
         /// </summary>
-        void ADD_PropertyRO(int id, String propName, Type valueType, object initValue, int idx, int sidx)
+        void ADD_PropertyRO(int id, String propName, Type valueType, object initValue, int idx, int sidx = 0)
         {
             try
             { gpropENUM = AppendManagedProperty(gcatENUM, id, propName, valueType, initValue, "", attrRO); }
@@ -339,8 +339,8 @@ namespace DorveRel
 
         void ADD_ParMetaFile(int idx, int sidx)
         {
-            LANRAVO_OBJ_Metadata prop;
-            prop = new LANRAVO_OBJ_Metadata(idx, sidx, _metadata.Core.USER_DevModeActive, _metadata.AxisNo);
+            PSD_OBJ_Metadata prop;
+            prop = new PSD_OBJ_Metadata(idx, sidx, _metadata.Core.USER_DevModeActive, _metadata.AxisNo);
 
             if (prop.DescriptionFileIsValid)
             {
@@ -368,8 +368,8 @@ namespace DorveRel
         /// </summary>
         void ADD_ParMetaFile(String helpfile, String name)
         {
-            LANRAVO_OBJ_Metadata prop;
-            prop = new LANRAVO_OBJ_Metadata(helpfile, _metadata.Core.USER_DevModeActive);
+            PSD_OBJ_Metadata prop;
+            prop = new PSD_OBJ_Metadata(helpfile, _metadata.Core.USER_DevModeActive);
 
             if (prop.DescriptionFileIsValid)
             {
@@ -421,14 +421,14 @@ namespace DorveRel
         {
             String tpropName = String.Format("Error reaction 0x{1}: {0}", name,canOpenID.ToString("X4"));
             gpropENUM =  AppendManagedProperty(gcatENUM, canOpenID, tpropName, typeof(eErrorReaction), _metadata.GetAxis.ErrorReactions.GetValue(canOpenID), "", attrRW);
-            ADD_ParMetaFile(LANRAVO_core.Hlp.REM_Axis_ErrorReactionFilePath(canOpenID, ""), tpropName);
+            ADD_ParMetaFile(PSD_core.Hlp.REM_Axis_ErrorReactionFilePath(canOpenID, ""), tpropName);
         }
 
         void ADD_Device_ErrorReaction(int canOpenID, String name)
         {
             String tpropName = String.Format("Error reaction 0x{1}: {0}", name, canOpenID.ToString("X4"));
             gpropENUM = AppendManagedProperty(gcatENUM, canOpenID, tpropName,typeof(eErrorReaction), _metadata.GetDevice.ErrorReactions.GetValue(canOpenID), "", attrRW);
-            ADD_ParMetaFile(LANRAVO_core.Hlp.REM_Device_ErrorReactionFilePath(canOpenID, ""), tpropName);
+            ADD_ParMetaFile(PSD_core.Hlp.REM_Device_ErrorReactionFilePath(canOpenID, ""), tpropName);
         }
 
         /// <summary>
@@ -438,7 +438,7 @@ namespace DorveRel
         {
             String tpropName = String.Format("0x{1}: {0}", name, canOpenID.ToString("X4"));
             gpropENUM = AppendManagedProperty(gcatENUM, canOpenID, tpropName, typeof(eWarningReaction), _metadata.GetAxis.ErrorReactions.GetWarningValue(canOpenID), "", attrRW);
-            ADD_ParMetaFile(LANRAVO_core.Hlp.REM_Axis_ErrorReactionFilePath(canOpenID, ""), tpropName);
+            ADD_ParMetaFile(PSD_core.Hlp.REM_Axis_ErrorReactionFilePath(canOpenID, ""), tpropName);
         }
 
         /// <summary>
@@ -447,7 +447,7 @@ namespace DorveRel
         void ADD_ACTION_Property(eActionIds aId, String propName)
         {
             int canOpenID = (int)aId;
-            String helpfile = LANRAVO_core.Hlp.REM_CfgFilePath((int)aId);
+            String helpfile = PSD_core.Hlp.REM_CfgFilePath((int)aId);
             // Actions added before any category are placed under a root category "Actions" with id
             // 100.
             if (gcatENUM == null)
@@ -457,8 +457,8 @@ namespace DorveRel
             catch (Exception ex) { System.Diagnostics.Debug.WriteLine(ex.Message); }
  
 
-            LANRAVO_OBJ_Metadata prop;
-            prop = new LANRAVO_OBJ_Metadata(helpfile, _metadata.Core.USER_DevModeActive);
+            PSD_OBJ_Metadata prop;
+            prop = new PSD_OBJ_Metadata(helpfile, _metadata.Core.USER_DevModeActive);
             if (prop.DescriptionFileIsValid)
             {
                 gpropENUM.Property.Comment = prop.comment;
@@ -470,7 +470,7 @@ namespace DorveRel
             {
                 // In this mode a missing help file is created as a stub; File.CreateText would
                 // replace any file at that path.
-                if (LANRAVO_core.RS_GodMode)
+                if (PSD_core.RS_GodMode)
                 {
                     RS_CreateHelpFile(helpfile, propName, (int)aId);  
                 }
@@ -491,14 +491,14 @@ namespace DorveRel
         void ADD_SubACTION_Property(eActionIds aId, String propName)
         {
             int canOpenID = (int)aId;
-            String helpfile = LANRAVO_core.Hlp.REM_CfgFilePath((int)aId);
+            String helpfile = PSD_core.Hlp.REM_CfgFilePath((int)aId);
             try
             { gpropSubENUM = AppendHyperLinkProperty(gcatSubENUM, canOpenID, String.Format("{0}", propName), helpfile); }
             catch (Exception ex) { System.Diagnostics.Debug.WriteLine(ex.Message); }
 
 
-            LANRAVO_OBJ_Metadata prop;
-            prop = new LANRAVO_OBJ_Metadata(helpfile, _metadata.Core.USER_DevModeActive);
+            PSD_OBJ_Metadata prop;
+            prop = new PSD_OBJ_Metadata(helpfile, _metadata.Core.USER_DevModeActive);
             if (prop.DescriptionFileIsValid)
             {
                 gpropSubENUM.Property.Comment = prop.comment;
@@ -508,7 +508,7 @@ namespace DorveRel
             }
             else
             {
-                if (LANRAVO_core.RS_GodMode)
+                if (PSD_core.RS_GodMode)
                 {
                     RS_CreateHelpFile(helpfile, propName, (int)aId);
                 }
@@ -542,10 +542,10 @@ namespace DorveRel
         /// Root category whose comment is built from an optional help file; the comment is appended
         /// to, never replaced.
         /// </summary>
-        void ADD_RootSafCategory(int id, String catName, String catHelpId)
+        void ADD_RootSafCategory(int id, String catName, String wizardCaptionFix)
         {
             gcatENUM = AppendRootCategory(id, catName);
-            String helpfile = LANRAVO_core.Hlp.REM_SafCatFilePath(catHelpId);
+            String helpfile = PSD_core.Hlp.REM_SafCatFilePath(wizardCaptionFix);
             if (File.Exists(helpfile))
             {
                 try
@@ -553,7 +553,7 @@ namespace DorveRel
                     gcatENUM.Property.Tag = helpfile;
                     // Errors while reading the help file are appended to the comment instead of
                     // stopping the grid setup.
-                    gcatENUM.Property.Comment += LANRAVO_core.Hlp.REM_WIZ_AddComment(helpfile,_metadata.Core.USER_DevModeActive);
+                    gcatENUM.Property.Comment += PSD_core.Hlp.REM_WIZ_AddComment(helpfile,_metadata.Core.USER_DevModeActive);
                 }
                 catch (Exception ex) { gcatENUM.Property.Comment += ex.Message; }
             }
@@ -606,9 +606,9 @@ namespace DorveRel
                 {
                     String helpfile = (String)tagObject;
                 }
-                else if (tagObject.GetType() == typeof(LANRAVO_OBJ_Metadata))
+                else if (tagObject.GetType() == typeof(PSD_OBJ_Metadata))
                 {
-                    LANRAVO_OBJ_Metadata helpfile = (LANRAVO_OBJ_Metadata)tagObject;
+                    PSD_OBJ_Metadata helpfile = (PSD_OBJ_Metadata)tagObject;
                 }
             }        
         }
@@ -659,7 +659,7 @@ namespace DorveRel
         /// Returns true when the axis page must not be built; mains voltage is checked first, then
         /// feedback type, then motor data.
         /// </summary>
-        private bool CFG_CheckAxisPreconditionsNotOk(LANRAVO_Ax_Motor motor)
+        private bool CFG_CheckAxisPreconditionsNotOk(PSD_Ax_Motor motor)
         {
             if (PSDgui_PleaseSelectMainsVoltageFirst())
                 return true;
@@ -689,8 +689,8 @@ namespace DorveRel
             StringBuilder sb = new StringBuilder();
             System.Diagnostics.Debug.WriteLine(" * GUI_CopyContentToClipboard()");
             sb.AppendLine(String.Format("# Wizard  Overview : {0}",_wizardID.ToString()));
-            sb.AppendLine(String.Format("  meta data        : {0} {1} {2} {3}",LANRAVO_core.DateTime_GetNowString(),Environment.UserName,Environment.MachineName,LANRAVO_core.OS_Version_String));
-            sb.AppendLine(String.Format("  LANRAVO ServoManager : {0} {1}", LANRAVO_core.LANRAVO_ServoManager_VersionStr,LANRAVO_core.DLL_GUILIB_GetVersion));
+            sb.AppendLine(String.Format("  meta data        : {0} {1} {2} {3}",PSD_core.DateTime_GetNowString(),Environment.UserName,Environment.MachineName,PSD_core.OS_Version_String));
+            sb.AppendLine(String.Format("  LANRAVO ServoManager : {0} {1}", PSD_core.PSD_ServoManager_VersionStr,PSD_core.DLL_GUILIB_GetVersion));
             sb.AppendLine("");  
 
 
@@ -764,7 +764,7 @@ namespace DorveRel
         private struct PAR_RangeResult
         {
             public Boolean Valid;
-            public object NewValue;
+            public double NewValue;
             public object DefaulValue;
             public double NewValue_INCR;
             public double DefaultValue_INCR;
@@ -776,7 +776,7 @@ namespace DorveRel
 
             public int Idx;
             public int Sidx;
-            public LANRAVO_OBJ_Metadata p;
+            public PSD_OBJ_Metadata p;
 
             public void Reset()
             {

@@ -347,7 +347,7 @@ namespace DorveRel
 
 		void GUI_Add_CodesysInfo(bool expand)
 		{
-            PAM_DeviceInfo cd = _metadata.Core.thePSD.CodesysDeviceInfo;
+            PSD_CDS_DdDeviceInfo cd = _metadata.Core.thePSD.CodesysDeviceInfo;
 			// Runtime info is shown only when a name exists and the ID is not the empty string.
 			if (cd.Name == null)
 				return;

@@ -1,4 +1,3 @@
-using PSD_DATA;
 using System;
 using System.ComponentModel;
 using System.Diagnostics;
@@ -10,7 +9,6 @@ using System.Security.Cryptography;
 using System.Security.Policy;
 using System.Text;
 using VisualHint.SmartPropertyGrid;
-using static PSD_FB_MappingObj;
 
 namespace DorveRel
 {

@@ -11,7 +11,7 @@ using System.ComponentModel;
 
 namespace DorveRel
 {
-    partial class PSDgui_CfgGrid : PropertyGrid
+    partial class PSDgui_CfgGrid : VisualHint.SmartPropertyGrid.PropertyGrid
     {
         // INITS
         // INITS
@@ -307,7 +307,7 @@ namespace DorveRel
         }
         #region Events
 
-        void RS_GM_PC(string title, PropertyChangedEventArgs e)
+        void RS_GM_PC(string title, VisualHint.SmartPropertyGrid.PropertyChangedEventArgs e)
         {
             // Logging happens only in god mode. Any failure while formatting is ignored, so a
             // property change is never disturbed.
@@ -491,7 +491,7 @@ namespace DorveRel
         }
 
 
-        void IO_SetBounceTime(PropertyChangedEventArgs e, int n)
+        void IO_SetBounceTime(VisualHint.SmartPropertyGrid.PropertyChangedEventArgs e, int n)
         {
             // The debounce checkbox for an input is expected to sit exactly 10 ids after its input
             // function property. If that id spacing changes, FindProperty returns the wrong entry,

@@ -2,8 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using AppLoggingLib;
-using PSDCOMLib3;
 using DorveRel.Properties;
 using VisualHint.SmartPropertyGrid;
 

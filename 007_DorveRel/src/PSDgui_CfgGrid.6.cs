@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using VisualHint.SmartPropertyGrid;
-using STANDARD;
 
 namespace DorveRel
 {

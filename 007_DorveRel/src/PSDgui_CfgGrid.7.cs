@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Windows.Forms;
 using DorveRel;
-using PSD_CONST;
 using VisualHint.SmartPropertyGrid;
 using Timer = System.Threading.Timer;
 
@@ -463,17 +462,6 @@ namespace DorveRel
 				gpropENUM.Property.Tag = md;
 				gpropENUM.Property.DisplayName = $"{gpropENUM.Property.DisplayName} {UU_Unit(ObjInfo)}";
 			}
-		}
-
-		private struct PAR_RangeResult
-		{
-			public int Idx;
-			public int Sidx;
-			public double min;
-			public double max;
-			public double NewValue;
-			public double NewValue_INCR;
-			public double UU_k_faktor;
 		}
 
 		/// <summary>

@@ -5,8 +5,6 @@ using VisualHint.SmartPropertyGrid;
 using System.Windows.Forms;
 using System.Drawing;
 
-using REX;
-
 namespace DorveRel
 {
     /// <summary>

@@ -4,8 +4,6 @@ using VisualHint.SmartPropertyGrid;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing;
-
-using PsdLib;
 using LantaNor;
 
 namespace DorveRel

@@ -6,9 +6,7 @@ using System.Windows.Forms;
 using VisualHint.SmartPropertyGrid;
 using System.Diagnostics;
 using System.ComponentModel;
-using PSD_core;
 using System.Media;
-using PSD_FileByteManipulation;
 
 namespace DorveRel
 {
@@ -18,7 +16,6 @@ namespace DorveRel
     {
         #region fields
 
-        private eWizardIds _wizardID { get; }
         private bool InitializedComponent;
         public Timer WizTimer = new Timer();
         public PSD_Object ObjInfo = new PSD_Object();

@@ -2,16 +2,6 @@ using System;
 using System.Drawing;
 using System.Diagnostics;
 using System.Windows.Forms;
-#if SPG_PUBLIC
-using SPGD1;
-using SPGP1;
-using SPGC;
-#else
-using SPG_SHARED.Code_D1;
-using SPG_SHARED.Code_P1;
-using SPG_SHARED.Code_C;
-#endif
-using Psd_UofU_Lib;
 
 namespace DorveRel
 {

@@ -3,9 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
 
-using SPGV33071;
-using PSD_PROF_Lib;
-
 namespace DorveRel
 {
     /// <summary>

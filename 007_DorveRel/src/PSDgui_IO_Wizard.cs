@@ -4,8 +4,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using PSD.DataBase;
-using PSD.Wizard;
 
 namespace DorveRel
 {

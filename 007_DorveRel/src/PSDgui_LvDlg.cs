@@ -1,4 +1,3 @@
-using PsdLib1;
 using System;
 using System.Diagnostics;
 using System.Drawing;

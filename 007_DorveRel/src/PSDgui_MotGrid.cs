@@ -1,4 +1,3 @@
-using PSD_core;
 using System.Diagnostics;
 using System;
 using VisualHint.SmartPropertyGrid;

@@ -8,8 +8,6 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 
-using SPGV33071; //CommonLib
-
 namespace DorveRel
 {
     /// <summary>

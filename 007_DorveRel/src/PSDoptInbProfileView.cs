@@ -36,7 +36,7 @@ namespace DorveRel
             // is what later repaints draw.
             pm1 = new PSDPV_ProfileMode1(userinput, tv);
             if (pm1 == null) return false;
-            if (pm1.CalcProfile1_Nadine())
+            if (pm1.CalcProfile1_Solterio())
             {
                 GUI_UpdateGraph();
                 return true;
