@@ -173,6 +173,7 @@ namespace DorveRel
   {
     CancelProfileMode = -1,
     Off = 0,
+    JogMove = Off,
     CreateProfileBin = 1,
     DownloadProfileBin = 2,
     LoadProfileBin = 3,
@@ -237,6 +238,8 @@ namespace DorveRel
   /// </summary>
   public enum eExecuteCmds
   {
+    eInvalidCmd = -1,
+    _UNKNOWN = eInvalidCmd,
     void_Cmd = 0,
 
     onl_DL_CFG_to_PSD = 10,
@@ -535,7 +538,8 @@ namespace DorveRel
     Init = 0,
     RotMotors = 100,
     LinMotors = 200,
-    MotorSelected = 1000
+    MotorSelected = 1000,
+    NestedWizard = 2000
   }
 
   public enum eWIZ_CMD

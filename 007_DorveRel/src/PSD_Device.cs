@@ -21,6 +21,8 @@ namespace DorveRel
         private PSD_DEV_FB_CANopen fb_CANopen;
         private PSD_Online_Identification online;
         private PSD_DEV_PLC plc;
+        // warning codes are this offset plus their low part (c_PSD_Error)
+        public const int SERCOSERROR_WARNADDOFFSET = 0x7000;
         private PSD_DEV_IOBoard ioboard1;
         private PSD_DEV_IOBoard ioboard2;
         private eMainsVoltageVAC mainsVoltageVAC;

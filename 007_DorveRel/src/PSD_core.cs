@@ -602,7 +602,7 @@ namespace DorveRel
             // A missing temp sensor key gives -1. The fault and warn levels are read only when the
             // type is not none.
             theMotor.TempSensorType = (eThermalSensorType)ini.INI_RdInt("TempSensor", "x30C0_00", -1);
-            if (theMotor.TempSensorType != eThermalSensorType.none)
+            if (theMotor.TempSensorType != eThermalSensorType.None)
             {
                 theMotor.TemperatureFaultLevel = ini.INI_RdInt("x30C1_00", 0);
                 theMotor.TemperatureWarnLevel_set(ini.INI_RdInt("x30C2_00", 0), true);

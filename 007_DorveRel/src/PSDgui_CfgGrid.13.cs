@@ -116,6 +116,11 @@ namespace DorveRel
             ADD_PropertyAxisOBJattr(id, propName, valueType, initValue, idx, sidx, attrRW, true);
         }
 
+        void ADD_PropertyAxisOBJ(int id, String propName, Type valueType, object initValue, uint idx, int sidx)
+        {
+            ADD_PropertyAxisOBJ(id, propName, valueType, initValue, (int)idx, sidx);
+        }
+
         /// <summary>
         /// Read-write device row; device rows always show the object address in their name.
         /// </summary>

@@ -534,7 +534,7 @@ namespace DorveRel
 		/*---------------------------------------------------------------------*/
 		private void FB_AddSelectedDriveProfile(PSD_Ax axis, eFieldbusType fbtype)
 		{
-			eDriveProfile dp = axis.Fieldbus.SelDriveProfile;
+			eDriveProfile dp = (eDriveProfile)axis.Fieldbus.SelDriveProfile;
 			// In developer mode the drive profile is offered as an editable object. The size
 			// format row appears in developer mode or on EtherNet/IP. The read-only drive-profile
 			// row with ID 301 is always added.

@@ -176,8 +176,8 @@ namespace DorveRel
                         }
                         ADD_RootCategory(500, "Motor brake data");
                         ADD_PropertyRO(501, "Motor brake type", typeof (eBrakeType), ax_Motor.BrakeType, 0x30C8, 0x00);
-                        // The delays are shown only for non-standard brake types.
-                        if (_metadata.GetAxis.Motor.BrakeType != eBrakeType.Standard)
+                        // The delays are shown only for motors with a brake.
+                        if (_metadata.GetAxis.Motor.BrakeType != eBrakeType.No_Brake)
                         {
                             ADD_PropertyRO(502, "Open time delay", typeof (ushort), ax_Motor.Brake.OpenTimeDelay, 0x30C9, 0x00);
                             ADD_PropertyRO(503, "Close time delay", typeof (ushort), ax_Motor.Brake.CloseTimeDelay, 0x30CA, 0x00);
@@ -200,7 +200,7 @@ namespace DorveRel
                         ADD_PropertyRO(401, "Feedback type", typeof (string), ax_Motor.Feedback_Type_Name, 0x30D0);
                         ADD_RootCategory(600, "Motor brake");
                         ADD_PropertyRO(501, "Motor brake type", typeof (eBrakeType), ax_Motor.BrakeType, 0x30C8, 0x00);
-                        if (_metadata.GetAxis.Motor.BrakeType != eBrakeType.Standard)
+                        if (_metadata.GetAxis.Motor.BrakeType != eBrakeType.No_Brake)
                         {
                             ADD_PropertyRO(502, "Open time delay", typeof (ushort), ax_Motor.Brake.OpenTimeDelay, 0x30C9, 0x00);
                             ADD_PropertyRO(503, "Close time delay", typeof (ushort), ax_Motor.Brake.CloseTimeDelay, 0x30CA, 0x00);

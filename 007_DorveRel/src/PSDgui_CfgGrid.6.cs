@@ -253,7 +253,7 @@ namespace DorveRel
       else if (e.PropertyEnum.Property.Id == c_PSD.FPI_SuMotorSpeLiN)
       {
         // Motor Speed negativ
-        _metadata.GetAxis.Supervision.PosSpeed = (uint)value;
+        _metadata.GetAxis.Supervision.NegSpeed = (uint)value;
         base.OnPropertyChanged(e);
         return true;
 

@@ -118,7 +118,7 @@ namespace DorveRel
             bool rret = false;
             if (theAxis != null)
             {
-                if (theAxis.Safety.P032_SelectedMapping != eSafetySelectedMapping.NONE)
+                if (theAxis.Safety.P032_SelectedMapping != eSafetySelectedMapping.WithoutAdvancedSafety)
                 {
                     rret = true;
                     attrSAF = attrRW;
@@ -156,7 +156,7 @@ namespace DorveRel
             bool ac = false;
             if (theAxis != null)
             {
-                if (theAxis.Safety.P032_SelectedMapping != eSafetySelectedMapping.NONE)
+                if (theAxis.Safety.P032_SelectedMapping != eSafetySelectedMapping.WithoutAdvancedSafety)
                 {
                     ac = true;
                     attrSAF = attrRW;

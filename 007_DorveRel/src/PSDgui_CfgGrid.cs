@@ -18,7 +18,7 @@ namespace DorveRel
 
         private bool InitializedComponent;
         public Timer WizTimer = new Timer();
-        public PSD_Object ObjInfo = new PSD_Object();
+        public PSD_Object ObjInfo = null;
         PropertyEnumerator gcatFirst, gcatENUM, gcatSubENUM, gpropENUM, gpropSubENUM;
         private Property selProperty;
         private object value;
@@ -28,7 +28,7 @@ namespace DorveRel
         ReadOnlyAttribute attrRO = new ReadOnlyAttribute(true); // read only attribute
         ReadOnlyAttribute attrRW = new ReadOnlyAttribute(false); // read write attribute
         ReadOnlyAttribute attrSAF = new ReadOnlyAttribute(false); // safety input read only attribute
-        PSD_CFG_WizMetaData _metadata = new PSD_CFG_WizMetaData();
+        PSD_CFG_WizMetaData _metadata = null;
 
         #endregion
 

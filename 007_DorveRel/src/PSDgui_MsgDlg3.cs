@@ -24,7 +24,7 @@ namespace DorveRel
       PSDgui_MsgDlg3.DlgMode theMode;
 
       private PSD_Online_Identification theODI;
-      public PSDgui_MsgDlg3(PSDgui_MsgDlg3.DlgMode mode, PSD_Online_Identification odi)
+      public PSDgui_MsgDlg3(PSDgui_MsgDlg3.DlgMode mode, PSD_Online_Identification odi = null)
       {
          InitializeComponent();
          theMode = mode;

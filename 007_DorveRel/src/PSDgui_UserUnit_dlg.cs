@@ -143,7 +143,7 @@ namespace DorveRel
             edtUserUnit.Text = uu.UU_StringName_Achse;
             edtUserUnit.Enabled = uu.UU_Enabled;
 
-            numModuloNumerator.Value = uu.CALC_UU_DriveModulo_Numerator();    
+            numModuloNumerator.Value = (decimal)uu.CALC_UU_DriveModulo_Numerator();    
             
             // A stored denominator of 0 lies below the control's Minimum of 1 and throws, so it is
             // replaced by 1 both in uu and on screen.

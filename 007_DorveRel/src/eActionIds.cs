@@ -171,6 +171,8 @@ namespace DorveRel
 
         IO_CFG2_Import = 700190,
         IO_CFG2_Export = 700191,
+        I01_Example = IO_ConfigWizard1,
+        I16_WinDrv = IO_CFG2_Export,
 
         RS_StartTestGui = 900000,
         RS_CopyIni2Clipboard = 900001

@@ -58,6 +58,8 @@ namespace DorveRel
         AxisSafetySMS = 318,
         AxisSafetySSM = 319,
         AxisSafetySCA = 320,
+        SafetyAxIntro = AxisSafety,
+        SafetyAxIntroSCA = AxisSafetySCA,
 
         AxisOptimization = 400,
         AxisPLCProgramming = 500,
