@@ -182,7 +182,12 @@ namespace DorveRel
     RunProfile1 = 11,
     RunProfile2 = 12,
     RunProfile3 = 13,
-    StopProfileRun = 100
+    StopProfileRun = 100,
+    // the same steps as the online thread (LormeVel PSD_Tcp_Do_OPT) names them
+    OFF = Off,
+    LoadFW = DownloadProfileBin,
+    StartGearing = WaitGearIn,
+    StartProfilePlayer = RunProfile1
   }
 
   /// <summary>

@@ -16,7 +16,11 @@ namespace DorveRel
          Hint_ActivateSetupMode,
          Hint_AutoTuneandActiveLoadControl,
          Hint_LoadControlAndExternalSetpoint,
-         HINT_RestartAfterSafetyDownload
+         HINT_RestartAfterSafetyDownload,
+         ShowAdvicePara002,
+         RS_GodMode,
+         TestForm1,
+         TestForm2
       }
 
       #region init form
@@ -103,6 +107,29 @@ namespace DorveRel
             this.btnOK.Text = "OK, I understand";
             this.btnCancel.Visible = false;
             GUI_ShowRestartAfterSafetyDownload();
+         }
+
+         // after a safety download to firmware up to V01.11.01 the device parameter P002
+         // (hardware STO mode) takes effect only after a restart
+         if (theMode == DlgMode.ShowAdvicePara002)
+         {
+            this.Text = "Safety configuration download";
+            this.btnOK.Text = "OK, I understand";
+            this.btnCancel.Visible = false;
+            GUI_ShowRestartAfterSafetyDownload();
+            this.txtBox.Text += Environment.NewLine + "           Safety parameter P002 (hardware STO mode) takes effect after the restart.";
+         }
+
+         // developer menu entries: show the dialog with the setup mode and load control texts
+         if (theMode == DlgMode.RS_GodMode || theMode == DlgMode.TestForm1)
+         {
+            this.Text = theMode.ToString();
+            GUI_ShowSetupModeWarningText();
+         }
+         if (theMode == DlgMode.TestForm2)
+         {
+            this.Text = theMode.ToString();
+            GUI_ShowLoadControlWarningText();
          }
 
       }

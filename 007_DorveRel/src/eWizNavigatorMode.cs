@@ -13,5 +13,16 @@ namespace DorveRel
         SafetyCfg = 10,
         AllInOneMode = 100,
         AxisNotAvailable = 999,
+
+        // names used by BrinoTro (frmMain, theCore)
+        Device = DeviceCfg,
+        Axis1 = Axis1Cfg,
+        Axis2 = Axis2Cfg,
+        Axis3 = Axis3Cfg,
+        Safety = SafetyCfg,
+        eWizNmNormal = DeviceCfg,
+        eWizNmSafePar = SafetyCfg,
+        eWizNmPLC1 = Axis1Cfg,
+        eWizNmPLC = AllInOneMode,
     }
 }
