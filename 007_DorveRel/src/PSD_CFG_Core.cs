@@ -3115,7 +3115,7 @@ namespace DorveRel
         /// of being started again. In that case the axis and id given here are not passed to it. An
         /// exited process is dropped and a new one is started.
         /// </summary>
-        public void GUI_ShowErrorList(int axisNo, int canOpenID)
+        public void GUI_ShowErrorList(int axisNo = 0, int canOpenID = 0)
         {
             // open error table whit selected numbers for axis and ID
             string p = PSD_core.PATH_ErrorViewer();

@@ -20,7 +20,7 @@ namespace DorveRel
         Axis2 = Axis2Cfg,
         Axis3 = Axis3Cfg,
         Safety = SafetyCfg,
-        eWizNmNormal = DeviceCfg,
+        eWizNmNormal = AllInOneMode,
         eWizNmSafePar = SafetyCfg,
         eWizNmPLC1 = Axis1Cfg,
         eWizNmPLC = AllInOneMode,

@@ -60,6 +60,10 @@ namespace DorveRel
         AxisSafetySCA = 320,
         SafetyAxIntro = AxisSafety,
         SafetyAxIntroSCA = AxisSafetySCA,
+        // names used by BrinoTro (frmMain, theCore)
+        wizConfig1 = DeviceConnection,
+        _020_ODI = DeviceOnlineIdentification,
+        _402_Device = DeviceSettings,
 
         AxisOptimization = 400,
         AxisPLCProgramming = 500,
