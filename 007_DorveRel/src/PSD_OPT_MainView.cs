@@ -727,7 +727,7 @@ namespace DorveRel
 
         private void CH4SetParameter_Click(object sender, EventArgs e)
         {
-            FRMexecuteCmd(eExecuteCmds.onl_ScopeSetCH3, "Set CH4 parameter");
+            FRMexecuteCmd(eExecuteCmds.onl_ScopeSetCH4, "Set CH4 parameter");
         }
 
 
