@@ -182,6 +182,7 @@ namespace DorveRel
   {
     CancelProfileMode = -1,
     Off = 0,
+    JogMove = Off,
     CreateProfileBin = 1,
     DownloadProfileBin = 2,
     LoadProfileBin = 3,
@@ -190,7 +191,12 @@ namespace DorveRel
     RunProfile1 = 11,
     RunProfile2 = 12,
     RunProfile3 = 13,
-    StopProfileRun = 100
+    StopProfileRun = 100,
+    // the same steps as the online thread (LormeVel PSD_Tcp_Do_OPT) names them
+    OFF = Off,
+    LoadFW = DownloadProfileBin,
+    StartGearing = WaitGearIn,
+    StartProfilePlayer = RunProfile1
   }
 
   /// <summary>
@@ -246,6 +252,8 @@ namespace DorveRel
   /// </summary>
   public enum eExecuteCmds
   {
+    eInvalidCmd = -1,
+    _UNKNOWN = eInvalidCmd,
     void_Cmd = 0,
 
     onl_DL_CFG_to_PSD = 10,
@@ -604,7 +612,8 @@ namespace DorveRel
     Init = 0,
     RotMotors = 100,
     LinMotors = 200,
-    MotorSelected = 1000
+    MotorSelected = 1000,
+    NestedWizard = 2000
   }
 
   public enum eWIZ_CMD

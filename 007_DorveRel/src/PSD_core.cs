@@ -11,8 +11,6 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
-
-using SeldelioHF;
 using System.Linq;
 
 namespace DorveRel
@@ -604,7 +602,7 @@ namespace DorveRel
             // A missing temp sensor key gives -1. The fault and warn levels are read only when the
             // type is not none.
             theMotor.TempSensorType = (eThermalSensorType)ini.INI_RdInt("TempSensor", "x30C0_00", -1);
-            if (theMotor.TempSensorType != eThermalSensorType.none)
+            if (theMotor.TempSensorType != eThermalSensorType.None)
             {
                 theMotor.TemperatureFaultLevel = ini.INI_RdInt("x30C1_00", 0);
                 theMotor.TemperatureWarnLevel_set(ini.INI_RdInt("x30C2_00", 0), true);
@@ -1543,17 +1541,17 @@ namespace DorveRel
 
         public static void GUI_ShowError(string caption, string text, int showtime)
         {
-            PSDgui_MsgDlg2 m = new PSDgui_MsgDlg2(MessageBoxIcon.Hand, caption, text, showtime);
+            MessageDialog m = new MessageDialog(MessageBoxIcon.Hand, caption, text, showtime);
         }
 
         public static void GUI_ShowWarning(string caption, string text, int showtime)
         {
-            PSDgui_MsgDlg2 m = new PSDgui_MsgDlg2(MessageBoxIcon.Exclamation, caption, text, showtime);
+            MessageDialog m = new MessageDialog(MessageBoxIcon.Exclamation, caption, text, showtime);
         }
 
         public static void GUI_ShowInformation(string caption, string text, int showtime)
         {
-            PSDgui_MsgDlg2 m = new PSDgui_MsgDlg2(MessageBoxIcon.Asterisk, caption, text, showtime);
+            MessageDialog m = new MessageDialog(MessageBoxIcon.Asterisk, caption, text, showtime);
         }
 
         public static void GUI_ShowInformation(string caption, string msg)

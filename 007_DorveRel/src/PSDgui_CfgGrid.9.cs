@@ -4,8 +4,6 @@ using VisualHint.SmartPropertyGrid;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing;
-
-using PsdLib;
 using LantaNor;
 
 namespace DorveRel
@@ -120,7 +118,7 @@ namespace DorveRel
             bool rret = false;
             if (theAxis != null)
             {
-                if (theAxis.Safety.P032_SelectedMapping != eSafetySelectedMapping.NONE)
+                if (theAxis.Safety.P032_SelectedMapping != eSafetySelectedMapping.WithoutAdvancedSafety)
                 {
                     rret = true;
                     attrSAF = attrRW;
@@ -158,7 +156,7 @@ namespace DorveRel
             bool ac = false;
             if (theAxis != null)
             {
-                if (theAxis.Safety.P032_SelectedMapping != eSafetySelectedMapping.NONE)
+                if (theAxis.Safety.P032_SelectedMapping != eSafetySelectedMapping.WithoutAdvancedSafety)
                 {
                     ac = true;
                     attrSAF = attrRW;

@@ -6,9 +6,7 @@ using System.Windows.Forms;
 using VisualHint.SmartPropertyGrid;
 using System.Diagnostics;
 using System.ComponentModel;
-using PSD_core;
 using System.Media;
-using PSD_FileByteManipulation;
 
 namespace DorveRel
 {
@@ -18,10 +16,9 @@ namespace DorveRel
     {
         #region fields
 
-        private eWizardIds _wizardID { get; }
         private bool InitializedComponent;
         public Timer WizTimer = new Timer();
-        public PSD_Object ObjInfo = new PSD_Object();
+        public PSD_Object ObjInfo = null;
         PropertyEnumerator gcatFirst, gcatENUM, gcatSubENUM, gpropENUM, gpropSubENUM;
         private Property selProperty;
         private object value;
@@ -31,7 +28,7 @@ namespace DorveRel
         ReadOnlyAttribute attrRO = new ReadOnlyAttribute(true); // read only attribute
         ReadOnlyAttribute attrRW = new ReadOnlyAttribute(false); // read write attribute
         ReadOnlyAttribute attrSAF = new ReadOnlyAttribute(false); // safety input read only attribute
-        PSD_CFG_WizMetaData _metadata = new PSD_CFG_WizMetaData();
+        PSD_CFG_WizMetaData _metadata = null;
 
         #endregion
 

@@ -58,6 +58,12 @@ namespace DorveRel
         AxisSafetySMS = 318,
         AxisSafetySSM = 319,
         AxisSafetySCA = 320,
+        SafetyAxIntro = AxisSafety,
+        SafetyAxIntroSCA = AxisSafetySCA,
+        // names used by BrinoTro (frmMain, theCore)
+        wizConfig1 = DeviceSelection,
+        _020_ODI = DeviceOnlineIdentification,
+        _402_Device = DeviceSettings,
 
         AxisOptimization = 400,
         AxisPLCProgramming = 500,
@@ -66,8 +72,5 @@ namespace DorveRel
         /// </summary>
         AxisNotAvailable = 999,
         RS_GodMode = 2000,
-        _402_Device = DeviceSettings,
-        _020_ODI = DeviceOnlineIdentification,
-        wizConfig1 = DeviceSelection,
     }
 }
