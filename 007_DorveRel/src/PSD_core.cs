@@ -12,6 +12,7 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using System.Linq;
+using PSD_KnownFolders = PSD_Downloader.KnownFolders;
 
 namespace DorveRel
 {
