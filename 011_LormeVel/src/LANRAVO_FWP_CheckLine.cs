@@ -6,7 +6,7 @@ namespace LormeVel {
     /// Parses one package-list row and decides whether its firmware may be downloaded; a row that
     /// does not match this device leaves the download allowed.
     /// </summary>
-    public class LANRAVO_FWP_CheckLine {
+    public class PSD_FWP_CheckLine {
         public string OrderCode;
         public string PAC_ID;
         public string PAC_MinRev;
@@ -22,7 +22,7 @@ namespace LormeVel {
         bool DownloadAllowed;
         public bool FWP_PackageDownloadisNotAllowed { get {return !DownloadAllowed;}}
 
-        public LANRAVO_FWP_CheckLine(string csvLine, LANRAVO_FWP_Download theFWP) {
+        public PSD_FWP_CheckLine(string csvLine, PSD_FWP_Download theFWP) {
             IsValidDataSet = false;
             // Allowed unless the firmware version falls outside the row's min/max range;
             // mismatches in order code, board IDs or revisions only stop the checks early.
@@ -47,7 +47,7 @@ namespace LormeVel {
             Remark = svv[9];
             IsValidDataSet = true;
             // Package exclusion criteria:
-            if (Compare_StringFailed(OrderCode, theFWP.odi1.LANRAVO_OrderCode) == true) return;
+            if (Compare_StringFailed(OrderCode, theFWP.odi1.PSD_OrderCode) == true) return;
             if (Compare_StringFailed(PAC_ID, theFWP.odi1.PACdata.IdCode) == true) return;
             if (Compare_StringFailed_Lower(PAC_MinRev, theFWP.odi1.PACdata.Rxxx) == true) return;
             if (Compare_StringFailed_Higher(PAC_MaxRev, theFWP.odi1.PACdata.Rxxx) == true) return;
@@ -62,7 +62,7 @@ namespace LormeVel {
         }
 
 
-        #region LANRAVO_FWP_CheckLine - Test functions; compare strings
+        #region PSD_FWP_CheckLine - Test functions; compare strings
 
         /// <summary>
         /// Returns true on mismatch. '*' in src matches any character, and only src's length is
@@ -161,8 +161,8 @@ namespace LormeVel {
         /// fails because odi is lower.
         /// </summary>
         bool Compare_StringFailed_VersionLower(string src, string odi) {
-            uint a = LANRAVO_core.CVT_VersionStringToUint(src);
-            uint o = LANRAVO_core.CVT_VersionStringToUint(odi);
+            uint a = PSD_core.CVT_VersionStringToUint(src);
+            uint o = PSD_core.CVT_VersionStringToUint(odi);
             if (o < a) return true;
             return false;
         }
@@ -176,8 +176,8 @@ namespace LormeVel {
         /// "V09.03.98" is expected to fail.
         /// </summary>
         bool Compare_StringFailed_VersionHigher(string src, string odi) {
-            uint a = LANRAVO_core.CVT_VersionStringToUint(src);
-            uint o = LANRAVO_core.CVT_VersionStringToUint(odi);
+            uint a = PSD_core.CVT_VersionStringToUint(src);
+            uint o = PSD_core.CVT_VersionStringToUint(odi);
             if (o > a) return true;
             return false;
         }

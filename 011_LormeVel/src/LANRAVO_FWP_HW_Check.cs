@@ -10,15 +10,15 @@ using System.Net.Sockets;
 
 namespace LormeVel
 {
-    public class LANRAVO_FWP_HW_Check
+    public class PSD_FWP_HW_Check
      {
-        LANRAVO_FWP_Download TheFWP;
+        PSD_FWP_Download TheFWP;
         String[] WL_ServoManager;
         String WLversion;
         bool Isallowed;
         public string TriggerLine;
         public string WL_Version { get { return WLversion; } }
-        public LANRAVO_FWP_HW_Check(LANRAVO_FWP_Download thefwp)
+        public PSD_FWP_HW_Check(PSD_FWP_Download thefwp)
         {
             TheFWP = thefwp; Isallowed = false;
             TriggerLine = "";
@@ -27,14 +27,14 @@ namespace LormeVel
         /// <summary>
         /// checks if this download is allowed
         /// </summary>
-        public bool LANRAVO_CheckDownload()
+        public bool PSD_CheckDownload()
         {
             Isallowed = true;
             WL_ServoManager = FWP_SelectAndReadWhiteList();
-            LANRAVO_FWP_CheckLine fwcharacter;
+            PSD_FWP_CheckLine fwcharacter;
             foreach (string line in WL_ServoManager)
             {
-                fwcharacter = new LANRAVO_FWP_CheckLine(line,TheFWP);
+                fwcharacter = new PSD_FWP_CheckLine(line,TheFWP);
                 if (fwcharacter.FWP_PackageDownloadisNotAllowed)
                 {
                     Isallowed = false;
@@ -53,7 +53,7 @@ namespace LormeVel
                 String[] list2=null;
                 // now choose the configuration file 
                 // we use always the latest as backward compatibility is 99% probable
-                string FilePath_SelectConfigFile = Path.Combine(LANRAVO_core.PATH_DB, "LANRAVO_Hw2FwRef.csv");
+                string FilePath_SelectConfigFile = Path.Combine(PSD_core.PATH_DB, "LANRAVO_Hw2FwRef.csv");
                 System.Diagnostics.Debug.WriteLine(TheFWP.Boot2_Bin);
                 list1 = File.ReadAllLines(FilePath_SelectConfigFile);
 
@@ -123,7 +123,7 @@ namespace LormeVel
                             if (result[0].StartsWith("version"))
                             {
                                 WLversion = result[1];
-                                return LANRAVO_core.CVT_VersionStringToUint(WLversion);
+                                return PSD_core.CVT_VersionStringToUint(WLversion);
                             }
                         }
                     }

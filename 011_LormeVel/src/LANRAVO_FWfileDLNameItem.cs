@@ -5,7 +5,7 @@ namespace LormeVel {
     /// Per-file download record: identity and version come from a file-name item, while source,
     /// target, rename and the result flags are filled in later.
     /// </summary>
-    public class LANRAVO_FWfileDLNameItem {
+    public class PSD_FWfileDLNameItem {
         public string FileName { get; set; }
         public string VersionStr { get; set; }
         string crc;
@@ -30,7 +30,7 @@ namespace LormeVel {
         public bool DLok { get; set; }
         public bool RENAMEok { get; set; }
         public bool SupportVariousFPGAfiles { get; set; }
-        public LANRAVO_FWfileDLNameItem(eFwFileId id, LANRAVO_FWfileNameItem fni, bool supportVariousFPGAfiles = false) {
+        public PSD_FWfileDLNameItem(eFwFileId id, PSD_FWfileNameItem fni, bool supportVariousFPGAfiles = false) {
             ID = id;
             DLok = false;
             RENAMEok = false;
@@ -49,7 +49,7 @@ namespace LormeVel {
         /// Items built from a name and source path always support various FPGA files and carry no
         /// version or CRC.
         /// </summary>
-        public LANRAVO_FWfileDLNameItem(eFwFileId id, string filename, string srcpath) {
+        public PSD_FWfileDLNameItem(eFwFileId id, string filename, string srcpath) {
             ID = id;
             DLok = false;
             RENAMEok = false;

@@ -7,7 +7,7 @@ namespace LormeVel
     /// Plain settings holder for a progress window; CanClose always starts false, so the window
     /// cannot be closed until a caller sets it.
     /// </summary>
-    public class LANRAVO_GUI_Progress
+    public class PSD_GUI_Progress
     {
         public String Title;
         public String SubTitle;
@@ -15,7 +15,7 @@ namespace LormeVel
         public bool CanClose;
         public int MaxTime;
         public int TimeInterval;
-        public LANRAVO_GUI_Progress(String title, String subtitle, int mode, int maxtime, int timeinterval)
+        public PSD_GUI_Progress(String title, String subtitle, int mode, int maxtime, int timeinterval)
         {
             Title = title;
             SubTitle = subtitle;

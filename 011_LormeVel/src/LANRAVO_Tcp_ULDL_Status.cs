@@ -6,7 +6,7 @@ namespace LormeVel
     /// <summary>
     /// Status object for the FS module (upload and download)
     /// </summary>
-    public class LANRAVO_Tcp_ULDL_Status
+    public class PSD_Tcp_ULDL_Status
     {
         uint status, errno;
         public string ErrStr1, ErrStr2, ErrStr3; /* for user information */
@@ -14,7 +14,7 @@ namespace LormeVel
         /// <summary>
         /// default is invalid
         /// </summary>
-        public LANRAVO_Tcp_ULDL_Status()
+        public PSD_Tcp_ULDL_Status()
         {
             Reset();            
         }
@@ -31,7 +31,7 @@ namespace LormeVel
         /// Init-value from status-word
         /// </summary>
         /// <param name="v"></param>
-        public LANRAVO_Tcp_ULDL_Status(uint v)
+        public PSD_Tcp_ULDL_Status(uint v)
         {
             // Unlike the parsing constructor, the whole 32-bit word is kept as status, and errno
             // is its upper 16 bits. For example, 0x00020001 gives errno 2.
@@ -43,7 +43,7 @@ namespace LormeVel
         /// Init Status from the status-word of the previous command
         /// </summary>
         /// <param name="o"></param>
-        public LANRAVO_Tcp_ULDL_Status(LANRAVO_Tcp_Do_RdObjCmd o)
+        public PSD_Tcp_ULDL_Status(PSD_Tcp_Do_RdObjCmd o)
         {
             Reset();
             // A null command leaves the invalid defaults from Reset in place.

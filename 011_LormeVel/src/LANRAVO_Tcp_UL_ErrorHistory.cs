@@ -7,11 +7,11 @@ using System.Linq;
 
 namespace LormeVel
 {
-    public class LANRAVO_Tcp_UL_ErrorHistory
+    public class PSD_Tcp_UL_ErrorHistory
     {
-        private LANRAVO_Tcp_Core theTcpCore;
-        private LANRAVO_CFG_Core theCfgCore;
-        private LANRAVO_ProjectContainer TheProject;
+        private PSD_Tcp_Core theTcpCore;
+        private PSD_CFG_Core theCfgCore;
+        private PSD_ProjectContainer TheProject;
 
 		public _delShowProgress guiShowProgress;
 		public _delShowStatus guiShowStatus;
@@ -34,13 +34,13 @@ namespace LormeVel
 
         private System.Collections.Specialized.StringCollection ulLOG;
 
-        public LANRAVO_Tcp_UL_ErrorHistory(LANRAVO_Tcp_Core thetcpcore)
+        public PSD_Tcp_UL_ErrorHistory(PSD_Tcp_Core thetcpcore)
         {
 			theTcpCore = thetcpcore;
             theCfgCore = thetcpcore.Settings.theCfgCore;
             TheProject = thetcpcore.Settings.TheProject;
             ulLOG = new System.Collections.Specialized.StringCollection();
-            ulLOG.Add("LANRAVO_TcpUploadErrorHistory " + LANRAVO_core.DateTime_GetNowString());
+            ulLOG.Add("LANRAVO_TcpUploadErrorHistory " + PSD_core.DateTime_GetNowString());
         }
 
 
@@ -95,7 +95,7 @@ namespace LormeVel
             sourcepath = ("SYSTEM\\ErrorAct.Bin");
             ulLOG.Add("Upload 1: " + sourcepath + " -> " + pathErrorAct);
 
-            LANRAVO_Tcp_UL_File fulerr = new LANRAVO_Tcp_UL_File(sourcepath, pathErrorAct, theTcpCore);
+            PSD_Tcp_UL_File fulerr = new PSD_Tcp_UL_File(sourcepath, pathErrorAct, theTcpCore);
             // Only this first upload is required. If it fails, the method stops here, disconnects
             // and shows the error, so no CSV export or viewer runs.
             if (!fulerr.DO_ThreadFileUpload())
@@ -105,7 +105,7 @@ namespace LormeVel
 
             pathErrorOld = PATH_GetErrOldBin;
             sourcepath = ("SYSTEM\\ErrorOld.Bin");
-            fulerr = new LANRAVO_Tcp_UL_File(sourcepath, pathErrorOld, theTcpCore);
+            fulerr = new PSD_Tcp_UL_File(sourcepath, pathErrorOld, theTcpCore);
             ulLOG.Add("Upload 2: " + sourcepath + " -> " + pathErrorOld);
             // A failure here is only logged, and the method goes on. The viewer and CSV export
             // still get this path even when no file was fetched.
@@ -117,7 +117,7 @@ namespace LormeVel
 
             pathEventAct = PATH_GetEventActBin;
             sourcepath = ("SYSTEM\\EventAct.Bin");
-            fulerr = new LANRAVO_Tcp_UL_File(sourcepath, pathEventAct, theTcpCore);
+            fulerr = new PSD_Tcp_UL_File(sourcepath, pathEventAct, theTcpCore);
             ulLOG.Add("Upload 4: " + sourcepath + " -> " + pathEventAct);
             if (!fulerr.DO_ThreadFileUpload())
             {
@@ -127,7 +127,7 @@ namespace LormeVel
            
             pathEventOld = PATH_GetEventOldBin;
             sourcepath = ("SYSTEM\\EventOld.Bin");
-            fulerr = new LANRAVO_Tcp_UL_File(sourcepath, pathEventOld, theTcpCore);
+            fulerr = new PSD_Tcp_UL_File(sourcepath, pathEventOld, theTcpCore);
             // This log line reuses the label of the previous step, so two entries read "Upload 4".
             ulLOG.Add("Upload 4: " + sourcepath + " -> " + pathEventOld);
             if (!fulerr.DO_ThreadFileUpload())
@@ -157,7 +157,7 @@ namespace LormeVel
         /// </summary>
         public bool GUI_ShowErrorHistory(bool showhistory, bool csvexport)
         {
-            LANRAVO_GUI_ShowErrorHistory showerrorhist = new LANRAVO_GUI_ShowErrorHistory(TheProject.TempProjectFolder);
+            PSD_GUI_ShowErrorHistory showerrorhist = new PSD_GUI_ShowErrorHistory(TheProject.TempProjectFolder);
             showerrorhist.pathErrorAct = PATH_GetErrActBin;
             showerrorhist.pathErrorOld = PATH_GetErrOldBin;
             showerrorhist.pathEventAct = PATH_GetEventActBin;
@@ -186,7 +186,7 @@ namespace LormeVel
             // Disconnects before the log is written, so the connection is closed even if writing
             // the log fails.
             theTcpCore.TCP.SRV_DisConnect();
-            string ll = string.Format("ULERRLOG{0}.txt", LANRAVO_core.DateTime_GetNowString());
+            string ll = string.Format("ULERRLOG{0}.txt", PSD_core.DateTime_GetNowString());
             ll = Path.Combine(theTcpCore.Settings.PATH_GetErrorFolder(), ll);
             try
             {
@@ -223,7 +223,7 @@ namespace LormeVel
             ulLOG.Add(string.Format("TCP-Error {0}: {1} ", errno, errtext));
             theTcpCore.TCP.SRV_DisConnect();
             // This shows a dialog, so it must run where UI calls are allowed.
-            LANRAVO_core.GUI_ShowError(string.Format("{0}", errno), errtext);
+            PSD_core.GUI_ShowError(string.Format("{0}", errno), errtext);
             return result;
         }
 

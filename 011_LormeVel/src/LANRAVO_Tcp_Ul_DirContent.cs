@@ -4,20 +4,20 @@ using System.Collections.Generic;
 namespace LormeVel
     {
     /// <summary>
-    /// Reads a device folder listing over an LANRAVO_Tcp_Core link, one item per request, and keeps
+    /// Reads a device folder listing over an PSD_Tcp_Core link, one item per request, and keeps
     /// the names in the order they arrive.
     /// </summary>
-    public class LANRAVO_Tcp_Ul_DirContent
+    public class PSD_Tcp_Ul_DirContent
         {
 
         private string targetFolder;
-        private LANRAVO_Tcp_Core theTcpCore;
+        private PSD_Tcp_Core theTcpCore;
         private const int FileSystemIdx = 8286;
         private List<String> dirContent;
 
         private int maxTries;
 
-        public LANRAVO_Tcp_Ul_DirContent(string targetfolder, LANRAVO_Tcp_Core thetcpCore, int maxtries=100)
+        public PSD_Tcp_Ul_DirContent(string targetfolder, PSD_Tcp_Core thetcpCore, int maxtries=100)
             {
             this.targetFolder = targetfolder;
             this.theTcpCore = thetcpCore;

@@ -1,6 +1,6 @@
 namespace LormeVel
 {
-    public class LANRAVO_fileitem
+    public class PSD_fileitem
     {
         /// <summary>
         /// Fields are set only in the constructor and exposed read-only, so an item never changes
@@ -13,7 +13,7 @@ namespace LormeVel
         /// overrider constructor
         /// </summary>
         //////////////////////////////////////////
-        public LANRAVO_fileitem(string dir, string filename)
+        public PSD_fileitem(string dir, string filename)
         //////////////////////////////////////////
         {
             // Values are stored as given, without null checks or path joining.

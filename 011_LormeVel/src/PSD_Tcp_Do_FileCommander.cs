@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Diagnostics;
 using System.Threading;
-using DorveRel.PSD_System;
 using System.IO;
 using DorveRel;
 using System.Drawing;

@@ -13,7 +13,7 @@ namespace LormeVel
     {
         string selectedIpAdr;
         string usedIpAdr;
-        string GetFilePath { get { return Path.Combine(DorveRel.LANRAVO_core.PATH_LANRAVO_ToolData, "tcpipadrlist.csv"); } }
+        string GetFilePath { get { return Path.Combine(DorveRel.PSD_core.PATH_PSD_ToolData, "tcpipadrlist.csv"); } }
         const string defaultIpStr = "192.168.10.2";
         /// <summary>
         /// Set only by TCPIP_Ping; callers read it right after a true result. If Send throws, it
@@ -334,12 +334,12 @@ namespace LormeVel
             string ipadr = lvTcpIpAdr.SelectedItems[0].Text;
             if (TCPIP_Ping(ipadr))
             {
-                DorveRel.LANRAVO_core.GUI_ShowInformation($"Ping to {ipadr} succesfull", $"IPADR: {reply.Address.ToString()}{Environment.NewLine} Roundtriptime {reply.RoundtripTime}ms{Environment.NewLine}", 5);
+                DorveRel.PSD_core.GUI_ShowInformation($"Ping to {ipadr} succesfull", $"IPADR: {reply.Address.ToString()}{Environment.NewLine} Roundtriptime {reply.RoundtripTime}ms{Environment.NewLine}", 5);
             }
             else
 
             {
-                DorveRel.LANRAVO_core.GUI_ShowError("",$"Ping to {ipadr} failed",5);
+                DorveRel.PSD_core.GUI_ShowError("",$"Ping to {ipadr} failed",5);
             }
         }
     }

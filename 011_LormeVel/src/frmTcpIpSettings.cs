@@ -17,11 +17,11 @@ namespace LormeVel
     /// </summary>
     public class frmTcpIpSettings : Form
     {
-        private LANRAVO_Tcp_Core theTcpCore;
+        private PSD_Tcp_Core theTcpCore;
         private eExecuteCmds theCmd;
 
 
-        public frmTcpIpSettings(LANRAVO_Tcp_Core thetcpcore, eExecuteCmds thecmd)
+        public frmTcpIpSettings(PSD_Tcp_Core thetcpcore, eExecuteCmds thecmd)
         {
             InitializeComponent();
 
@@ -31,7 +31,7 @@ namespace LormeVel
 
         }
 
-        private LANRAVO_Online_Identification odi;
+        private PSD_Online_Identification odi;
         private int idx;
 
         private ushort _Control;
@@ -64,7 +64,7 @@ namespace LormeVel
         {
             this.Update();
             
-            var calcTcp = new LANRAVO_Tcp_UL_OnlineDeviceIdenfication(theTcpCore);
+            var calcTcp = new PSD_Tcp_UL_OnlineDeviceIdenfication(theTcpCore);
             odi = calcTcp.DO_OnlineDeviceIdentification(true, eODI_ExtensionMode.ExtendedIP);
             // On a failed read the error is shown and the dialog closes with Cancel from within
             // Load.
@@ -74,7 +74,7 @@ namespace LormeVel
             }
             else
             {
-                LANRAVO_core.GUI_ShowError(
+                PSD_core.GUI_ShowError(
                     "Couldn't execute LANRAVO online function",
                     $"{Environment.NewLine}{theCmd}{Environment.NewLine}{Environment.NewLine}{odi.ERR_FailedReason}");
 
@@ -156,7 +156,7 @@ namespace LormeVel
         {
             get
             {
-                return (theCmd == eExecuteCmds.LANRAVO_UL_TCP_ConfigPort);
+                return (theCmd == eExecuteCmds.tcpChangePsdConfigPortDlg);
             }
         }
 
@@ -164,7 +164,7 @@ namespace LormeVel
         {
             get
             {
-                return (theCmd == eExecuteCmds.LANRAVO_UL_TCP_FBIEthernetPort);
+                return (theCmd == eExecuteCmds.tcpChangePsdFBIEthernetPortDlg);
             }
         }
 
@@ -199,7 +199,7 @@ namespace LormeVel
                 Text = $"FBI ethernet port settings 0x{idx.ToString("X")}. ";
             }
 
-            LANRAVO_Object obj;
+            PSD_Object obj;
             // Each read is optional: a missing object leaves the field and its control unchanged,
             // so _Control stays 0 if subindex 1 is absent.
             obj = OBJ_GetObject(idx, 1);
@@ -304,14 +304,14 @@ namespace LormeVel
         /// Returns the first extension object matching both index and subindex, or null. Objects
         /// that fail the cast are logged and skipped.
         /// </summary>
-        private LANRAVO_Object OBJ_GetObject(int index, int subindex)
+        private PSD_Object OBJ_GetObject(int index, int subindex)
         {
             foreach (var lobj in odi.Extensions.Objects)
 
             {
                 try
                 {
-                    var calcobj = (LANRAVO_Object)lobj;
+                    var calcobj = (PSD_Object)lobj;
 
                     if (calcobj.Index != index)
                     {
@@ -515,7 +515,7 @@ namespace LormeVel
 
         private void OBJ_AddObjToWr(int idx, int subindex, string value, List<object> olist)
         {
-            var x = new LANRAVO_Object(idx, subindex);
+            var x = new PSD_Object(idx, subindex);
             if (x != null)
             {
                 x.ValueToWrite = value;
@@ -560,12 +560,12 @@ namespace LormeVel
             var caption = $"Change settings";
             var msg = $"{Environment.NewLine}new port settings will be valid if{Environment.NewLine}{hint1}{Environment.NewLine}{Environment.NewLine}LANRAVO Power OFF / ON{Environment.NewLine}{Environment.NewLine}Do you want to proceed";
 
-            if (LANRAVO_core.GUI_ShowConfirmation(caption, msg) != DialogResult.Yes)
+            if (PSD_core.GUI_ShowConfirmation(caption, msg) != DialogResult.Yes)
             {
                 return false;
             }
 
-            var calcTcp = new LANRAVO_Tcp_UL_OnlineDeviceIdenfication(theTcpCore);
+            var calcTcp = new PSD_Tcp_UL_OnlineDeviceIdenfication(theTcpCore);
 
             var l = new List<object>();
             OBJ_AddObjToWr(idx, 1, _Control_wr.ToString(), l);

@@ -4,19 +4,19 @@ using System.Windows.Forms;
 
 
 
-using DorveRel.LANRAVO_core;
+using static DorveRel.PSD_core;
 
 
 namespace LormeVel
 {
     public partial class frmTreeDlg : Form
     {
-        public LANRAVO_Tcp_Core.del_function del_Start;
-        public LANRAVO_Tcp_Core.del_function del_OnLoad;
-        public LANRAVO_Tcp_Core.del_function del_Close;
-        public LANRAVO_Tcp_Core.del_function del_CheckChanged;
+        public PSD_Tcp_Core.del_function del_Start;
+        public PSD_Tcp_Core.del_function del_OnLoad;
+        public PSD_Tcp_Core.del_function del_Close;
+        public PSD_Tcp_Core.del_function del_CheckChanged;
 
-        private LANRAVO_Tcp_Core theTcpCore;
+        private PSD_Tcp_Core theTcpCore;
         public bool StartPressed;
         public bool ActionFinished;
 
@@ -28,18 +28,18 @@ namespace LormeVel
         }
 
         //============================
-        public frmTreeDlg(LANRAVO_Tcp_Core thetcpcore)
+        public frmTreeDlg(PSD_Tcp_Core thetcpcore)
         {
             InitializeComponent();
             ResetDlg(thetcpcore);
         }
-        public frmTreeDlg(LANRAVO_Tcp_Core thetcpcore, Control parent)
+        public frmTreeDlg(PSD_Tcp_Core thetcpcore, Control parent)
         {
             InitializeComponent();
             ResetDlg(thetcpcore);
             this.Parent = parent;
         }
-        private void ResetDlg(LANRAVO_Tcp_Core thetcpcore)
+        private void ResetDlg(PSD_Tcp_Core thetcpcore)
         {
             del_Start = null;
             del_OnLoad = null;
@@ -207,7 +207,7 @@ namespace LormeVel
             }
             else
             {
-                tsTop.BackColor = DorveRel.LANRAVO_core.colSeldelioGold;
+                tsTop.BackColor = DorveRel.PSD_core.colSeldelioGold;
             }
             //-------------------------------
             try { tsTop.Update(); } catch (Exception gg) { System.Diagnostics.Debug.WriteLine(gg.Message); }
