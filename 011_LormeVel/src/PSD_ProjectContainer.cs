@@ -1,4 +1,5 @@
 using System;
+using ValreTro;
 using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;

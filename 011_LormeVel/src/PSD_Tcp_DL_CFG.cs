@@ -1,4 +1,5 @@
 using DorveRel;
+using ValreTro;
 using System;
 using System.IO;
 using System.Text;
@@ -677,7 +678,7 @@ namespace LormeVel
 
                 if (theAxis.UserUnit.UU_Enabled)
                 {
-                    if (!theAxis.UserUnit.DriveModulo_Numerator_Check_OK(theAxis.UserUnit.CALC_UU_DriveModulo_Numerator()))
+                    if (!theAxis.UserUnit.DriveModulo_Numerator_Check_OK((decimal)theAxis.UserUnit.CALC_UU_DriveModulo_Numerator()))
                     {
                         GUI_DLG_TvAddYellowWarning("Drive Modulo check failed.");
                     }

@@ -447,7 +447,7 @@ namespace LormeVel
          if (theODI == null)
          {
             var odi = new PSD_Tcp_UL_OnlineDeviceIdenfication(theTcpCore);
-            theODI = odi.DO_OnlineDeviceIdentification();
+            theODI = odi.DO_OnlineDeviceIdentification(false);
             if (theODI.ODI_DataValid)
             {
                theDlg.lblOrderCode.Text = theODI.PSD_OrderCode;
@@ -503,7 +503,7 @@ namespace LormeVel
          theDlg.GUI_SetStatus("Refresh PSD file system");
 
          var odi = new PSD_Tcp_UL_OnlineDeviceIdenfication(theTcpCore);
-         theODI = odi.DO_OnlineDeviceIdentification();
+         theODI = odi.DO_OnlineDeviceIdentification(false);
          // No backup is made without valid identification data, because the log header and folder
          // label depend on it.
          if (!theODI.ODI_DataValid)

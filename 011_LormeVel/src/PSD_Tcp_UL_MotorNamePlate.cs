@@ -430,7 +430,7 @@ namespace LormeVel
         // The temperature warning reaction is read from the drive's error reaction table, entry
         // 46, on every upload.
         theMotor.Extension1.MotorTemperaturWarning =
-          TCP_RdAxis_ErrorReaction(46, 29057);
+          (eWarningReaction)TCP_RdAxis_ErrorReaction(46, 29057);
 
         this.SetResult();
       }

@@ -164,4 +164,15 @@ namespace LormeVel {
         Advanced = 2,
         Developer = 3,
     }
+
+    /// <summary>
+    /// Subindexes of the file-system object 0x205E: .1 file data, .3 path, .4 block size when
+    /// written and file size (after GetFileSize) or CRC-32 (after a transfer) when read.
+    /// </summary>
+    public enum eFscmds_pars {
+        FileContent = 1,
+        SourceFilename = 3,
+        Blocksize = 4,
+        FileSize = 4,
+    }
 }
