@@ -26,7 +26,8 @@ namespace DorveRel
     EtherCAT = 1,
     Profinet = 2,
     Ethernet_IP = 3,
-    CANopen = 4
+    CANopen = 4,
+    disabled = defFieldbus,
   }
 
   public enum eFieldbusType
@@ -36,6 +37,9 @@ namespace DorveRel
     Profinet,
     Ethernet_IP,
     CANopen,
+    NO_Fieldbus = NoFieldbus,
+    CANOPEN_DS401 = CANopen,
+    CANOPEN_DS402 = CANopen,
   }
 
   public enum eFBMappingObj
@@ -61,7 +65,23 @@ namespace DorveRel
     PLC_StartIfStopped = 0x80,
     PLC_StopIfRunning = 0x100,
     PLC_ReloadProjectandStart = 0x200,
-    DEV_DoScript = 0x400
+    DEV_DoScript = 0x400,
+    OD_ReadAxisErrorHistory = rdAxisErrorHistory,
+    OD_ReadCan = rdTcpEthernet,
+    ExtendedIP = rdTcpEthernet,
+    OD_ReadList = wrTcpObjects,
+    OD_LoadPAC = rdE2PromData,
+    OD_ReadPsdObjList = PLC_UploadProject,
+    OD_WritePsdObjList = PLC_DownloadProject,
+    PLC_DL_last_PLCapp = PLC_DownloadProject,
+    OD_DeletePsdObjList = PLC_DeleteProject,
+    PLC_Start_Last_Application = PLC_DeleteProject,
+    OD_MY_YOU_WANT_TO_START_PLC = PLC_StartIfStopped,
+    OD_MY_YOU_WANT_TO_STOP_PLC = PLC_StopIfRunning,
+    OD_PLC_ReloadAndStart = PLC_ReloadProjectandStart,
+    Start_Plc = PLC_ReloadProjectandStart,
+    PLC_PowerOnOff = PLC_ReloadProjectandStart,
+    OD_DEV_EXECUTE_SCRIPT = DEV_DoScript,
   }
 
   /// <summary>
@@ -136,7 +156,8 @@ namespace DorveRel
     Encoder_AB_5V = 6,
     Analog_HALL__90 = 7,
     Analog_HALL_120 = 8,
-    BISS_C_12V = 9
+    BISS_C_12V = 9,
+    Sinus = Encoder_1Vpp,
   }
 
   public enum eFeedbackTypeMultiA1
@@ -198,7 +219,12 @@ namespace DorveRel
     JogMinusEnabled = 0x15,
     JogStopExecuted = 0x16,
 
-    CloseOptimization = 0x64
+    CloseOptimization = 0x64,
+    UPDATE_CONFIGURATION_STATE_VIEW = ResetVCBTN,
+    UPDATE_SINGLE_PARAMETER_DLG = SetVCBTN,
+    CMDFWD_BTN_PRESSED = JogPlusEnabled,
+    CMDBWD_BTN_PRESSED = JogMinusEnabled,
+    AXISSTATUS_ONLY = JogStopExecuted,
   }
   public enum eCompareMode
   {
@@ -221,7 +247,9 @@ namespace DorveRel
     UploadfromMotorNameplate,
     ImportFromProject,
     ImportFromMotorFile,
-    GuiUserDefined
+    GuiUserDefined,
+    PSD = UploadfromPSD,
+    TCP = UploadfromMotorNameplate,
   }
 
   public enum eExportInfo: uint
@@ -403,7 +431,44 @@ namespace DorveRel
     GUI_Show_WIZARD_CFG = 710001,
     GUI_SHOW_OBJDIR_CSV = 710002,
 
-    DummyCmd = 9999999
+    DummyCmd = 9999999,
+    eSetupModeToggle = onl_SetupModeOnOff,
+    eSetupModeOn = 10203,
+    eQuit24 = onl_QT_QuitError,
+    eQuiet_Cor24_AllAxis = onl_QT_GlobalQuitError,
+    eFroceLastError = onl_StopMove,
+    eWF_Parameter = onl_WF_WrFlash,
+    eGlobalWF = 10101,
+    eSOB_WF = 10302,
+    eVP_Verify = onl_VP_ValidParameter,
+    eVP_Verify_A1 = onl_VP_ValidParameterA1,
+    eVP_Verify_A2 = onl_VP_ValidParameterA2,
+    eVP_Verify_A3 = onl_VP_ValidParameterA3,
+    eGlobalVP = onl_gVP_GlobalValidParameter,
+    eVH_Verify = onl_VC_ValidConfiguration,
+    eTestMove_GetParam = onl_GUI_ShowTestMoveDlg,
+    eTestMove_SetParam = onl_WR_TestMoveParameter,
+    eTestMove_Start = onl_WR_TestMoveStart,
+    eJogMove_GetParam = onl_GUI_ShowJogDlg,
+    eJogMove_SetParam = onl_WR_JogMoveParameter,
+    eHome_GetParam = onl_HOME_GetValues,
+    eHome_SetParam = onl_HOME_SetValues,
+    eHoming = onl_DO_Home,
+    eProfilePlayer_Get = onl_ShowProfilePlayerMoveDlg,
+    eProfilePlayer_Start = onl_StartProfilePlayerMoveSequence,
+    eCmdC_CmdSpecial1 = onl_ActionRequest_Cmd,
+    eBrakeToggle = onl_BrakeOnOff,
+    PLoadControl = onl_LC_ToggleONOFF,
+    PLC_LxTargetSet = onl_LC_ResetPosition,
+    WIDDEVMODE_ON = onl_DEVMODE_Enable,
+    WIDDEVMODE_OFF = onl_DEVMODE_Disable,
+    eGlobalTCP_CPL_Off = onl_DEVMODE_Enable,
+    eGlobalTCP_CPL_On = onl_DEVMODE_Disable,
+    ePLC_Sart = onl_PLC_StartProgramm,
+    ePLC_CSP = onl_PLC_LOADAPP,
+    ePLC_Slp_ON = onl_PLC_SleepON,
+    ePLC_Slp_OFF = onl_PLC_SleepOFF,
+    eUpdateUserUnit = onl_UU_Update,
   }
 
   /// <summary>
@@ -429,7 +494,9 @@ namespace DorveRel
     M1_OperationMode = 1,
     M2_OperationMode = 2,
     M3_OperationMode = 3,
-    M129_Settings_via_Master = 129
+    M129_Settings_via_Master = 129,
+    NO = M0_NoOperationModedefined,
+    PositionProfile = M1_OperationMode,
   }
 
   /// <summary>
@@ -480,7 +547,8 @@ namespace DorveRel
     /// directly. NoTestMove is 0, the same as C00_Undefined.
     /// </summary>
     AbsoluteTestMove = (int)eAxisCxxs.C43_AbsoluteTestMove,
-    RelativeTestMove = (int)eAxisCxxs.C44_RelativeTestMove
+    RelativeTestMove = (int)eAxisCxxs.C44_RelativeTestMove,
+    ePos = AbsoluteTestMove,
   }
 
   /// <summary>
@@ -495,7 +563,10 @@ namespace DorveRel
     Ramp_down_with_quick_down_ramp__Stay_controlled = 9,
     Ramp_down_with_slow_down_ramp__Stay_controlled = 10,
     Throw_warning = 14,
-    ErrorIsCompletelyDisregarded = 15
+    ErrorIsCompletelyDisregarded = 15,
+    NOTUSED = ErrorIsCompletelyDisregarded,
+    ER_UseDesaultSetting = 7,
+    NOTAVAILABLE = ER_UseDesaultSetting,
   }
   public enum eUserselection: byte
   {
@@ -506,7 +577,10 @@ namespace DorveRel
   {
     do8Bit = 5,
     do16Bit = 6,
-    do32Bit = 7
+    do32Bit = 7,
+    B16 = do8Bit,
+    B32 = do16Bit,
+    B64 = do32Bit,
   }
   /// <summary>
   /// This enum is stored as a signed byte, with TRUE as 1.
@@ -527,7 +601,8 @@ namespace DorveRel
   {
     Default = 0,
     DS402,
-    PROFIdrive
+    PROFIdrive,
+    StandardDrive = Default,
   }
 
   public enum eMotWizIds
@@ -584,7 +659,10 @@ namespace DorveRel
     Mode35_ObsoleteMode = 35,
     Mode37_HomingOnCurrentPosition = 37,
     UserMode01_HomeOnPositiveMechanicalLimit = 128,
-    UserMode02_HomeOnNegativeMechanicalLimit = 129
+    UserMode02_HomeOnNegativeMechanicalLimit = 129,
+    DS402_Hardware_Current = -1,
+    DS402_HardwareAbsolute_plus = -2,
+    invalid = short.MinValue,
   }
 
   public enum eRelativeOption: sbyte
@@ -733,7 +811,8 @@ namespace DorveRel
   {
     Mode_0 = 0,
     Mode_1 = 1,
-    Mode_2 = 2
+    Mode_2 = 2,
+    Totalsystem = Mode_0,
   }
 
   public enum eStoSetupModes: int
@@ -834,7 +913,16 @@ namespace DorveRel
     C76_ = 76,
     C77_ = 77,
     C78_ = 78,
-    C79_ = 79
+    C79_ = 79,
+    MOFF = C09_PowerOffPG1,
+    MON = C10_PowerOn,
+    Halt = C13_Stop,
+    AxQH_E = C24_ResetError,
+    AxRJ = C28_JOG_PLUS,
+    AxLJ = C29_JOG_MINUS,
+    AxHomingONOFF = C30_Homing,
+    AxJogStop = C31_StopJog,
+    AxGEAR0 = C41_GearIn,
   }
 
   /// <summary>
@@ -903,7 +991,16 @@ namespace DorveRel
     S58_ = 58,
     S59_ = 59,
     S60_STO1_enabled = 60,
-    S61_ = 61
+    S61_ = 61,
+    AFst_UnKnown = S00_UndefinedState,
+    AxisInit = S01_Power_Off,
+    INIT = S02_Power_OnInterlock,
+    AxisReady = S02_Power_OnInterlock,
+    AFst_OPERATION_ENABLE = S13_OperationEnabled,
+    DSP_STATE_MOVING = S14_Positioning,
+    INPOS = S33_InGear,
+    DSP_STATE_PHASING = S34_AutoCommutation,
+    SYSTEM_BOOT = S41_InitSG1,
   }
 
   #endregion
@@ -947,7 +1044,9 @@ namespace DorveRel
     Finished = 3,
     Closing1 = 4,
     Closing2 = 5,
-    Closed = 6
+    Closed = 6,
+    Closing0 = Closing1,
+    Inactive = Closed,
   }
   public enum eScopeTriggerMode
   {

@@ -17,7 +17,7 @@ using System.Linq;
 
 namespace DorveRel
 {
-    public class PSD_core
+    public partial class PSD_core
     {
         public static PSD_inifile PSD_ServoManager;
         public static PSD_inifile PSD_SMPRC;
