@@ -30,19 +30,6 @@ namespace DorveRel
             at_userbreak=1000,
             at_userbreakdone = 1001,
             at_SetupModeOFF=2000,
-            eAT_Off = at_off,
-            eAT_ModeOn_OK = at_init0,
-            eAT_ModeOn = at_initdone,
-            eAT_ModeOn_OKandGo = at_starting,
-            eAT_ModeOn_Start = at_startingdone,
-            eAT_ModeOn_MEASURE = at_running,
-            eAT_ModeOn_Results = at_endOK,
-            eAT_ModeOn_Finished = at_endOK2,
-            eAT_Measure_OKthenApply = at_setParameter2PSD,
-            eAT_Applied = at_setParameter2PSDdone,
-            eAT_TimeOut = at_userbreak,
-            eAT_Quit = at_userbreakdone,
-            eAT_EmergencyOff = at_SetupModeOFF,
         }
 
         public enum eAT_Mode : uint

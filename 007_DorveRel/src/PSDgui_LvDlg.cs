@@ -58,30 +58,7 @@ namespace DorveRel
 
 			CopySDcard = 3000,
 
-			Reboot = 4000,
-			vbPSDgui_LvDlg_password = UsernamePasswordDlg,
-			vbPSDgui_LvDlg_passwordCRC = UsernamePasswordCRCDlg,
-			vbPSDgui_LvDlg_view10 = ParameterCompareGeneral,
-			vbPSDgui_LvDlg_view11 = ParameterCompareAxis1,
-			vbPSDgui_LvDlg_view12 = ParameterCompareAxis2,
-			vbPSDgui_LvDlg_view13 = ParameterCompareAxis3,
-			vbPSDgui_LvDlg_view20 = ParameterCompareGeneralV2,
-			vbPSDgui_LvDlg_view21 = ParameterCompareAxis1V2,
-			vbPSDgui_LvDlg_view22 = ParameterCompareAxis2V2,
-			vbPSDgui_LvDlg_view23 = ParameterCompareAxis3V2,
-			vbPSDgui_LvDlg_view24 = ParameterCompareAxis1V2A,
-			vbPSDgui_LvDlg_view25 = ParameterCompareAxis2V2A,
-			vbPSDgui_LvDlg_view26 = ParameterCompareAxis3V2A,
-			vbPSDgui_LvDlg_view30 = ParameterCompareGeneralV3,
-			vbPSDgui_LvDlg_view31 = ParameterCompareAxis1V3,
-			vbPSDgui_LvDlg_view32 = ParameterCompareAxis2V3,
-			vbPSDgui_LvDlg_view33 = ParameterCompareAxis3V3,
-			vbPSDgui_LvDlg_view34 = ParameterCompareAxis1V3A,
-			vbPSDgui_LvDlg_view35 = ParameterCompareAxis2V3A,
-			vbPSDgui_LvDlg_view36 = ParameterCompareAxis3V3A,
-			vbPSDgui_LvDlg_view100 = ViewAsciiReportDlg,
-			vbPSDgui_LvDlg_login1000 = CopyUploadData2Wizard,
-			vbPSDgui_LvDlg_view4000 = Reboot,
+			Reboot = 4000
 		}
 
 		private eLcDlgStyle dlgStyle;
