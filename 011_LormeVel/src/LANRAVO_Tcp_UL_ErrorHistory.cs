@@ -48,7 +48,7 @@ namespace LormeVel
         {
             get
             {
-                return string.Format("{0}\\ErrorAct.Bin", TheProject.TempProjectFolder);
+                return Path.Combine(TheProject.TempProjectFolder, "ErrorAct.Bin");
             }
         }
 
@@ -58,7 +58,7 @@ namespace LormeVel
         {
             get
             {
-                return string.Format("{0}\\ErrorOld.Bin", TheProject.TempProjectFolder);
+                return Path.Combine(TheProject.TempProjectFolder, "ErrorOld.Bin");
             }
         }
 
@@ -66,7 +66,7 @@ namespace LormeVel
         {
             get
             {
-                return string.Format("{0}\\EventAct.Bin", TheProject.TempProjectFolder);
+                return Path.Combine(TheProject.TempProjectFolder, "EventAct.Bin");
             }
         }
 
@@ -76,7 +76,7 @@ namespace LormeVel
         {
             get
             {
-                return string.Format("{0}\\EventOld.Bin", TheProject.TempProjectFolder);
+                return Path.Combine(TheProject.TempProjectFolder, "EventOld.Bin");
             }
         }
 

@@ -470,10 +470,10 @@ namespace LormeVel {
         settings.theCfgCore.MetaData.PFM_COV_UL_ET = Environment.TickCount - StartTick;
         settings.theCfgCore.MetaData.PFM_COV_UL_Date = DateTime.Now;
 
-        string savepath = string.Format( "{0}\\CFGOV_{1}.csv", settings.TheProject.TempProjectFolder, PSD_core.DateTime_GetNowString() );
+        string savepath = Path.Combine( settings.TheProject.TempProjectFolder, string.Format( "CFGOV_{0}.csv", PSD_core.DateTime_GetNowString() ) );
         PSD_Save_CompleteParameterListTofile( newObjParameterList, savepath, dio.CSV_Meta2 );
         PSD_core.DIR_CreateIfNotExist( PSD_core.PATH_PSD_ToolData, "CFG_OV", true );
-        savepath = string.Format( "{0}\\CFG_OV\\CFGOV_{1}_{2}_{3}.csv", PSD_core.PATH_PSD_ToolData, dio.PSD_OrderCode, dio.SerialNumber, PSD_core.DateTime_GetNowString() );
+        savepath = Path.Combine( PSD_core.PATH_PSD_ToolData, "CFG_OV", string.Format( "CFGOV_{0}_{1}_{2}.csv", dio.PSD_OrderCode, dio.SerialNumber, PSD_core.DateTime_GetNowString() ) );
         PSD_Save_CompleteParameterListTofile( newObjParameterList, savepath, dio.CSV_Meta2 );
 
         SaveFileDialog svd_filedlg = new SaveFileDialog();
@@ -1553,7 +1553,7 @@ namespace LormeVel {
             theDlg.GUI_ShowError( "PSD a least one axis is powered, function will be canceled !!" );
             theDlg.txtBox.Text = string.Format( "{0}{0}{0}{0}  PSD a least one axis is powered !!", Environment.NewLine );
           }
-          else if (settings.theCfgCore.thePSD.Device.Online.FW_Version < 0x1_0050_1) {
+          else if (settings.theCfgCore.thePSD.Device.Online.FW_Version < 0x01_05_01) {
             theDlg.STATE_SetTo( frmCopySD.eCopy2SDState.ActionERR_FirmwareTooOld );
             theDlg.GUI_ShowError( "PSD firmware too old" );
             theDlg.txtBox.Text = string.Format( "{0}{0}{0}{0} PSD firmware v{1} too old, function not supported !!", Environment.NewLine, settings.theCfgCore.thePSD.Device.Online.FW_VersionSTR );

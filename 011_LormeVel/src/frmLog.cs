@@ -1,4 +1,7 @@
 using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -20,7 +23,7 @@ namespace LormeVel
         public frmLog(string action, string path, string kind)
         {
             Text = action;
-            LogPath = System.IO.Path.Combine(path, kind);
+            LogPath = Path.Combine(path, kind);
             lbxLog.Dock = DockStyle.Fill;
             lbxLog.HorizontalScrollbar = true;
             lblStatus.Dock = DockStyle.Top;
@@ -62,6 +65,24 @@ namespace LormeVel
             lblStatus.Text = text;
             lblStatus.BackColor = back;
             Update();
+        }
+
+        /// <summary>
+        /// Writes the log lines to LogPath; name may hold {0} for the time stamp, else the stamp
+        /// and ".txt" are appended. startAsProcess opens the file afterwards.
+        /// </summary>
+        public void GUI_SaveLog(string name, bool startAsProcess)
+        {
+            string file = name.Contains("{0}") ? string.Format(name, DorveRel.PSD_core.DateTime_GetNowString())
+                : string.Format("{0}_{1}.txt", name, DorveRel.PSD_core.DateTime_GetNowString());
+            try
+            {
+                Directory.CreateDirectory(LogPath);
+                file = Path.Combine(LogPath, file);
+                File.WriteAllLines(file, lbxLog.Items.Cast<object>().Select(o => o.ToString()).ToArray());
+                if (startAsProcess) Process.Start(file);
+            }
+            catch (Exception ex) { Debug.WriteLine(ex.Message); }
         }
 
         public void GUI_SetMaximum(int max) { progress.Maximum = max; }
