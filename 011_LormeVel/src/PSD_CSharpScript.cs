@@ -85,8 +85,8 @@ namespace LormeVel
             codeDomProvider = CodeDomProvider.CreateProvider("C#");
             compilerParameters = new CompilerParameters();
             // Assemblies are given by file name only and are looked up at compile time.
-            compilerParameters.ReferencedAssemblies.Add("system.dll");
-            compilerParameters.ReferencedAssemblies.Add("system.windows.forms.dll");
+            compilerParameters.ReferencedAssemblies.Add("System.dll");
+            compilerParameters.ReferencedAssemblies.Add("System.Windows.Forms.dll");
             compilerParameters.ReferencedAssemblies.Add("LormeVel.dll");
             compilerParameters.ReferencedAssemblies.Add("DorveRel.dll");
             compilerParameters.TempFiles.KeepFiles = false;
@@ -177,8 +177,8 @@ namespace LormeVel
 
             //You can now compile Csharp code in-memory. The below code shows how you can go about this.
             CompilerParameters compilerParams = new CompilerParameters();
-            compilerParams.ReferencedAssemblies.Add("system.dll");
-            compilerParams.ReferencedAssemblies.Add("system.windows.forms.dll");
+            compilerParams.ReferencedAssemblies.Add("System.dll");
+            compilerParams.ReferencedAssemblies.Add("System.Windows.Forms.dll");
             compilerParams.GenerateExecutable = false;
             compilerParams.GenerateInMemory = true;
             CompilerResults compilerRes = CSharpProvider.CompileAssemblyFromSource(compilerParams, thescript);
