@@ -16,8 +16,7 @@ public class ENV_PLC_Info
 	{
 		Applica_app = 1,
 		Applica_crc,
-		PSD_projectarchive,
-		Archive_prj = PSD_projectarchive,
+		PSD_projectarchive
 	}
 
 	private string tmp_PlcProjectPath;
