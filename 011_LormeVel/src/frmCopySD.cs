@@ -87,7 +87,7 @@ namespace LormeVel
             Shown += (s, e) => timer.Start();
             FormClosing += (s, e) =>
             {
-                if (TheState == eCopy2SDState.DoActionCopying) { CopyBreak = true; e.Cancel = true; }
+                if (e.CloseReason == CloseReason.UserClosing && TheState == eCopy2SDState.DoActionCopying) { CopyBreak = true; e.Cancel = true; }
             };
             FormClosed += (s, e) => timer.Stop();
         }

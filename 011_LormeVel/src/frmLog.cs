@@ -9,8 +9,8 @@ namespace LormeVel
 {
     /// <summary>
     /// Log window of the safety functions: a list of log lines, a status line and a progress bar.
-    /// Closing only hides it (PSD_SafetyFunctions keeps writing to it and waits on Visible); while
-    /// ActionActive is set it cannot be closed.
+    /// Closing it by hand or by Close() only hides it (PSD_SafetyFunctions keeps writing to it and
+    /// waits on Visible); while ActionActive is set it cannot be closed.
     /// </summary>
     public class frmLog : Form
     {
@@ -34,7 +34,12 @@ namespace LormeVel
             Controls.Add(lblStatus);
             Controls.Add(progress);
             ClientSize = new Size(640, 400);
-            FormClosing += (s, e) => { e.Cancel = true; if (!ActionActive) Hide(); };
+            FormClosing += (s, e) =>
+            {
+                if (e.CloseReason != CloseReason.UserClosing) return;
+                e.Cancel = true;
+                if (!ActionActive) Hide();
+            };
         }
 
         public void Add(string line) { lbxLog.Items.Add(line); }
