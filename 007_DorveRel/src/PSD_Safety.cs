@@ -5,7 +5,7 @@ namespace DorveRel
     /// axes of the configuration core), ul* are empty sets that an upload from the drive fills,
     /// so both can be compared (PSDgui_LvDlg) before a download.
     /// </summary>
-    public class PSD_Safety
+    public partial class PSD_Safety
     {
         private readonly PSD_CFG_Core theCore;
 

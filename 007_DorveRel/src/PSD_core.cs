@@ -16,7 +16,7 @@ using PSD_KnownFolders = PSD_Downloader.KnownFolders;
 
 namespace DorveRel
 {
-    public class PSD_core
+    public partial class PSD_core
     {
         public static PSD_inifile PSD_ServoManager;
         public static PSD_inifile PSD_SMPRC;
