@@ -471,7 +471,7 @@ namespace DorveRel
     SAF_SHOW_USERMANAGEMENT_DLG = psdEditSafetyUserPwd,
     SAF_DO_LOGOFF = psd_DO_Safety_Logoff,
     DO_OPTIMIZATION_ONOFF = onl_OPT_OnOFF,
-    DO_ASCII_CMD = 10170,
+    DO_ASCII_CMD = onl_ActionRequest_Cmd,
     CMD_CODESYS_START = onl_SetupModeOnOff,
     UL_ERROR_HISTORY = onl_UL_ErrorHistory,
     DO_SHOW_ERROR_HISTORY = onl_SHOW_ErrorHistory,
