@@ -1296,7 +1296,7 @@ namespace DorveRel
 
             // Axis Fieldbus
             axis.Fieldbus.OperationMode = (eOperationMode)(this.PSD_RdKeyInt($"A{axisno}FieldBus ", "OperationMode"));
-            axis.Fieldbus.SelDriveProfile = PSD_RdKeyInt16(this.PSD_PxI_S(axisno, 0x3403, 3));
+            axis.Fieldbus.SelDriveProfile = PSD_RdKeyInt16(this.PSD_PxI_S(axisno, 0x3403, 0));
 
             // Each axis has 32 RPDO and 32 TPDO slots, keys RPDO00..RPDO31 and TPDO00..TPDO31. A
             // missing or short entry leaves the slot null.

@@ -42,19 +42,19 @@ namespace DorveRel
         public string REM_SafDevFilePath(int pxxx)
         {
             // DOC\SAF\DEV\P0000.txt
-            return string.Format("{0}\\DOC\\SAF\\DEV\\P{1}{2}.txt", pathDatabase, PSD_core.GUI_LanguageIdStr, pxxx.ToString("D3"));
+            return string.Format("{0}/DOC/SAF/DEV/P{1}{2}.txt", pathDatabase, PSD_core.GUI_LanguageIdStr, pxxx.ToString("D3"));
         }
 
         public string REM_SafAxisFilePath(int pxxx)
         {
             // DOC\SAF\DEV\P0000.txt
-            return string.Format("{0}\\DOC\\SAF\\AXIS_V2\\P{1}{2}.txt", pathDatabase, PSD_core.GUI_LanguageIdStr, pxxx.ToString("D3"));
+            return string.Format("{0}/DOC/SAF/AXIS_V2/P{1}{2}.txt", pathDatabase, PSD_core.GUI_LanguageIdStr, pxxx.ToString("D3"));
         }
 
         public string REM_SafCatFilePath(string catID)
         {
             // DOC\SAF\DEV\P0000.txt
-            return string.Format("{0}\\DOC\\SAF\\CAT\\CAT{1}{2}.txt", pathDatabase, PSD_core.GUI_LanguageIdStr, catID);
+            return string.Format("{0}/DOC/SAF/CAT/CAT{1}{2}.txt", pathDatabase, PSD_core.GUI_LanguageIdStr, catID);
         }
 
         /// <summary>
@@ -66,7 +66,7 @@ namespace DorveRel
         public string REM_AxisObjFilePath(int idx, int sidx)
         {
             // DOC/CFG/DEV/O3002_10_.txt
-            string path = string.Format("{0}\\DOC\\CFG\\AXIS\\O{1}{2}_{3}.txt",
+            string path = string.Format("{0}/DOC/CFG/AXIS/O{1}{2}_{3}.txt",
                 pathDatabase,
                 PSD_core.GUI_LanguageIdStr,
                 idx.ToString("X4"), sidx.ToString("X2"));
@@ -77,7 +77,7 @@ namespace DorveRel
         public string REM_AxisObjFilePath(int idx, int sidx, string ext)
         {
             // DOC/CFG/DEV/O3002_10_.txt
-            string path = string.Format("{0}\\DOC\\CFG\\AXIS\\O{1}{2}_{3}{4}.txt",
+            string path = string.Format("{0}/DOC/CFG/AXIS/O{1}{2}_{3}{4}.txt",
                 pathDatabase,
                 PSD_core.GUI_LanguageIdStr,
                 idx.ToString("X4"), sidx.ToString("X2"), ext);
@@ -87,7 +87,7 @@ namespace DorveRel
         public string REM_Axis_ErrorReactionFilePath(int canopenid, string ext)
         {
             // ..\DEV\CFG\AXIS/ER0_.txt
-            string path = string.Format("{0}\\DOC\\CFG\\AXIS\\ER{1}{2}.txt",
+            string path = string.Format("{0}/DOC/CFG/AXIS/ER{1}{2}.txt",
                 pathDatabase,
                 PSD_core.GUI_LanguageIdStr,
                 canopenid.ToString("X4"), ext);
@@ -97,7 +97,7 @@ namespace DorveRel
         public string REM_Device_ErrorReactionFilePath(int canopenid, string ext)
         {
             // ..\DEV\CFG\DEV/ER0_.txt
-            string path = string.Format("{0}\\DOC\\CFG\\DEV\\ER{1}{2}.txt",
+            string path = string.Format("{0}/DOC/CFG/DEV/ER{1}{2}.txt",
                 pathDatabase,
                 PSD_core.GUI_LanguageIdStr,
                 canopenid.ToString("X4"), ext);
@@ -113,7 +113,7 @@ namespace DorveRel
         public string REM_Device_ObjFilePath(int idx, int sidx)
         {
             // DOC/CFG/DEV/O3002_10_.txt
-            string path = string.Format("{0}\\DOC\\CFG\\DEV\\O{1}{2}_{3}.txt",
+            string path = string.Format("{0}/DOC/CFG/DEV/O{1}{2}_{3}.txt",
                 pathDatabase,
                 PSD_core.GUI_LanguageIdStr,
                 idx.ToString("X4"), sidx.ToString("X2"));
@@ -123,13 +123,13 @@ namespace DorveRel
         public string REM_CfgFilePath(int cxxx)
         {
             // DOC\CFG\C3.txt
-            return string.Format("{0}\\DOC\\CFG\\C{1}{2}.txt", pathDatabase, PSD_core.GUI_LanguageIdStr, cxxx.ToString());
+            return string.Format("{0}/DOC/CFG/C{1}{2}.txt", pathDatabase, PSD_core.GUI_LanguageIdStr, cxxx.ToString());
         }
 
         public string REM_CfgCatFilePath(string catid)
         {
             // DOC\CFG\CAT\CAT1000_GENERALDEVICEPARAMETERS.txt
-            return string.Format("{0}\\DOC\\CFG\\CAT\\CAT{1}{2}.txt", pathDatabase, PSD_core.GUI_LanguageIdStr, catid);
+            return string.Format("{0}/DOC/CFG/CAT/CAT{1}{2}.txt", pathDatabase, PSD_core.GUI_LanguageIdStr, catid);
         }
 
         /// <summary>
@@ -140,19 +140,19 @@ namespace DorveRel
         public string REM_PicFilePath(string name_png)
         {
             // DOC\PIC\ACT_IP.PNG
-            return string.Format("{0}\\DOC\\PIC\\{1}.png", pathDatabase, name_png);
+            return string.Format("{0}/DOC/PIC/{1}.png", pathDatabase, name_png);
         }
 
         public string REM_ErrDescDevFilePath(int canOpenID, string subfolder)
         {
             //C:\_work_db.DOC\ERR\DPE\ERR0X1001.rtf
             //C:\_work_db.DOC\ERR\OEM\ERR0X0FA5.rtf
-            return string.Format("{0}\\DOC\\ERR\\{2}\\ERR0x{1}.rtf", pathDatabase, canOpenID.ToString("X4"), subfolder);
+            return string.Format("{0}/DOC/ERR/{2}/ERR0x{1}.rtf", pathDatabase, canOpenID.ToString("X4"), subfolder);
         }
 
         public string PATH_OBJ_RTF_HelpFile(int idx, int sidx)
         {
-            return string.Format("{0}\\DOC\\PAR\\DEV\\P0x{1}.0x{2}.rtf", pathDatabase, idx.ToString("X4"), sidx.ToString("X2"));
+            return string.Format("{0}/DOC/PAR/DEV/P0x{1}.0x{2}.rtf", pathDatabase, idx.ToString("X4"), sidx.ToString("X2"));
         }
 
         public string REM_WIZ_AddComment(string comment_filepath, bool isDeveloperMode)

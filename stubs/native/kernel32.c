@@ -97,7 +97,10 @@ static int is_entry(const char *s, size_t len, const char **key, size_t *klen, c
 
 static int same(const char *a, size_t alen, const char *b)
 {
-    return b && strlen(b) == alen && strncasecmp(a, b, alen) == 0;
+    if (!b) return 0;
+    size_t blen = strlen(b);
+    trim(&b, &blen);   /* the caller's name too, as Windows does ("FieldBus " finds [FIELDBUS]) */
+    return blen == alen && strncasecmp(a, b, alen) == 0;
 }
 
 /* Appends text to a double-zero list in out; returns 0 once the buffer is full. */

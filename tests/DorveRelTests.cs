@@ -1,0 +1,374 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Windows.Forms;
+using DorveRel;
+using VisualHint.SmartPropertyGrid;
+using Grid = VisualHint.SmartPropertyGrid.PropertyGrid;
+using Xunit;
+
+namespace PSD.Tests
+{
+    public class DorveRelTests
+    {
+        const string OrderCode = "PSD1MW3630C1100000";   // multi-axis drive, 3 axes
+
+        // The test host's exe lies in the SDK folder, where PSD_core.InitializeCore (run by PSD_CFG_Core's
+        // constructor) finds no DB beside it: its portable-install set-up is made here, with the build's bin/
+        // as the exe folder; InitializeCore then returns at once, as on a second call.
+        static DorveRelTests()
+        {
+            string bin = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "bin"));
+            PSD_core.PATH_BIN = bin;
+            PSD_core.PATH_DB = Path.Combine(bin, "DB");
+            PSD_core.PATH_DB_LUT = Path.Combine(PSD_core.PATH_DB, "LUT");
+            PSD_core.PATH_PSD_ToolData = Tmp();
+            PSD_core.PATH_TempProjectFolder = Tmp();
+            PSD_core.PSD_ServoManager = new PSD_inifile(Path.Combine(PSD_core.PATH_PSD_ToolData, "PSD-ServoManager.INI"));
+            PSD_core.Hlp = new PSD_mscHelp();
+            PSD_core.RngChk = new PSD_mscRangeCheck();
+        }
+
+        static string Tmp()
+        {
+            string d = Path.Combine(Path.GetTempPath(), "dorverel" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(d);
+            return d;
+        }
+
+        static string Data(string f, [CallerFilePath] string src = "") => Path.Combine(Path.GetDirectoryName(src), "data", "dorverel", f);
+
+        // The core as frmMain.CreateCoreSettings makes it, for a device.
+        static PSD_CFG_Core NewCore()
+        {
+            var core = new PSD_CFG_Core(false, false);
+            core.thePSDdevice.SetOrderCode(OrderCode);
+            return core;
+        }
+
+        // Every number and switch of o and its parts (depth levels down) gets a value of its own.
+        static int seed = 3;
+        static void Fill(object o, int depth)
+        {
+            foreach (var m in o.GetType().GetMembers(BindingFlags.Public | BindingFlags.Instance))
+            {
+                var f = m as FieldInfo;
+                var p = m as PropertyInfo;
+                if (f == null && (p == null || p.GetIndexParameters().Length > 0 || p.GetSetMethod() == null && p.PropertyType.IsValueType)) continue;
+                Type t = f != null ? f.FieldType : p.PropertyType;
+                Action<object> set = v => { if (f != null) f.SetValue(o, v); else p.SetValue(o, v); };
+                if (new[] { typeof(int), typeof(uint), typeof(ushort), typeof(short), typeof(byte) }.Contains(t)) set(Convert.ChangeType(seed++ % 100 + 1, t));
+                else if (t == typeof(bool)) set(seed++ % 2 == 0);
+                else if (depth > 0 && t.Namespace == "DorveRel" && t.IsClass)
+                {
+                    object part = f != null ? f.GetValue(o) : p.GetValue(o);
+                    if (part != null) Fill(part, depth - 1);
+                }
+            }
+        }
+
+        static void FillAxis(PSD_Ax ax)
+        {
+            Fill(ax, 2);
+            ax.Motor.Set_NewMotorType(10);              // a motor, rated point and user unit the loader keeps as they are
+            ax.Motor.Extension1.RP_Active = true;
+            ax.UserUnit.ResetValues_UserUnit(true);
+        }
+
+        // An INI file's values by [section]key, without the MetaInfo block (date of writing, file id).
+        static Dictionary<string, string> Ini(string file)
+        {
+            var r = new Dictionary<string, string>();
+            string sec = "";
+            foreach (string l in File.ReadAllLines(file))
+            {
+                if (l.StartsWith("[")) sec = l;
+                else if (l.Contains("=") && sec != "[MetaInfo]") r[sec + l.Substring(0, l.IndexOf('='))] = l.Substring(l.IndexOf('=') + 1);
+            }
+            return r;
+        }
+
+        static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => All(x).Prepend(x));
+
+        // The core's message boxes are modal: the one titled so is closed when it comes up; its texts are given.
+        static List<string> Answer(string title)
+        {
+            var seen = new List<string>();
+            var t = new Timer { Interval = 50 };
+            t.Tick += (s, e) =>
+            {
+                Form dlg = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Text == title && x.Visible);
+                if (dlg == null) return;
+                t.Stop();
+                seen.AddRange(All(dlg).OfType<Label>().Select(l => l.Text));
+                dlg.Close();
+            };
+            t.Start();
+            return seen;
+        }
+
+        static void Invoke(Control c, string method, EventArgs e) =>
+            c.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { e.GetType() }, null).Invoke(c, new object[] { e });
+
+        // ---------------------------------------------------------------- configuration (issue 10)
+
+        // Project file write (FSW_WR_ProjectFile) then read (PRJ_Load_ProjectFile): a fresh core gets the
+        // device, and every value of the three axes (motor, limits, ramps, homing, fieldbus, safety ...) and of
+        // the device safety, each one distinct: written again, it gives the same file.
+        [Fact]
+        public void ProjectFileWriteThenRead()
+        {
+            var a = NewCore();
+            FillAxis(a.thePSDAxis1); FillAxis(a.thePSDAxis2); FillAxis(a.thePSDAxis3);
+            Fill(a.thePSDdevice.Safety, 0);
+            a.thePSDdevice.Remark = "line 4";
+            a.thePSDdevice.TcpSettings.Adr = "127.0.0.1";
+            a.thePSDdevice.TcpSettings.Port = 44830;
+            string f1 = Path.Combine(Tmp(), "wizard.PSDcfg"), f2 = Path.Combine(Tmp(), "wizard.PSDcfg");
+            a.FSW_WR_ProjectFile(f1);
+
+            var b = new PSD_CFG_Core(false, false);
+            b.PRJ_Load_ProjectFile(f1);
+            Assert.Equal(OrderCode, b.thePSDdevice.OrderCode);
+            Assert.Equal(3, b.thePSDdevice.AxisCount);
+            Assert.Equal("line 4", b.thePSDdevice.Remark);
+            Assert.Equal(44830, b.thePSDdevice.TcpSettings.Port);
+            Assert.Equal(a.thePSDAxis2.Limits.SWLimitPos, b.thePSDAxis2.Limits.SWLimitPos);
+            Assert.Equal(a.thePSDAxis3.Fieldbus.SelDriveProfile, b.thePSDAxis3.Fieldbus.SelDriveProfile);
+            b.FSW_WR_ProjectFile(f2);
+            var d1 = Ini(f1); var d2 = Ini(f2);
+            Assert.Empty(d1.Where(kv => d2[kv.Key] != kv.Value).Select(kv => kv.Key + "=" + kv.Value + " read as " + d2[kv.Key]));
+        }
+
+        // A file that is no project file is refused before anything changes.
+        [Fact]
+        public void ProjectFileLoadRefusesOtherFiles()
+        {
+            var a = NewCore();
+            string ax = Path.Combine(Tmp(), "a.PSDaxcfg");
+            a.PSD_Export_Axis_CFG(ax, "1");
+            var b = new PSD_CFG_Core(false, false);
+            var msg = Answer("No valid PSD project file");
+            b.PRJ_Load_ProjectFile(ax);
+            Assert.Equal(ax, msg.Last());
+            Assert.False(b.thePSDdevice.ValidOrderCode);
+        }
+
+        // Axis export then import (AxisInfo page links): axis 2 exported and imported as axis 3 gives axis 3
+        // the values of axis 2. A file of another motor feedback, or a project file, is refused and axis 3
+        // stays as it was.
+        [Fact]
+        public void AxisExportImport()
+        {
+            var c = NewCore();
+            FillAxis(c.thePSDAxis2);
+            c.thePSDAxis2.Motor.FeedbackType = c.thePSDdevice.DeviceFeedbackType;
+            string dir = Tmp(), f2 = Path.Combine(dir, "a2.PSDaxcfg"), f3 = Path.Combine(dir, "a3.PSDaxcfg"), prj = Path.Combine(dir, "wizard.PSDcfg");
+            c.PSD_Export_Axis_CFG(f2, "2");
+            Assert.True(c.PSD_Import_Axis_CFG(f2, "3"));
+            c.PSD_Export_Axis_CFG(f3, "3");
+            Assert.Equal(Ini(f2), Ini(f3));
+
+            c.FSW_WR_ProjectFile(prj);
+            var msg = Answer("No valid axis CFG file (wrong fileID)");
+            Assert.False(c.PSD_Import_Axis_CFG(prj, "1"));
+            Assert.Equal(prj, msg.Last());
+
+            var d = new PSD_CFG_Core(false, false);
+            d.thePSDdevice.SetOrderCode("PSD1MW3630C1400000");   // resolver feedback
+            d.PSD_Export_Axis_CFG(f3, "3");
+            msg = Answer("Axis CFG file has wrong motor feedback: " + c.thePSDdevice.DeviceFeedbackType);
+            Assert.False(d.PSD_Import_Axis_CFG(f2, "3"));
+            Assert.NotEmpty(msg);
+            d.PSD_Export_Axis_CFG(prj, "3");
+            Assert.Equal(Ini(f3), Ini(prj));
+        }
+
+        // The wizard as frmMain builds it (PSDgui_CfgWiz on the core, pages from the device), shown on a page of axis 1.
+        static (Form, Grid) Page(PSD_CFG_Core core, eWizardIds page)
+        {
+            var f = new Form { Width = 1100, Height = 900 };
+            var wiz = new PSDgui_CfgWiz(core) { Parent = f, Dock = DockStyle.Fill };
+            PSD_core.TheWizardGUI = wiz;
+            core.WIZ_InitPages();
+            f.Show();
+            wiz.WIZ_SetNavigatorMode(eWizNavigatorMode.Axis1Cfg, false);
+            wiz.WIZ_SelectNewWizardPage((int)page + 10000);
+            Application.DoEvents();
+            return (f, All(wiz).OfType<Grid>().Single());
+        }
+
+        static List<Property> Rows(Grid g)
+        {
+            var l = new List<Property>();
+            for (var e = g.FirstProperty; e.Property != null; e = e.MoveNext()) l.Add(e.Property);
+            return l;
+        }
+
+        // A user's edit: a click on the row's value cell, the text typed, Enter.
+        static void Edit(Grid g, string row, string text)
+        {
+            int i = Rows(g).FindIndex(p => p.DisplayName == row), h = g.Font.Height + 6;
+            Invoke(g, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, g.ClientSize.Width - 30, i * h + h / 2, 0));
+            TextBox box = g.Controls.OfType<TextBox>().Single(t => t.Visible);
+            box.Text = text;
+            Invoke(box, "OnKeyDown", new KeyEventArgs(Keys.Enter));
+        }
+
+        // A wizard page built by PSDgui_CfgGrid for the device lists the axis's properties with their values;
+        // an edit through the grid reaches the device model.
+        [Fact]
+        public void WizardPageListsPropertiesAndEditReachesModel()
+        {
+            var core = NewCore();
+            core.thePSDAxis1.Supervision.CurrentMax = 1500;
+            var (f, g) = Page(core, eWizardIds.AxisLimits);
+            var rows = Rows(g);
+            Assert.Contains(rows, p => p.DisplayName == "Software Limits (SW)");
+            Assert.Equal("1500", rows.Single(p => p.DisplayName == "pos. Current [‰ of rated current]").Value.DisplayString);
+
+            Edit(g, "pos. Current [‰ of rated current]", "1800");
+            Assert.Equal(1800, core.thePSDAxis1.Supervision.CurrentMax);
+            f.Close();
+        }
+
+        // The range check: a value outside the object's min/max (its description file) is refused with a
+        // message and the model keeps its value; so is a text that is no number.
+        [Fact]
+        public void RangeCheckRefusesValueOutOfRange()
+        {
+            var hlp = PSD_core.Hlp;
+            string db = PSD_core.PATH_DB;
+            PSD_core.PATH_DB = Data("DB");
+            PSD_core.Hlp = new PSD_mscHelp();
+            PSD_core.PATH_DB = db;
+            try
+            {
+                var core = NewCore();
+                core.thePSDAxis1.Supervision.CurrentMax = 1500;
+                var (f, g) = Page(core, eWizardIds.AxisLimits);
+                const string row = "Positive current limit [‰]";
+                Assert.StartsWith("Upper current limit", Rows(g).Single(p => p.DisplayName == row).Comment);
+
+                var msg = Answer("Value out of range");
+                Edit(g, row, "3500");
+                Assert.Contains("valid range: 0 .. 3000", msg.Single(s => s.Contains("valid range")));
+                Assert.Equal(1500, core.thePSDAxis1.Supervision.CurrentMax);
+
+                msg = Answer("Value Validation");
+                Edit(g, row, "lots");
+                Assert.NotEmpty(msg);
+                Assert.Equal(1500, core.thePSDAxis1.Supervision.CurrentMax);
+                f.Close();
+            }
+            finally { PSD_core.Hlp = hlp; }
+        }
+
+        // ---------------------------------------------------------------- scope and optimization (issue 11)
+
+        // Scope settings saved (context menu: save to project set 1) then loaded give the same channels and trigger.
+        [Fact]
+        public void ScopeSettingsSaveThenLoad()
+        {
+            var view = new PSD_OPT_MainView(NewCore());
+            PSDScope_Settings s = view.TheScope.Settings;
+            var sv = view.TheScope.TheSettingsView;
+            sv.cbxRunMode.SelectedIndex = (int)eScopeMode.ScopeNormal;
+            sv.cbxSamplingRate.SelectedIndex = 2;
+            s.CHx(2).SetSourceObj(0x606C, 0, "Actual velocity");
+            s.CHx(3).LineWidth = 3;
+            s.CHx(4).BitMask = 0x00F0;
+            s.CH_SetColor(1, System.Drawing.Color.Orange);
+            sv.cbxTriggerChannel.SelectedIndex = 1;
+            sv.cbxTriggerEdge.SelectedIndex = 1;
+            sv.cbxTriggerDelay.SelectedIndex = 3;
+            sv.edtTriggerLevel.Text = "250";
+            string file = s.GET_Project_Settings_Path(1);
+            s.Set_SaveSettings();
+            Assert.True(s.SAVE_ScopeSettings(file));
+
+            var back = new PSD_OPT_MainView(NewCore());
+            Assert.True(back.TheScope.Settings.LOAD_ScopeSettings(file, false));
+            PSDScope_Settings r = back.TheScope.Settings;
+            var rv = back.TheScope.TheSettingsView;
+            Assert.Equal(eScopeMode.ScopeNormal, r.ScopeRunMode);
+            Assert.Equal(2, rv.cbxSamplingRate.SelectedIndex);
+            Assert.Equal(0x606C, r.CHx(2).ObjIndex);
+            Assert.Equal("Actual velocity", r.CHx(2).ObjName);
+            Assert.Equal(3, r.CHx(3).LineWidth);
+            Assert.Equal(0x00F0u, r.CHx(4).BitMask);
+            Assert.Equal(System.Drawing.Color.Orange.ToArgb(), r.CHx(1).LineColor.ToArgb());
+            Assert.Equal(1, rv.cbxTriggerChannel.SelectedIndex);
+            Assert.Equal(1, rv.cbxTriggerEdge.SelectedIndex);
+            Assert.Equal(3, rv.cbxTriggerDelay.SelectedIndex);
+            Assert.Equal("250", rv.edtTriggerLevel.Text);
+        }
+
+        // A .measure file saved by the scope (Save measurement, its file dialog) is read by EvmeLin's parser
+        // with the same channels and samples.
+        [Fact]
+        public void MeasureFileIsReadByEvmeLin()
+        {
+            var view = new PSD_OPT_MainView(NewCore());
+            PSDScope_Settings s = view.TheScope.Settings;
+            view.TheScope.TheSettingsView.cbxRunMode.SelectedIndex = (int)eScopeMode.ScopeSingle;
+            s.CHx(1).SetSourceObj(0x6079, 0, "DC link voltage [mV]");
+            s.CHx(2).SetSourceObj(0x606C, 0, "Actual velocity [rpm]");
+            double[] v1 = { 0, 12.5, 300, -4, 7 }, v2 = { 1, 2, 3, 4, 5 };
+            s.CHx(1).SCOPE_StartChannel(5);
+            s.CHx(2).SCOPE_StartChannel(5);
+            foreach (double v in v1) s.CHx(1).AddValue(v);
+            foreach (double v in v2) s.CHx(2).AddValue(v);
+            string file = Path.Combine(Tmp(), "run.measure");
+            SaveAs("Save scope measuring to file", file);
+            s.SaveMeasurement("mm");
+
+            using (var evm = new EvmeLin.frmMain(new[] { file }))
+            {
+                evm.Show();
+                Application.DoEvents();
+                EvmeLin.Core core = evm.TheCore;
+                Assert.Equal("mm", core.ScopeData.UserUnit);
+                Assert.Equal(v1, core.TheScopeView.CHx(1).dblValueArray.Take(5));
+                Assert.Equal(v2, core.TheScopeView.CHx(2).dblValueArray.Take(5));
+                Assert.Equal(5u, core.TheScopeView.CHx(2).SamplingSize);
+                Assert.Equal("[rpm]", core.TheChView.lblCH2unit.Text);
+            }
+        }
+
+        // Fills the file name into the save dialog titled so, once it opens, and presses Save.
+        static void SaveAs(string title, string path)
+        {
+            var t = new Timer { Interval = 100 };
+            t.Tick += (s, e) =>
+            {
+                Form dlg = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Text == title);
+                if (dlg == null) return;
+                t.Stop();
+                var all = All(dlg).ToList();
+                all.OfType<ComboBox>().First(c => c.Text.EndsWith(".measure")).Text = path;
+                all.OfType<Button>().First(b => b.Text == "Save").PerformClick();
+            };
+            t.Start();
+        }
+
+        // The optimization parameter list (button "Show optimization page"): the tree built from
+        // DB/OptTree/Standard.optlist lists its categories and parameters and asks the drive for each value.
+        [Fact]
+        public void OptTreeListsParametersOfOptlist()
+        {
+            var view = new PSD_OPT_MainView(NewCore());
+            view.GUI_SetOptShowMode(eOptShowMode.OptListMode);
+            PSD_OPT_PGrid grid = All(view).OfType<PSD_OPT_OptView>().Single().Grid;
+            var rows = Rows(grid).Select(p => p.DisplayName).ToList();
+            Assert.Equal("Standard optimization  Axis 1", rows[0]);
+            Assert.Contains("Jog", rows);
+            Assert.Contains("0x346A.0  Jog velocity [Incr/s]", rows);
+            Assert.Equal(5, rows.Count(n => n.StartsWith("0x")));
+            Assert.Contains(0x346A * 1000, view.ActualStatus.ONL_RD_OptPar_Request.Keys);
+        }
+    }
+}
