@@ -21,6 +21,7 @@ namespace PSD.Tests
         // as the exe folder; InitializeCore then returns at once, as on a second call.
         static DorveRelTests()
         {
+            if (Directory.Exists(TmpRoot)) Directory.Delete(TmpRoot, true);
             string bin = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "bin"));
             PSD_core.PATH_BIN = bin;
             PSD_core.PATH_DB = Path.Combine(bin, "DB");
@@ -32,9 +33,11 @@ namespace PSD.Tests
             PSD_core.RngChk = new PSD_mscRangeCheck();
         }
 
+        static readonly string TmpRoot = Path.Combine(Path.GetTempPath(), "dorveltests");
+
         static string Tmp()
         {
-            string d = Path.Combine(Path.GetTempPath(), "dorverel" + Guid.NewGuid().ToString("N"));
+            string d = Path.Combine(TmpRoot, Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(d);
             return d;
         }

@@ -460,7 +460,7 @@ namespace DorveRel
             PSD_Plugin_Mode_Active = isplugin;
             PATH_BIN = Path.GetDirectoryName(Application.ExecutablePath);
             PATH_CommonAppData = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
-            PATH_CommonAppData_PSD1_TOOL = Path.Combine(PATH_CommonAppData, @"Seldelio Fennotor\PSD1_TOOL");
+            PATH_CommonAppData_PSD1_TOOL = Path.Combine(PATH_CommonAppData, "Seldelio Fennotor", "PSD1_TOOL");
             PortableInstallation = false;
             
             string portableDB = PATH_Build_EXEpath("DB");
