@@ -18,7 +18,8 @@ namespace PSD.Tests
 
         // The test host's exe lies in the SDK folder, where PSD_core.InitializeCore (run by PSD_CFG_Core's
         // constructor) finds no DB beside it: its portable-install set-up is made here, with the build's bin/
-        // as the exe folder; InitializeCore then returns at once, as on a second call.
+        // as the exe folder; InitializeCore then returns at once, as on a second call. The temporary project
+        // folder is 011's project container's (PSD_ProjectContainer sets it in the program).
         static DorveRelTests()
         {
             if (Directory.Exists(TmpRoot)) Directory.Delete(TmpRoot, true);
