@@ -127,7 +127,8 @@ namespace PSD.Tests
         {
             var a = NewCore();
             FillAxis(a.thePSDAxis1); FillAxis(a.thePSDAxis2); FillAxis(a.thePSDAxis3);
-            Fill(a.thePSDdevice.Safety, 0);
+            Fill(a.thePSDdevice.Safety, 0); Fill(a.thePSDdevice.PLC, 0); Fill(a.thePSDdevice.GearingSource1, 0); Fill(a.thePSDdevice.FieldBus, 0);
+            a.thePSDdevice.MainsVoltageVAC = eMainsVoltageVAC._200VAC;
             a.thePSDdevice.Remark = "line 4";
             a.thePSDdevice.TcpSettings.Adr = "127.0.0.1";
             a.thePSDdevice.TcpSettings.Port = 44830;
