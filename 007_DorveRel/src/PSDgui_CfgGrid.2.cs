@@ -385,11 +385,11 @@ namespace DorveRel
 			if (e.PropertyEnum.Property.Id == 201)
 			{// remark
 				_metadata.GetDevice.Remark = (string)e.PropertyEnum.Property.Value.GetValue();
-				OnPropertyChanged(e);      
+				base.OnPropertyChanged(e);      
 				return true;
 			}
 
-            OnPropertyChanged(e);
+            base.OnPropertyChanged(e);
             return true;
         }
 
@@ -419,7 +419,7 @@ namespace DorveRel
 						_metadata.GetAxis_(3).Motor.Extension1.RP_GetValues_NEW_(_metadata.GetDevice);
 					}
 				}
-                OnPropertyChanged(e);
+                base.OnPropertyChanged(e);
                 return true;
             }
 			else if (e.PropertyEnum.Property.Id == 102)
@@ -427,7 +427,7 @@ namespace DorveRel
                 _metadata.GetDevice.STO_setup =
                     _metadata.GetDevice.GetStoSetupMode((string)e.PropertyEnum.Property.Value.GetValue().ToString()); 
 
-                OnPropertyChanged(e);
+                base.OnPropertyChanged(e);
                 return true;
 			}
 			else if (e.PropertyEnum.Property.Id == 110)
@@ -435,7 +435,7 @@ namespace DorveRel
                 _metadata.GetDevice.SafeStopModeFSoE =
                     (eSafeStopModebyFSoverFSoE)e.PropertyEnum.Property.Value.GetValue();
 
-                OnPropertyChanged(e);
+                base.OnPropertyChanged(e);
                 return true;
             }
             else if (e.PropertyEnum.Property.Id == 151)
@@ -461,7 +461,7 @@ namespace DorveRel
 				// A fieldbus change alters what the wizard page contains, so the page is flagged
 				// for a rebuild.
 				_metadata.Core.GUI_WIZ_NeedPageRefresh = true;// update wizard apge!
-                OnPropertyChanged(e);
+                base.OnPropertyChanged(e);
                 return true;
 			}
 			else if (e.PropertyEnum.Property.Id == 161)
@@ -470,7 +470,7 @@ namespace DorveRel
 				// The boxed value must be an eFeedbackType.
 				eFeedbackType ft_new = (eFeedbackType)e.PropertyEnum.Property.Value.GetValue();
 				_metadata.GetDevice.FBA_SetNewFeedbackType(ft_new);
-				OnPropertyChanged(e);
+				base.OnPropertyChanged(e);
 			    return true;
 			}
 			else if (e.PropertyEnum.Property.Id == 221)
@@ -492,7 +492,7 @@ namespace DorveRel
             // Any id not handled above is taken as an error reaction id. The boxed value must be
             // an eErrorReaction, or the cast throws InvalidCastException.
             _metadata.GetDevice.ErrorReactions.SetValue(e.PropertyEnum.Property.Id, (eErrorReaction)e.PropertyEnum.Property.Value.GetValue());
-			OnPropertyChanged(e);
+			base.OnPropertyChanged(e);
 			return true;
 		}
 
@@ -530,7 +530,7 @@ namespace DorveRel
 			{
 				_metadata.GetDevice.Safety.SpeedComputationTime = PAR_Range_Byte(e.PropertyEnum.Property, o, _metadata.GetDevice.Safety.SpeedComputationTime);
 			}
-            OnPropertyChanged(e);
+            base.OnPropertyChanged(e);
             return true;
         }
 
@@ -541,7 +541,7 @@ namespace DorveRel
             // The timeout handler runs first, and then the change is always raised.
             PCHANGED_DO_TimeoutValues(e);
 
-            OnPropertyChanged(e);
+            base.OnPropertyChanged(e);
             return true;
         }
 
@@ -597,7 +597,7 @@ namespace DorveRel
             if (_wizardID != eWizardIds.DeviceErrorReactions) return false;
 
             _metadata.GetDevice.ErrorReactions.SetValue(e.PropertyEnum.Property.Id, (eErrorReaction)e.PropertyEnum.Property.Value.GetValue());
-            OnPropertyChanged(e);
+            base.OnPropertyChanged(e);
             return true;
         }
         #endregion

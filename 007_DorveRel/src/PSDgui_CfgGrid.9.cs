@@ -525,37 +525,37 @@ namespace DorveRel
                 // The range helper gets the current model value as its third argument, which keeps
                 // value checking for numeric fields in one place.
                 theAxis.Safety.P014_BrakeDelay= PAR_Range_UInt16(e.PropertyEnum.Property, o, theAxis.Safety.P014_BrakeDelay);
-                OnPropertyChanged(e);
+                base.OnPropertyChanged(e);
                 return true;
             }
             else if (e.PropertyEnum.Property.Id == 105)//"Ramp down delay [ms]"
             {
                 theAxis.Safety.P017_RampDownTime = PAR_Range_UInt16(e.PropertyEnum.Property, o, theAxis.Safety.P017_RampDownTime);
-                OnPropertyChanged(e);
+                base.OnPropertyChanged(e);
                 return true;
             }
             else if (e.PropertyEnum.Property.Id == 106)//"Position window during brake failure"  
             {
                 theAxis.Safety.P020_MotionLimitInBrakeFailure = PAR_Range_UInt(e.PropertyEnum.Property, o, theAxis.Safety.P020_MotionLimitInBrakeFailure);
-                OnPropertyChanged(e);
+                base.OnPropertyChanged(e);
                 return true;
             }
             else if (e.PropertyEnum.Property.Id == 107)//"Position window during brake test"     
             {
                 theAxis.Safety.P023_MotionLimitInBrakeTest = PAR_Range_UInt(e.PropertyEnum.Property, o, theAxis.Safety.P023_MotionLimitInBrakeTest);
-                OnPropertyChanged(e);
+                base.OnPropertyChanged(e);
                 return true;
             }
             else if (e.PropertyEnum.Property.Id == 108)//"Maximum expected application torgue for brake"
             {
                 theAxis.Safety.P026_StaticBrakingTorque = PAR_Range_UInt(e.PropertyEnum.Property, o, theAxis.Safety.P026_StaticBrakingTorque);
-                OnPropertyChanged(e);
+                base.OnPropertyChanged(e);
                 return true;
             }
             else if (e.PropertyEnum.Property.Id == 109)//"Unloaded Weight"
             {
                 theAxis.Safety.UnloadedWeight = PAR_Range_UInt(e.PropertyEnum.Property, o, theAxis.Safety.UnloadedWeight);
-                OnPropertyChanged(e);
+                base.OnPropertyChanged(e);
                 return true;
             }
 
@@ -571,7 +571,7 @@ namespace DorveRel
             else if (e.PropertyEnum.Property.Id == 111)//"STO restart acknowledge behavior"
             {
                 theAxis.Safety.P035_StoRestartAcknowledgeBehavior = (bool)o;
-                OnPropertyChanged(e);
+                base.OnPropertyChanged(e);
                 return true;
             }
             else if (e.PropertyEnum.Property.Id == 272)//"Encoder enabled"
@@ -593,44 +593,44 @@ namespace DorveRel
             else if (e.PropertyEnum.Property.Id == 278)//"Encoder Multiturn Bits"
             {
                 theAxis.SafetyAdv.P278_encoderMultiturnBits = (byte)o;
-                OnPropertyChanged(e);
+                base.OnPropertyChanged(e);
                 return true;
             }
             else if (e.PropertyEnum.Property.Id == 281)//"Encoder Singleturn Bits"
             {
                 theAxis.SafetyAdv.P281_encoderSingleturnBits = (byte)o;
-                OnPropertyChanged(e);
+                base.OnPropertyChanged(e);
                 return true;
             }
             else if (e.PropertyEnum.Property.Id == 284)//"Encoder Safety Bits"
             {
                 theAxis.SafetyAdv.P284_encoderSafeBits = (byte)o;
-                OnPropertyChanged(e);
+                base.OnPropertyChanged(e);
                 return true;
             }
             else if (e.PropertyEnum.Property.Id == 287)//"Encoder Tests bitmask [hex]"
             {
                 // The bitmask is kept as the hex text the user entered, without parsing it here.
                 theAxis.SafetyAdv.P287_encoderTestsHex = (string)o;
-                OnPropertyChanged(e);
+                base.OnPropertyChanged(e);
                 return true;
             }
             else if (e.PropertyEnum.Property.Id == 290)//"Enable Absolute Position Monitoring"
             {
                 theAxis.SafetyAdv.P290_EnableAbsolutePositionMonitoring = (bool)o;
-                OnPropertyChanged(e);
+                base.OnPropertyChanged(e);
                 return true;
             }
             else if (e.PropertyEnum.Property.Id == 293)//"Encoder Reset Position [incr]"
             {
                 theAxis.SafetyAdv.P293_EncoderResetPosition = (uint)o;
-                OnPropertyChanged(e);
+                base.OnPropertyChanged(e);
                 return true;
             }
             else
             {
                 // Any id not handled above is still forwarded, and the event counts as handled.
-                OnPropertyChanged(e);
+                base.OnPropertyChanged(e);
                 return true;
             }
         }

@@ -39,8 +39,8 @@ namespace LormeVel
         {
             int res = 0;
             // {0} is a double quote. For example, C:\a into C:\b.zip gives ` a -r "C:\b.zip"
-            // "C:\a\*.*"`.
-            args = String.Format(" a -r {0}{2}{0} {0}{1}\\*.*{0}", '"', sourcefolder, targetzipfile);
+            // "C:\a\*"`.
+            args = String.Format(" a -r {0}{2}{0} {0}{1}{0}", '"', Path.Combine(sourcefolder, "*"), targetzipfile);
  
             this.StartInfo = new ProcessStartInfo(this.theBinPath, args);
             StartInfo.CreateNoWindow = hideWindow;    
