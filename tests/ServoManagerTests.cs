@@ -137,6 +137,23 @@ namespace PSD.Tests
             Assert.True(f.Controls.Find("pnlWorkSpace", true).Single().Visible);
         }
 
+        // Job 2: a device chosen by order code, then its mains voltage edited on the Device Settings
+        // page as the grid commits an edit (the value, then PropertyChanged).
+        [Fact]
+        public void WizardEditSetsDeviceValue()
+        {
+            frmMain f = Start(false);
+            var cfg = Get<PSD_CFG_Core>(f, "theCfgCore");
+            cfg.thePSD.Device.SetOrderCode("PSD1MW3433B1100000");
+            f.GUI_SetNavigatorMode(eWizNavigatorMode.Device, eWizardIds._402_Device);
+            var grid = (VisualHint.SmartPropertyGrid.PropertyGrid)typeof(PSDgui_CfgWiz).GetField("theWizGrid", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Get<PSDgui_CfgWiz>(f, "theWizard"));
+            var row = grid.FindProperty(101);
+            row.Property.Value.SetValue("400 VAC");
+            typeof(VisualHint.SmartPropertyGrid.PropertyGrid).GetMethod("OnPropertyChanged", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(grid, new object[] { new VisualHint.SmartPropertyGrid.PropertyChangedEventArgs(row) });
+            Assert.Equal(eMainsVoltageVAC._400VAC, cfg.thePSD.Device.MainsVoltageVAC);
+        }
+
         // Job 3: a project saved as .PSDprj (7z) and named on the command line comes back with the
         // same configuration file (but the time it was written).
         [Fact]
