@@ -9,6 +9,7 @@ using DorveRel;
 using VisualHint.SmartPropertyGrid;
 using Grid = VisualHint.SmartPropertyGrid.PropertyGrid;
 using Xunit;
+using static PSD.Tests.Ui;
 
 namespace PSD.Tests
 {
@@ -95,7 +96,6 @@ namespace PSD.Tests
             return r;
         }
 
-        static IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => All(x).Prepend(x));
 
         // The core's message boxes are modal: the one titled so is closed when it comes up; its texts are given.
         static List<string> Answer(string title)
@@ -328,7 +328,7 @@ namespace PSD.Tests
             foreach (double v in v1) s.CHx(1).AddValue(v);
             foreach (double v in v2) s.CHx(2).AddValue(v);
             string file = Path.Combine(Tmp(), "run.measure");
-            SaveAs("Save scope measuring to file", file);
+            SaveAs("Save scope measuring to file", file, n => n.EndsWith(".measure"));
             s.SaveMeasurement("mm");
 
             using (var evm = new EvmeLin.frmMain(new[] { file }))
@@ -342,22 +342,6 @@ namespace PSD.Tests
                 Assert.Equal(5u, core.TheScopeView.CHx(2).SamplingSize);
                 Assert.Equal("[rpm]", core.TheChView.lblCH2unit.Text);
             }
-        }
-
-        // Fills the file name into the save dialog titled so, once it opens, and presses Save.
-        static void SaveAs(string title, string path)
-        {
-            var t = new Timer { Interval = 100 };
-            t.Tick += (s, e) =>
-            {
-                Form dlg = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Text == title);
-                if (dlg == null) return;
-                t.Stop();
-                var all = All(dlg).ToList();
-                all.OfType<ComboBox>().First(c => c.Text.EndsWith(".measure")).Text = path;
-                all.OfType<Button>().First(b => b.Text == "Save").PerformClick();
-            };
-            t.Start();
         }
 
         // The optimization parameter list (button "Show optimization page"): the tree built from

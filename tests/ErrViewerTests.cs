@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using errviewer::PSDErrViewer;
 using Xunit;
+using static PSD.Tests.Ui;
 
 namespace PSD.Tests
 {
@@ -77,7 +78,7 @@ namespace PSD.Tests
 
             string csv = Path.Combine(Path.GetTempPath(), "ErrViewerTests.csv");
             File.Delete(csv);
-            SaveAs("Export error list to", csv);
+            SaveAs("Export error list to", csv, n => n.StartsWith("ErrorList_Export"));
             core.GUI_Export_ErrorList_to_CSV();
             string[] lines = File.ReadAllLines(csv);
             Assert.Equal(" ID;ID<hex>;Errorname;ErrorReaction;Force Errorreaction;Quit;Default Error Reaction;Event ID", lines[0]);
@@ -86,7 +87,7 @@ namespace PSD.Tests
 
             string rtf = Path.Combine(Path.GetTempPath(), "ErrViewerTests.rtf");
             File.Delete(rtf);
-            SaveAs("Export rtf error list to", rtf);
+            SaveAs("Export rtf error list to", rtf, n => n.StartsWith("ErrorList_Export"));
             core.GUI_Export_ErrorList_RTF_Description();
             var doc = new RichTextBox();
             doc.LoadFile(rtf, RichTextBoxStreamType.RichText);
@@ -99,23 +100,5 @@ namespace PSD.Tests
             Assert.DoesNotContain("#", t);
             f.Close();
         }
-
-        // Fills the file name into the save dialog titled so, once it opens, and presses Save.
-        static void SaveAs(string title, string path)
-        {
-            var t = new Timer { Interval = 100 };
-            t.Tick += (s, e) =>
-            {
-                Form dlg = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Text == title);
-                if (dlg == null) return;
-                t.Stop();
-                var all = All(dlg).ToList();
-                all.OfType<ComboBox>().First(c => c.Text.StartsWith("ErrorList_Export")).Text = path;
-                all.OfType<Button>().First(b => b.Text == "Save").PerformClick();
-            };
-            t.Start();
-        }
-
-        static System.Collections.Generic.IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(x => All(x).Prepend(x));
     }
 }
