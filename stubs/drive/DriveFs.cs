@@ -16,8 +16,8 @@ namespace DriveStub
         public const int Index = 0x205E;
 
         // status word (LANRAVO_Tcp_ULDL_Status): bit0 ready, bit1 success, bit2 file open; FS error number in bits 16-31
-        const uint Ready = 1, Success = 2, Open = 4;
-        const uint ErrNotSupported = 4, ErrAlreadyOpen = 9, ErrNotOpen = 13, ErrCantOpen = 14, ErrNoDir = 33;
+        public const uint Ready = 1, Success = 2, Open = 4;
+        public const uint ErrNotSupported = 4, ErrAlreadyOpen = 9, ErrNotOpen = 13, ErrCantOpen = 14, ErrNoDir = 33;
 
         readonly string root;
         readonly DriveTable table;
@@ -72,7 +72,10 @@ namespace DriveStub
             return 0;
         }
 
-        void Result(uint st, uint err)
+        /// <summary>Runs the commands the drive functions (DriveFunction.FsCommand) add; true if one ran it.</summary>
+        public Func<int, string, bool> MoreCommands = (cmd, path) => false;
+
+        public void Result(uint st, uint err)
         {
             status = st | (file != null ? Open : 0);
             errno = err;
@@ -147,7 +150,7 @@ namespace DriveStub
                     Result(Ready | Success, 0);
                     return;
                 default:
-                    Result(Ready, ErrNotSupported);
+                    if (!MoreCommands(cmd, path)) Result(Ready, ErrNotSupported);
                     return;
             }
         }

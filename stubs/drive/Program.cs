@@ -8,6 +8,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -20,6 +21,8 @@ namespace DriveStub
         static readonly object deviceLock = new object();
         static DriveTable table;
         static DriveFs fs;
+        static List<DriveFunction> functions;
+        static Timer ticker;
 
         public static int Main(string[] args)
         {
@@ -34,6 +37,9 @@ namespace DriveStub
             }
             table = new DriveTable(Path.Combine(exeDir, "PSD-DriveStub.csv"));
             fs = new DriveFs(fsFolder, table);
+            functions = DriveFunction.All(table, fs);
+            fs.MoreCommands = (cmd, path) => functions.Any(f => f.FsCommand(cmd, path));
+            ticker = new Timer(_ => { lock (deviceLock) functions.ForEach(f => f.Tick()); }, null, 10, 10);
 
             TcpListener listener = new TcpListener(adr, port);
             listener.Start();
@@ -162,6 +168,11 @@ namespace DriveStub
         static byte[] Read(int idx, int sidx, out int err)
         {
             err = 0;
+            foreach (DriveFunction f in functions)
+            {
+                byte[] a = f.Read(idx, sidx, out err);
+                if (a != null || err != 0) return a;
+            }
             if (idx == DriveFs.Index) { byte[] v = fs.Read(sidx, out err); if (v != null || err != 0) return v; }
             return table.Read(idx, sidx, out err);
         }
@@ -171,6 +182,7 @@ namespace DriveStub
             int err = table.Write(idx, sidx, v);
             if (err == 0 && idx == DriveFs.Index) err = fs.Written(sidx);
             if (err == 0 && idx == 0x2064 && sidx == 1) err = fs.Flash(table.UInt(0x2064, 1));
+            foreach (DriveFunction f in functions) if (err == 0) err = f.Written(idx, sidx);
             return err;
         }
 
