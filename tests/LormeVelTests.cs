@@ -1,9 +1,11 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using System.Windows.Forms;
 using DorveRel;
 using LormeVel;
 using Xunit;
@@ -88,6 +90,90 @@ namespace PSD.Tests
             Assert.Equal(data, File.ReadAllBytes(back));
             Assert.True(ul.CRC_isOK);
             Assert.Equal(PSD_Crc32.Compute(data), core.TCP_DoRdFileCRC());
+            core.TCP.SRV_DisConnect();
+        }
+
+        // Accepts each safety dialog (PSDgui_LvDlg) once it waits for the user, with user and
+        // password typed in.
+        static System.Windows.Forms.Timer AcceptSafetyDialogs(string user, string password)
+        {
+            var t = new System.Windows.Forms.Timer { Interval = 50 };
+            t.Tick += (s, e) =>
+            {
+                foreach (PSDgui_LvDlg dlg in Application.OpenForms.OfType<PSDgui_LvDlg>().ToList())
+                    if (dlg.Visible && !dlg.User_Reaction) { dlg.edtUser.Text = user; dlg.edtPassword.Text = password; dlg.Set_UserAccept(); }
+            };
+            t.Start();
+            return t;
+        }
+
+        PSD_SafetyFunctions StartSafety(PSD_Tcp_Core core)
+        {
+            PSD_core.PATH_DB_LUT = Path.Combine(RootBin, "DB", "LUT");
+            core.ParentControl = new Form();
+            core.Settings.TheProject = new PSD_ProjectContainer(core.Settings.theCfgCore, core);
+            core.Settings.PSD_ServoManager.INI_WrStr("SAF", "ShowReport", "0");
+            Assert.True(core.TCP_DoWrObj2(0x2511, 1, "768"));
+            return new PSD_SafetyFunctions(core, "safety");
+        }
+
+        [Fact]
+        public void SafetyParametersDownloadedComeBackByUpload()
+        {
+            PSD_Tcp_Core core = StartCore();
+            PSD_SafetyFunctions saf = StartSafety(core);
+            PSD_CFG_Core cfg = core.Settings.theCfgCore;
+            cfg.thePSDAxis1.Safety.P014_BrakeDelay = 321;
+            cfg.thePSDAxis1.Safety.P011_BrakeAttached = true;
+            using (AcceptSafetyDialogs("admin", "password"))
+            {
+                Assert.True(saf.PreDownloadParameter(core.ParentControl, "download"));
+                Assert.True(saf.DO_V2_Download);
+                Assert.True(saf.DL_Parameters_V2(), saf.SafLastErrText);
+                Assert.Equal(321, saf.SafUL.ulAxis1.P014_BrakeDelay);
+
+                cfg.thePSDAxis1.Safety = new PSD_Ax_Safety();
+                saf = new PSD_SafetyFunctions(core, "upload");
+                Assert.True(saf.SuC_ReadInfo());
+                Assert.True(saf.UL_Parameters_V2());
+            }
+            Assert.Equal(321, cfg.thePSDAxis1.Safety.P014_BrakeDelay);
+            Assert.True(cfg.thePSDAxis1.Safety.P011_BrakeAttached);
+            core.TCP.SRV_DisConnect();
+        }
+
+        [Fact]
+        public void SafetyLoginWithWrongPasswordIsRefused()
+        {
+            PSD_Tcp_Core core = StartCore();
+            PSD_SafetyFunctions saf = StartSafety(core);
+            using (AcceptSafetyDialogs("admin", "wrong"))
+            {
+                Assert.True(saf.PreDownloadParameter(core.ParentControl, "download"));
+                Assert.False(saf.DL_Parameters_V2());
+            }
+            Assert.Contains("wrong user name or password", saf.SafLastErrText);
+            core.TCP.SRV_DisConnect();
+        }
+
+        [Fact]
+        public void SdCardCloneRunsToSuccess()
+        {
+            PSD_Tcp_Core core = StartCore();
+            File.WriteAllText(Path.Combine(dir, "FS", "app.txt"), "drive file");
+            Assert.True(core.TCP_DoWrObj2(0x2511, 14, "1"));
+            Assert.True(core.TCP_DoWrObj2(0x205C, 2, "7"));
+            PSD_core.GUI_SetStatusGUI1 = t => { };
+            PSD_core.GUI_ResetStatus = () => { };
+            var frm = new frmCopySD(core);
+            var sw = Stopwatch.StartNew();
+            while (frm.TheState < frmCopySD.eCopy2SDState.ActionOK40 && !frm.STATE_isError && sw.ElapsedMilliseconds < 30000)
+            {
+                frm.doNext = true;
+                core.DO__CloneDrive2SDcard(frm);
+            }
+            Assert.Equal(frmCopySD.eCopy2SDState.ActionOK40, frm.TheState);
+            Assert.Equal("drive file", File.ReadAllText(Path.Combine(dir, "FS.MemCard", "app.txt")));
             core.TCP.SRV_DisConnect();
         }
     }

@@ -28,6 +28,9 @@ namespace DriveStub
         List<string> dirItems = new List<string>();
         int dirPos;
 
+        /// <summary>The folder that holds the drive's files.</summary>
+        public string Root { get { return root; } }
+
         public DriveFs(string folder, DriveTable t)
         {
             root = Path.GetFullPath(folder);
