@@ -112,7 +112,6 @@ namespace PSD.Tests
             PSD_core.PATH_DB_LUT = Path.Combine(RootBin, "DB", "LUT");
             core.ParentControl = new Form();
             core.Settings.TheProject = new PSD_ProjectContainer(core.Settings.theCfgCore, core);
-            core.Settings.PSD_ServoManager.INI_WrStr("SAF", "ShowReport", "0");
             Assert.True(core.TCP_DoWrObj2(0x2511, 1, "768"));
             return new PSD_SafetyFunctions(core, "safety");
         }
