@@ -119,6 +119,7 @@ namespace PSD.Tests
         [Fact]
         public void SafetyParametersDownloadedComeBackByUpload()
         {
+            DateTime started = DateTime.UtcNow.AddSeconds(-1);
             PSD_Tcp_Core core = StartCore();
             PSD_SafetyFunctions saf = StartSafety(core);
             PSD_CFG_Core cfg = core.Settings.theCfgCore;
@@ -139,6 +140,9 @@ namespace PSD.Tests
             Assert.Equal(321, cfg.thePSDAxis1.Safety.P014_BrakeDelay);
             Assert.True(cfg.thePSDAxis1.Safety.P011_BrakeAttached);
             core.TCP.SRV_DisConnect();
+            // the download also saves its report in the system's temp folder
+            foreach (string f in Directory.GetFiles(Path.GetTempPath(), "SafetyReport*.TXT"))
+                if (File.GetLastWriteTimeUtc(f) >= started) File.Delete(f);
         }
 
         [Fact]
