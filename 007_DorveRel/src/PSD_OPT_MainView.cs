@@ -3317,6 +3317,7 @@ namespace DorveRel
             edtCommand.MaxLength = 100;
             edtCommand.Name = "edtCommand";
             edtCommand.Size = new Size(373, 31);
+            edtCommand.TextBox.MinimumSize = edtCommand.Size; // Mono lays a hosted TextBox out at its preferred width, 0 there
             edtCommand.ToolTipText = "Input optimization or terminal command here";
             edtCommand.KeyDown += new KeyEventHandler(edtCommand_KeyDown);
             // 

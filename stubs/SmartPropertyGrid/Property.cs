@@ -93,10 +93,15 @@ namespace VisualHint.SmartPropertyGrid
     {
         internal PropertyEnumerator(Property p) { Property = p; }
 
+        // the root (FindProperty(-1)): no row of its own, MoveNext gives the first row
+        internal PropertyEnumerator(PropertyGrid grid) { root = grid; }
+        readonly PropertyGrid root;
+
         public Property Property { get; }
 
         public PropertyEnumerator MoveNext()
         {
+            if (root != null) return root.FirstProperty;
             Property p = Property;
             if (p == null) return this;
             if (p.Children.Count > 0) return new PropertyEnumerator(p.Children[0]);
@@ -106,7 +111,7 @@ namespace VisualHint.SmartPropertyGrid
                 if (siblings != null && p.Index + 1 < siblings.Count) return new PropertyEnumerator(siblings[p.Index + 1]);
                 p = p.Parent;
             }
-            return new PropertyEnumerator(null);
+            return new PropertyEnumerator((Property)null);
         }
     }
 

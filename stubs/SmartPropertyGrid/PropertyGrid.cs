@@ -143,9 +143,10 @@ namespace VisualHint.SmartPropertyGrid
             Relayout();
         }
 
-        /// <summary>The first row with this id (depth first), or null.</summary>
+        /// <summary>The first row with this id (depth first), or null; -1 is the root, whose MoveNext is the first row.</summary>
         public PropertyEnumerator FindProperty(int id)
         {
+            if (id == -1) return new PropertyEnumerator(this);
             for (PropertyEnumerator e = FirstProperty; e.Property != null; e = e.MoveNext())
                 if (e.Property.Id == id) return e;
             return null;
