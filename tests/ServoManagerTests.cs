@@ -196,6 +196,28 @@ namespace PSD.Tests
             Assert.True(File.Exists(Path.Combine(dir, "ParCache", "PSD_PC_10A00_B100.CSV")));
         }
 
+        // Job 5: optimization switched on from the Optimization view, its parameter tree shows the
+        // drive's profile acceleration (0x6083.0 of the stand-in's table), then switched off.
+        [Fact]
+        public void OptimizationOnShowsDriveValueInTreeThenOff()
+        {
+            frmMain f = Start(true);
+            Get<ToolStripButton>(f, "btnOptimization").PerformClick();
+            var opt = Get<PSD_OPT_MainView>(f, "theOptView");
+            opt.FRMexecuteCmd(eExecuteCmds.onl_OPT_OnOFF, "OPT On/Off");
+            // the user units are taken some ticks after the start, then all values read again
+            Pump(() => opt.ActualStatus.OPT_IS_ACTIVE && opt.ActualStatus.INIT_UU_AfterStart == 0);
+            Assert.True(opt.ActualStatus.OPT_IS_ACTIVE);
+            opt.GUI_SetOptShowMode(eOptShowMode.OptListMode);
+            var grid = ((PSD_OPT_OptView)typeof(PSD_OPT_MainView).GetField("theOptimizationView", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(opt)).Grid;
+            string drive = File.ReadLines(Path.Combine(RootBin, "PSD-DriveStub.csv")).First(l => l.StartsWith("0x6083;0x00;")).Split(';').Last();
+            Pump(() => grid.FindProperty(0x6083 * 1000)?.Property.Value.DisplayString == drive);
+            Assert.Equal(drive, grid.FindProperty(0x6083 * 1000).Property.Value.DisplayString);
+            opt.FRMexecuteCmd(eExecuteCmds.onl_OPT_OnOFF, "OPT On/Off");
+            Pump(() => !opt.ActualStatus.OPT_IS_ACTIVE);
+            Assert.False(opt.ActualStatus.OPT_IS_ACTIVE);
+        }
+
         // A drive that does not answer on the port: the code's own error, and no online data.
         [Fact]
         public void SilentDriveGivesIdentificationError()
