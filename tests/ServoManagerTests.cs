@@ -196,17 +196,23 @@ namespace PSD.Tests
             Assert.True(File.Exists(Path.Combine(dir, "ParCache", "PSD_PC_10A00_B100.CSV")));
         }
 
-        // Job 5: optimization switched on from the Optimization view, its parameter tree shows the
-        // drive's profile acceleration (0x6083.0 of the stand-in's table), then switched off.
-        [Fact]
-        public void OptimizationOnShowsDriveValueInTreeThenOff()
+        /// <summary>The Optimization view shown and optimization switched on by its on/off button's command.</summary>
+        PSD_OPT_MainView OptimizationOn(frmMain f)
         {
-            frmMain f = Start(true);
             Get<ToolStripButton>(f, "btnOptimization").PerformClick();
             var opt = Get<PSD_OPT_MainView>(f, "theOptView");
             opt.FRMexecuteCmd(eExecuteCmds.onl_OPT_OnOFF, "OPT On/Off");
             // the user units are taken some ticks after the start, then all values read again
             Pump(() => opt.ActualStatus.OPT_IS_ACTIVE && opt.ActualStatus.INIT_UU_AfterStart == 0);
+            return opt;
+        }
+
+        // Job 5: optimization switched on from the Optimization view, its parameter tree shows the
+        // drive's profile acceleration (0x6083.0 of the stand-in's table), then switched off.
+        [Fact]
+        public void OptimizationOnShowsDriveValueInTreeThenOff()
+        {
+            PSD_OPT_MainView opt = OptimizationOn(Start(true));
             Assert.True(opt.ActualStatus.OPT_IS_ACTIVE);
             opt.GUI_SetOptShowMode(eOptShowMode.OptListMode);
             var grid = ((PSD_OPT_OptView)typeof(PSD_OPT_MainView).GetField("theOptimizationView", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(opt)).Grid;
@@ -216,6 +222,29 @@ namespace PSD.Tests
             opt.FRMexecuteCmd(eExecuteCmds.onl_OPT_OnOFF, "OPT On/Off");
             Pump(() => !opt.ActualStatus.OPT_IS_ACTIVE);
             Assert.False(opt.ActualStatus.OPT_IS_ACTIVE);
+        }
+
+        // Job 6: a single scope sweep with trigger: CH1 records the drive's scope sample counter
+        // (0x2480.6), rising through 100; the upload starts at the trigger position less the samples
+        // before it, so the sample there is the first at or above the level.
+        [Fact]
+        public void ScopeSingleSweepStartsAtTrigger()
+        {
+            PSD_OPT_MainView opt = OptimizationOn(Start(true));
+            PSDScope_Settings scope = opt.TheScope.Settings;
+            PSDScope_SettingsView view = opt.TheScope.TheSettingsView;
+            scope.CH1.SetSourceObj(0x2480, 6, "Scope sample counter");
+            view.cbxRunMode.SelectedIndex = (int)eScopeMode.ScopeSingle;
+            view.cbxSamplingRate.SelectedIndex = 1; // 1 ms/div: 80 samples of 125 us
+            view.edtTriggerLevel.Text = "100";
+            opt.TheScope.DO_StartScope();
+            Pump(() => scope.SCOPE_Status.ValueUploadFinished);
+            Assert.True(scope.SCOPE_Status.ValueUploadFinished);
+            Assert.Equal(80, scope.SCOPE__SweepLen);
+            double[] v = scope.CH1.dblValueArray;
+            int pre = scope.SCOPE__TriggerDelay;
+            Assert.True(v[pre - 1] < 100 && v[pre] >= 100, string.Join(" ", v.Take(80)));
+            Assert.True(v.Take(80).Zip(v.Skip(1).Take(79), (a, b) => a <= b).All(x => x));
         }
 
         // A drive that does not answer on the port: the code's own error, and no online data.
