@@ -247,6 +247,27 @@ namespace PSD.Tests
             Assert.True(v.Take(80).Zip(v.Skip(1).Take(79), (a, b) => a <= b).All(x => x));
         }
 
+        // Job 7: auto-tuning in setup mode, started as its Start button does, runs on the drive to
+        // its result dialog with the inertia the drive identified (its motor and additive inertia).
+        [Fact]
+        public void AutoTuningRunsToResult()
+        {
+            PSD_OPT_MainView opt = OptimizationOn(Start(true));
+            opt.FRMexecuteCmd(eExecuteCmds.onl_SetupModeOnOff, "Setup Mode On/Off");
+            Pump(() => opt.ActualStatus.SETUP_Mode_Is_Enabled);
+            var at = (PSD_OPT_AutoTuningView)typeof(PSD_OPT_MainView).GetField("theAutoTuningView", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(opt);
+            opt.GUI_SetOptShowMode(eOptShowMode.AutoTuningView);
+            Pump(() => opt.ActualStatus.The_AT_StateMachine == PSD_OPT_AutoTuningView.eAT_Status.at_initdone);
+            typeof(PSD_OPT_AutoTuningView).GetMethod("ACTION_StartAutoTuning", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(at, null);
+            Pump(() => opt.ActualStatus.The_AT_StateMachine == PSD_OPT_AutoTuningView.eAT_Status.at_endOK2);
+            Form dlg = Application.OpenForms.OfType<PSDgui_AutoTuningResult>().SingleOrDefault();
+            Assert.NotNull(dlg);
+            dlg.Close();
+            Func<string, int> drive = obj => int.Parse(File.ReadLines(Path.Combine(RootBin, "PSD-DriveStub.csv")).First(l => l.StartsWith(obj)).Split(';').Last());
+            Assert.True(opt.ActualStatus.The_AT_Results.ResultsValid);
+            Assert.Equal(drive("0x3092;0x00;") + drive("0x3093;0x00;"), opt.ActualStatus.The_AT_Results.InertiaLoad);
+        }
+
         // A drive that does not answer on the port: the code's own error, and no online data.
         [Fact]
         public void SilentDriveGivesIdentificationError()
