@@ -33,6 +33,7 @@ namespace DriveStub
             if (idx == 0x2480 && sidx == 1) return new byte[] { (byte)(status >> 24), (byte)(status >> 16), (byte)(status >> 8), (byte)status };
             int ch = idx - 0x2490;
             if (ch < 0 || ch >= channels || ring == null || (sidx != 3 && sidx != 5)) return null;
+            if (ch < 2 && Table.UInt(0x24A1, 1) != 0) return null; // the signal analyzer's capture (DriveSignalAnalyzer)
             int rd = (int)(Table.UInt(idx, 1) % (uint)sweepLen);
             Table.SetText(idx, 1, ((rd + 1) % sweepLen).ToString());
             byte[] v = ring[ch][rd] ?? new byte[8];
