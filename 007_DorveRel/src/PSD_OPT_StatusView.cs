@@ -31,10 +31,10 @@ namespace DorveRel
             InitializeComponent();
             TheMainView = optmainview;
 
-            // The parameter tree lives inside lvStatus and stays hidden until a line is being
-            // assigned.
+            // The parameter tree lies over lvStatus (beside it: Mono draws a ListView's own parts
+            // over its children) and stays hidden until a line is being assigned.
             selTree = new TreeView();
-            selTree.Parent = lvStatus;
+            selTree.Parent = lvStatus.Parent;
             selTree.DoubleClick += TREE_DoubleClick;
             selTree.Hide();
 

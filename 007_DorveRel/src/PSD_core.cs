@@ -39,7 +39,7 @@ namespace DorveRel
         public static string PATH_DB_GUI;
         public static string PATH_DB_MOTOR;
         public static string PATH_PSD_ToolData;
-        public static string PATH_PSD_StatusFolder { get { return Path.Combine(PATH_PSD_ToolData, "STATUS"); } }
+        public static string PATH_PSD_StatusFolder { get { return Path.Combine(PATH_PSD_ToolData, "Status"); } }
         public static string PATH_TempProjectFolder;
         public static string PATH_SysTiming;
         public static string PATH_PC_ParCacheFile;
