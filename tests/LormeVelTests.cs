@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -43,6 +44,14 @@ namespace PSD.Tests
             PSD_core.PSD_BatchMode = new PSD_SM_BatchMode();
             PSD_core.PSD_ServoManager = new PSD_inifile(Path.Combine(dir, "PSD-ServoManager.INI"));
             var settings = new TCP_LIB_Setting { PATH_PSD_ToolData = dir, PSD_ServoManager = PSD_core.PSD_ServoManager, theCfgCore = new PSD_CFG_Core(false, false) };
+            // the status line the main window shows
+            PSD_core.GUI_SetStatusGUI1 = PSD_core.GUI_SetStatusGUI2 = t => { };
+            PSD_core.GUI_ResetStatus = () => { };
+            // restart timings short enough for a test: the stand-in boots in about a second
+            File.WriteAllText(Path.Combine(dir, "SysTiming.ini"), "[CMD13]\nSleep1=500\nConnectAfterCmd13=5000\nWaitDeviceState2=10000\n");
+            PSD_core.PATH_SysTiming = Path.Combine(dir, "SysTiming.ini");
+            PSD_core.PSD_ServoManager.INI_WrInt("TIMING", "SleepCmd910_1", 100);
+            PSD_core.PSD_ServoManager.INI_WrInt("TIMING", "SleepCmd910_2", 100);
             var core = new PSD_Tcp_Core(settings, null);
             core.TCP.EP_Set("127.0.0.1", port);
             return core;
@@ -88,6 +97,30 @@ namespace PSD.Tests
             Assert.Equal(data, File.ReadAllBytes(back));
             Assert.True(ul.CRC_isOK);
             Assert.Equal(PSD_Crc32.Compute(data), core.TCP_DoRdFileCRC());
+            core.TCP.SRV_DisConnect();
+        }
+    
+        [Fact]
+        public void RestartByCmd13AndPowerCycleByCmd910PassTheAxisStates()
+        {
+            PSD_Tcp_Core core = StartCore();
+            // the main window's status timer takes the status lines the jobs wait on (frmMain
+            // sysTimer); an error box is closed as the user would
+            using (var gui = new System.Windows.Forms.Timer { Interval = 50, Enabled = true })
+            {
+                gui.Tick += (s, e) =>
+                {
+                    PSD_core.WT.ACTION_GUI_WaitResponse = false;
+                    foreach (var f in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.Text.StartsWith("ERR")).ToList()) f.Close();
+                };
+                var cmd13 = new PSD_Tcp_Do_Cmd13(null, core);
+                Assert.True(cmd13.DO_Cmd_13(), cmd13.ResultText);
+                Assert.Equal(eAxisStates.INIT, core.TCP_RdDeviceState(1));
+                // the warm start after a configuration download: 9 powers off (state 1), 10 powers on
+                var cmd910 = new PSD_Tcp_Do_Cmd910(null, core) { ShowNoError2User = true };
+                Assert.True(cmd910.DO_Cmd910(0), cmd910.ErrorText);
+                Assert.Equal(eAxisStates.AFst_OPERATION_ENABLE, core.TCP_RdDeviceState(1));
+            }
             core.TCP.SRV_DisConnect();
         }
     }
