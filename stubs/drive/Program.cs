@@ -4,7 +4,8 @@
 // table (DriveTable.cs) and the drive's file system folder (DriveFs.cs).
 //
 // Start: mono PSD-DriveStub.exe [address [port [fs-folder]]]
-//   address 127.0.0.1, port 44821, fs-folder "PSD-DriveStub.FS" beside the exe by default.
+//   address 127.0.0.1, port 44821, fs-folder "PSD-DriveStub.FS" beside the exe by default; the
+//   folder starts with the files of "PSD-DriveStub.Delivered" beside the exe that it lacks.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -36,6 +37,7 @@ namespace DriveStub
                 return 2;
             }
             table = new DriveTable(Path.Combine(exeDir, "PSD-DriveStub.csv"));
+            Delivered(Path.Combine(exeDir, "PSD-DriveStub.Delivered"), fsFolder);
             fs = new DriveFs(fsFolder, table);
             functions = DriveFunction.All(table, fs);
             fs.MoreCommands = (cmd, path) => functions.Any(f => f.FsCommand(cmd, path));
@@ -50,6 +52,22 @@ namespace DriveStub
                 Socket s = listener.AcceptSocket();
                 s.NoDelay = true;
                 new Thread(() => Serve(s)) { IsBackground = true }.Start();
+            }
+        }
+
+        /// <summary>
+        /// A file system folder starts as the drive is delivered: the files of PSD-DriveStub.Delivered
+        /// beside the exe that it lacks are copied into it.
+        /// </summary>
+        static void Delivered(string from, string to)
+        {
+            if (!Directory.Exists(from)) return;
+            foreach (string f in Directory.GetFiles(from, "*", SearchOption.AllDirectories))
+            {
+                string t = Path.Combine(to, f.Substring(from.Length + 1));
+                if (File.Exists(t)) continue;
+                Directory.CreateDirectory(Path.GetDirectoryName(t));
+                File.Copy(f, t);
             }
         }
 
