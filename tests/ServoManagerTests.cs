@@ -268,6 +268,35 @@ namespace PSD.Tests
             Assert.Equal(drive("0x3092;0x00;") + drive("0x3093;0x00;"), opt.ActualStatus.The_AT_Results.InertiaLoad);
         }
 
+        // Job 8: the signal analyzer on the powered axis in setup mode: the drive excites target
+        // velocity 0x60FF, position 0x6064 sums it; both captures reach the analyzer's math sample by
+        // sample and its result window opens.
+        [Fact]
+        public void SignalAnalyzerMeasuresToResult()
+        {
+            PSD_OPT_MainView opt = OptimizationOn(Start(true));
+            opt.FRMexecuteCmd(eExecuteCmds.onl_SetupModeOnOff, "Setup Mode On/Off");
+            Pump(() => opt.ActualStatus.SETUP_Mode_Is_Enabled);
+            opt.ActionRequest.MotorPowerOnOff = true;
+            opt.FRMexecuteCmd(eExecuteCmds.onl_MotorPoweredOnOff, "Motor Powered On/Off");
+            Pump(() => opt.ActualStatus.AxisState.AxisPowered);
+            LantaNor.PSD_Ssa_guiSET set = opt.TheSsaGuiSet;
+            set.cbxSystemNo.SelectedIndex = (int)LantaNor.eSystemNo.UserDefined;
+            set.edtInputObject.Text = (0x60FF << 16).ToString();
+            set.edtOutputObject.Text = (0x6064 << 16).ToString();
+            set.edtSamples.Value = 256;
+            typeof(PSD_OPT_MainView).GetMethod("SSA_GUI_DoStart", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(opt, null);
+            Pump(() => opt.TheSSA.Visible);
+            Assert.True(opt.TheSSA.Visible);
+            opt.TheSSA.Hide();
+            var math = (LantaNor.PSD_Ssa_Math)typeof(LantaNor.PSD_Ssa_guiFA).GetField("theMath", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(opt.TheSSA);
+            double[] u = math.SamplesIN, y = math.SamplesOUT;
+            Assert.Equal(256, u.Length);
+            Assert.Contains(u, x => x > 0);
+            Assert.Contains(u, x => x < 0);
+            for (int i = 1; i < u.Length; i++) Assert.Equal(y[i - 1] + u[i], y[i]);
+        }
+
         // A drive that does not answer on the port: the code's own error, and no online data.
         [Fact]
         public void SilentDriveGivesIdentificationError()
