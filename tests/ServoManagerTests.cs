@@ -196,6 +196,107 @@ namespace PSD.Tests
             Assert.True(File.Exists(Path.Combine(dir, "ParCache", "PSD_PC_10A00_B100.CSV")));
         }
 
+        /// <summary>The Optimization view shown and optimization switched on by its on/off button's command.</summary>
+        PSD_OPT_MainView OptimizationOn(frmMain f)
+        {
+            Get<ToolStripButton>(f, "btnOptimization").PerformClick();
+            var opt = Get<PSD_OPT_MainView>(f, "theOptView");
+            opt.FRMexecuteCmd(eExecuteCmds.onl_OPT_OnOFF, "OPT On/Off");
+            // the user units are taken some ticks after the start, then all values read again
+            Pump(() => opt.ActualStatus.OPT_IS_ACTIVE && opt.ActualStatus.INIT_UU_AfterStart == 0);
+            return opt;
+        }
+
+        // Job 5: optimization switched on from the Optimization view, its parameter tree shows the
+        // drive's profile acceleration (0x6083.0 of the stand-in's table), then switched off.
+        [Fact]
+        public void OptimizationOnShowsDriveValueInTreeThenOff()
+        {
+            PSD_OPT_MainView opt = OptimizationOn(Start(true));
+            Assert.True(opt.ActualStatus.OPT_IS_ACTIVE);
+            opt.GUI_SetOptShowMode(eOptShowMode.OptListMode);
+            var grid = ((PSD_OPT_OptView)typeof(PSD_OPT_MainView).GetField("theOptimizationView", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(opt)).Grid;
+            string drive = File.ReadLines(Path.Combine(RootBin, "PSD-DriveStub.csv")).First(l => l.StartsWith("0x6083;0x00;")).Split(';').Last();
+            Pump(() => grid.FindProperty(0x6083 * 1000)?.Property.Value.DisplayString == drive);
+            Assert.Equal(drive, grid.FindProperty(0x6083 * 1000).Property.Value.DisplayString);
+            opt.FRMexecuteCmd(eExecuteCmds.onl_OPT_OnOFF, "OPT On/Off");
+            Pump(() => !opt.ActualStatus.OPT_IS_ACTIVE);
+            Assert.False(opt.ActualStatus.OPT_IS_ACTIVE);
+        }
+
+        // Job 6: a single scope sweep with trigger: CH1 records the drive's scope sample counter
+        // (0x2480.6), rising through 100; the upload starts at the trigger position less the samples
+        // before it, so the sample there is the first at or above the level.
+        [Fact]
+        public void ScopeSingleSweepStartsAtTrigger()
+        {
+            PSD_OPT_MainView opt = OptimizationOn(Start(true));
+            PSDScope_Settings scope = opt.TheScope.Settings;
+            PSDScope_SettingsView view = opt.TheScope.TheSettingsView;
+            scope.CH1.SetSourceObj(0x2480, 6, "Scope sample counter");
+            view.cbxRunMode.SelectedIndex = (int)eScopeMode.ScopeSingle;
+            view.cbxSamplingRate.SelectedIndex = 1; // 1 ms/div: 80 samples of 125 us
+            view.edtTriggerLevel.Text = "100";
+            opt.TheScope.DO_StartScope();
+            Pump(() => scope.SCOPE_Status.ValueUploadFinished);
+            Assert.True(scope.SCOPE_Status.ValueUploadFinished);
+            Assert.Equal(80, scope.SCOPE__SweepLen);
+            double[] v = scope.CH1.dblValueArray;
+            int pre = scope.SCOPE__TriggerDelay;
+            Assert.True(v[pre - 1] < 100 && v[pre] >= 100, string.Join(" ", v.Take(80)));
+            Assert.True(v.Take(80).Zip(v.Skip(1).Take(79), (a, b) => a <= b).All(x => x));
+        }
+
+        // Job 7: auto-tuning in setup mode, started as its Start button does, runs on the drive to
+        // its result dialog with the inertia the drive identified (its motor and additive inertia).
+        [Fact]
+        public void AutoTuningRunsToResult()
+        {
+            PSD_OPT_MainView opt = OptimizationOn(Start(true));
+            opt.FRMexecuteCmd(eExecuteCmds.onl_SetupModeOnOff, "Setup Mode On/Off");
+            Pump(() => opt.ActualStatus.SETUP_Mode_Is_Enabled);
+            var at = (PSD_OPT_AutoTuningView)typeof(PSD_OPT_MainView).GetField("theAutoTuningView", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(opt);
+            opt.GUI_SetOptShowMode(eOptShowMode.AutoTuningView);
+            Pump(() => opt.ActualStatus.The_AT_StateMachine == PSD_OPT_AutoTuningView.eAT_Status.at_initdone);
+            typeof(PSD_OPT_AutoTuningView).GetMethod("ACTION_StartAutoTuning", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(at, null);
+            Pump(() => opt.ActualStatus.The_AT_StateMachine == PSD_OPT_AutoTuningView.eAT_Status.at_endOK2);
+            Form dlg = Application.OpenForms.OfType<PSDgui_AutoTuningResult>().SingleOrDefault();
+            Assert.NotNull(dlg);
+            dlg.Close();
+            Func<string, int> drive = obj => int.Parse(File.ReadLines(Path.Combine(RootBin, "PSD-DriveStub.csv")).First(l => l.StartsWith(obj)).Split(';').Last());
+            Assert.True(opt.ActualStatus.The_AT_Results.ResultsValid);
+            Assert.Equal(drive("0x3092;0x00;") + drive("0x3093;0x00;"), opt.ActualStatus.The_AT_Results.InertiaLoad);
+        }
+
+        // Job 8: the signal analyzer on the powered axis in setup mode: the drive excites target
+        // velocity 0x60FF, position 0x6064 sums it; both captures reach the analyzer's math sample by
+        // sample and its result window opens.
+        [Fact]
+        public void SignalAnalyzerMeasuresToResult()
+        {
+            PSD_OPT_MainView opt = OptimizationOn(Start(true));
+            opt.FRMexecuteCmd(eExecuteCmds.onl_SetupModeOnOff, "Setup Mode On/Off");
+            Pump(() => opt.ActualStatus.SETUP_Mode_Is_Enabled);
+            opt.ActionRequest.MotorPowerOnOff = true;
+            opt.FRMexecuteCmd(eExecuteCmds.onl_MotorPoweredOnOff, "Motor Powered On/Off");
+            Pump(() => opt.ActualStatus.AxisState.AxisPowered);
+            LantaNor.PSD_Ssa_guiSET set = opt.TheSsaGuiSet;
+            set.cbxSystemNo.SelectedIndex = (int)LantaNor.eSystemNo.UserDefined;
+            set.edtInputObject.Text = (0x60FF << 16).ToString();
+            set.edtOutputObject.Text = (0x6064 << 16).ToString();
+            set.edtSamples.Value = 256;
+            typeof(PSD_OPT_MainView).GetMethod("SSA_GUI_DoStart", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(opt, null);
+            Pump(() => opt.TheSSA.Visible);
+            Assert.True(opt.TheSSA.Visible);
+            opt.TheSSA.Hide();
+            var math = (LantaNor.PSD_Ssa_Math)typeof(LantaNor.PSD_Ssa_guiFA).GetField("theMath", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(opt.TheSSA);
+            double[] u = math.SamplesIN, y = math.SamplesOUT;
+            Assert.Equal(256, u.Length);
+            Assert.Contains(u, x => x > 0);
+            Assert.Contains(u, x => x < 0);
+            for (int i = 1; i < u.Length; i++) Assert.Equal(y[i - 1] + u[i], y[i]);
+        }
+
         // A drive that does not answer on the port: the code's own error, and no online data.
         [Fact]
         public void SilentDriveGivesIdentificationError()
