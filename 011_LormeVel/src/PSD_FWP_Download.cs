@@ -131,6 +131,7 @@ namespace LormeVel
             if(this.logFile != null)
             {
                 this.logFile.Close();
+                this.logFile = null;
                 DEBUG_ShowLogFile();
             }
         }

@@ -442,14 +442,14 @@ namespace LormeVel
             {
                 // PSD1S   
                 GUI_AddMessage(" Single Device PSD1S download");
-                sourceFile = GetFwTempFolder("PSD1SWx\\FPGA_Cfg.rbf");
+                sourceFile = GetFwTempFolder(Path.Combine("PSD1SWx", "FPGA_Cfg.rbf"));
 
             }
             else
             {
                 // PSD1M
                 GUI_AddMessage(" MultiAxis Device PSD1M download");
-                sourceFile = GetFwTempFolder("PSD1MWx\\FPGA_Cfg.rbf");
+                sourceFile = GetFwTempFolder(Path.Combine("PSD1MWx", "FPGA_Cfg.rbf"));
 
             }
             targetFile = "FW\\FPGA_Cfg.new";
@@ -573,14 +573,14 @@ namespace LormeVel
             {
                 // PSD1S   
                 GUI_AddMessage(" Single Device PSD1S download");
-                sourceFile = GetFwTempFolder("PSD1SWx\\FPGA_Cfg.rbf");
+                sourceFile = GetFwTempFolder(Path.Combine("PSD1SWx", "FPGA_Cfg.rbf"));
                 
             }
             else
             {
                 // PSD1M
                 GUI_AddMessage(" MultiAxis Device PSD1M download");
-                sourceFile = GetFwTempFolder("PSD1MWx\\FPGA_Cfg.rbf");
+                sourceFile = GetFwTempFolder(Path.Combine("PSD1MWx", "FPGA_Cfg.rbf"));
 
             }
 

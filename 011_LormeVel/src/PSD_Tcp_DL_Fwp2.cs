@@ -174,7 +174,7 @@ namespace LormeVel
 				if (dlg.ShowDialog() != System.Windows.Forms.DialogResult.OK) {
 					SetResult(false);
 				} else {
-					SetResult(true);
+					SetResult(false);
 				}
 				
 				// !! Batch mode while no Handshake yet possible 170630
@@ -1169,7 +1169,7 @@ ResultText2 = "** FWP v2 download failed **";
 				// Misc Files
 				
 				DO_FWP_DownloadFile(GetFwTempFolder("Version.txt"), "FW\\Version.txt");
-				DO_FWP_DownloadFile(GetFwTempFolder("P1L00000.bin"), "FW\\P1L00000.bin");
+				DO_FWP_DownloadFile(GetFwTempFolder("P1L00000.BIN"), "FW\\P1L00000.bin");
 
 				
 				if (theFwp.odi1.PSD_HasIOBoard) {
@@ -1251,7 +1251,7 @@ ResultText2 = "** FWP v2 download failed **";
 				
 				DO_FWP_DownloadFile(GetFwTempFolder("Version.txt"), "FW\\Version.txt");
 				
-				DO_FWP_DownloadFile(GetFwTempFolder("P1L00000.bin"), "FW\\P1L00000.bin");
+				DO_FWP_DownloadFile(GetFwTempFolder("P1L00000.BIN"), "FW\\P1L00000.bin");
 
 				
 				DO_FWP_RENAME_FPGA_Firmware();
