@@ -134,9 +134,10 @@ namespace DriveStub
                     NextDirItem();
                     return;
                 case 10:
-                    string target = Local(table.Text(Index, 5));
+                    // the new name (.5, a bare name as the firmware download sends it) stays in the source's folder
                     try
                     {
+                        string target = Local(Path.GetDirectoryName(path.Substring(root.Length)) + "/" + Path.GetFileName(table.Text(Index, 5).Replace('\\', '/')));
                         if (File.Exists(target)) File.Delete(target);
                         if (Directory.Exists(path)) Directory.Move(path, target); else File.Move(path, target);
                         Result(Ready | Success, 0);
