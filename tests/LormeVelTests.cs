@@ -1,9 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using System.Windows.Forms;
 using DorveRel;
 using LormeVel;
 using Xunit;
@@ -89,6 +92,66 @@ namespace PSD.Tests
             Assert.True(ul.CRC_isOK);
             Assert.Equal(PSD_Crc32.Compute(data), core.TCP_DoRdFileCRC());
             core.TCP.SRV_DisConnect();
+        }
+
+        // Job: a V3 firmware package (7z with the code's password: Version.txt with its file list,
+        // the variant list P1L00000.BIN, the P1?10000.bin files) downloaded to the stand-in as from
+        // the Download menu: Start pressed, the restart left out. The files are in FW\ under their
+        // package names, the main firmware activated (CMD 12), the others renamed, and the job reports success.
+        [Fact]
+        public void FirmwarePackageV3ReachesDriveFwFolder()
+        {
+            PSD_Tcp_Core core = StartCore();
+            string pkg = Path.Combine(dir, "pkg"), fwp = Path.Combine(dir, "test.PSD1FWP"), cwd = Environment.CurrentDirectory;
+            Directory.CreateDirectory(pkg);
+            Directory.CreateDirectory(Path.Combine(dir, "FS", "FW"));
+            File.WriteAllText(Path.Combine(dir, "FS", "FW", "Version.txt"), "#Release:1.10.0_100\r\n"); // the drive's firmware before
+            string[] files = { "boot.bin", "P1M10000.bin", "P1N10000.bin", "P1F10000.bin", "P1I10000.bin", "P1C10000.bin" };
+            var version = new List<string> { "#Package Name:test", "#Release:1.10.1_101", "#List of files:" };
+            for (int i = 0; i < files.Length; i++)
+            {
+                File.WriteAllBytes(Path.Combine(pkg, files[i]), Enumerable.Range(0, 500 + i).Select(b => (byte)(b * 7 + i)).ToArray());
+                version.Add(string.Format("{0};fw;{1};10{0};{2};2026-12-01;0x0", i, i == 0 ? "1.0.0" : "1.10.1", files[i]));
+            }
+            File.WriteAllLines(Path.Combine(pkg, "Version.txt"), version);
+            File.WriteAllText(Path.Combine(pkg, "P1L00000.BIN"), "PSD1MW1600C1100000;*;*;" + string.Join(";", files) + ";TRUE;FALSE;;;\r\n");
+            Process.Start(new ProcessStartInfo("7z", string.Format("a -p\"<FWP_PASSWORD_1>\" \"{0}\" {1} Version.txt P1L00000.BIN", fwp, string.Join(" ", files)))
+                { WorkingDirectory = pkg, UseShellExecute = false, RedirectStandardOutput = true }).WaitForExit();
+
+            PSD_core.PATH_BIN = RootBin;
+            PSD_core.PATH_DB = Path.Combine(RootBin, "DB");
+            PSD_core.PATH_DB_LUT = Path.Combine(PSD_core.PATH_DB, "LUT");
+            PSD_core.PATH_SysTiming = Path.Combine(PSD_core.PATH_DB, "SysTiming.ini");
+            core.Settings.PATH_DB = PSD_core.PATH_DB;
+            PSD_core.GUI_SetStatusGUI1 = PSD_core.GUI_SetStatusGUI2 = text => { }; // the main window's status line
+            core.Settings.TheProject = new PSD_ProjectContainer(core.Settings.theCfgCore, core);
+            var dl = new PSD_Tcp_DL_Fwp2(core) { FWP_FileName = fwp };
+            var seen = new List<string>();
+            var watch = Stopwatch.StartNew();
+            var t = new System.Windows.Forms.Timer { Interval = 200 };
+            t.Tick += delegate
+            {
+                frmTreeDlg d = dl.TheDlg;
+                if (d != null && d.Visible && d.btnStart.Enabled && d.del_Start != null && watch.ElapsedMilliseconds < 60000)
+                {
+                    d.chkOption2.Checked = false;
+                    d.btnStart.PerformClick();
+                }
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != d || watch.ElapsedMilliseconds > 60000).ToList())
+                {
+                    seen.Add(f.Text + "|" + string.Join("|", Ui.All(f).Select(c => c.Text)));
+                    f.Close();
+                }
+            };
+            t.Start();
+            try { Assert.True(dl.DO_Download_V3(), string.Join(Environment.NewLine, seen)); }
+            finally { t.Dispose(); Environment.CurrentDirectory = cwd; }
+            Assert.True(dl.FwpDlOk);
+            foreach (string f in files.Skip(1).Concat(new[] { "Version.txt" }))
+                Assert.Equal(File.ReadAllBytes(Path.Combine(pkg, f)), File.ReadAllBytes(Path.Combine(dir, "FS", "FW", f)));
+            Assert.Equal(File.ReadAllBytes(Path.Combine(pkg, "P1L00000.BIN")), File.ReadAllBytes(Path.Combine(dir, "FS", "FW", "P1L00000.bin")));
+            Assert.Empty(Directory.GetFiles(Path.Combine(dir, "FS", "FW"), "*.new"));
+            Assert.Contains(seen, s => s.StartsWith("Important Information !"));
         }
     }
 }
