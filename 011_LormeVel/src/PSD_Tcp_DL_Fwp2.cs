@@ -512,9 +512,11 @@ namespace LormeVel
 				}
 				
 				// In V3 a package with fewer than 5 files stops the summary here. Nothing after
-				// this point is checked or shown.
+				// this point is checked or shown; in batch mode the dialog is hidden as below, so
+				// the batch ends with its error instead of waiting.
 				if (fcnt < 5) {
 					GUI_ERR_Disable_FWP_DL("FWP package error 1!");
+					if (PSD_core.PSD_BatchMode.IsActive) dlg.Hide();
 					return;
 				}
 				PSD_core.PATH_SetInitialDir("LastFwp2File", theFwp.FwpFile);				
