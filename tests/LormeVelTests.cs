@@ -102,7 +102,7 @@ namespace PSD.Tests
         public void FirmwarePackageV3ReachesDriveFwFolder()
         {
             PSD_Tcp_Core core = StartCore();
-            string pkg = Path.Combine(dir, "pkg"), fwp = Path.Combine(dir, "test.PSD1FWP"), cwd = Environment.CurrentDirectory;
+            string pkg = Path.Combine(dir, "pkg"), fwp = Path.Combine(dir, "test.PSD1FWP");
             Directory.CreateDirectory(pkg);
             Directory.CreateDirectory(Path.Combine(dir, "FS", "FW"));
             File.WriteAllText(Path.Combine(dir, "FS", "FW", "Version.txt"), "#Release:1.10.0_100\r\n"); // the drive's firmware before
@@ -118,6 +118,35 @@ namespace PSD.Tests
             Process.Start(new ProcessStartInfo("7z", string.Format("a -p\"<FWP_PASSWORD_1>\" \"{0}\" {1} Version.txt P1L00000.BIN", fwp, string.Join(" ", files)))
                 { WorkingDirectory = pkg, UseShellExecute = false, RedirectStandardOutput = true }).WaitForExit();
 
+            var seen = new List<string>();
+            PSD_Tcp_DL_Fwp2 dl = RunDownloadV3(core, fwp, seen);
+            Assert.True(dl.FwpDlOk, string.Join(Environment.NewLine, seen));
+            foreach (string f in files.Skip(1).Concat(new[] { "Version.txt" }))
+                Assert.Equal(File.ReadAllBytes(Path.Combine(pkg, f)), File.ReadAllBytes(Path.Combine(dir, "FS", "FW", f)));
+            Assert.Equal(File.ReadAllBytes(Path.Combine(pkg, "P1L00000.BIN")), File.ReadAllBytes(Path.Combine(dir, "FS", "FW", "P1L00000.bin")));
+            Assert.Empty(Directory.GetFiles(Path.Combine(dir, "FS", "FW"), "*.new"));
+            Assert.Contains(seen, s => s.StartsWith("Important Information !"));
+        }
+
+        // A file that is no package (not a 7z with the code's password) is refused before the drive is asked.
+        [Fact]
+        public void WrongFirmwarePackageIsRefused()
+        {
+            PSD_Tcp_Core core = StartCore();
+            string fwp = Path.Combine(dir, "wrong.PSD1FWP");
+            File.WriteAllBytes(fwp, new byte[100]);
+            var seen = new List<string>();
+            Assert.False(RunDownloadV3(core, fwp, seen).FwpDlOk);
+            Assert.Contains(seen, s => s.Contains("FWP package error 1!"));
+        }
+
+        /// <summary>
+        /// DO_Download_V3 as the ServoManager's worker runs it (the tool paths it sets at start), with a
+        /// user who presses Start once the summary allows it, leaves out the restart, confirms every
+        /// message and closes a dialog that refuses; seen keeps the texts of the windows closed.
+        /// </summary>
+        PSD_Tcp_DL_Fwp2 RunDownloadV3(PSD_Tcp_Core core, string fwp, List<string> seen)
+        {
             PSD_core.PATH_BIN = RootBin;
             PSD_core.PATH_DB = Path.Combine(RootBin, "DB");
             PSD_core.PATH_DB_LUT = Path.Combine(PSD_core.PATH_DB, "LUT");
@@ -126,32 +155,30 @@ namespace PSD.Tests
             PSD_core.GUI_SetStatusGUI1 = PSD_core.GUI_SetStatusGUI2 = text => { }; // the main window's status line
             core.Settings.TheProject = new PSD_ProjectContainer(core.Settings.theCfgCore, core);
             var dl = new PSD_Tcp_DL_Fwp2(core) { FWP_FileName = fwp };
-            var seen = new List<string>();
+            bool started = false;
             var watch = Stopwatch.StartNew();
             var t = new System.Windows.Forms.Timer { Interval = 200 };
             t.Tick += delegate
             {
                 frmTreeDlg d = dl.TheDlg;
-                if (d != null && d.Visible && d.btnStart.Enabled && d.del_Start != null && watch.ElapsedMilliseconds < 60000)
+                bool refused = d != null && d.Visible && !started && d.tv.Nodes.Count > 0 && !d.btnStart.Enabled;
+                if (d != null && d.Visible && d.btnStart.Enabled && d.del_Start != null && !started)
                 {
+                    started = true;
                     d.chkOption2.Checked = false;
                     d.btnStart.PerformClick();
                 }
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != d || watch.ElapsedMilliseconds > 60000).ToList())
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != d || refused || watch.ElapsedMilliseconds > 60000).ToList())
                 {
-                    seen.Add(f.Text + "|" + string.Join("|", Ui.All(f).Select(c => c.Text)));
+                    seen.Add(f.Text + "|" + string.Join("|", Ui.All(f).Select(c => c.Text)) + "|" + (f == d ? string.Join("|", d.tv.Nodes.Cast<TreeNode>().Select(n => n.Text)) : ""));
                     f.Close();
                 }
             };
+            string cwd = Environment.CurrentDirectory; // unpacking the package changes it
             t.Start();
-            try { Assert.True(dl.DO_Download_V3(), string.Join(Environment.NewLine, seen)); }
+            try { dl.DO_Download_V3(); }
             finally { t.Dispose(); Environment.CurrentDirectory = cwd; }
-            Assert.True(dl.FwpDlOk);
-            foreach (string f in files.Skip(1).Concat(new[] { "Version.txt" }))
-                Assert.Equal(File.ReadAllBytes(Path.Combine(pkg, f)), File.ReadAllBytes(Path.Combine(dir, "FS", "FW", f)));
-            Assert.Equal(File.ReadAllBytes(Path.Combine(pkg, "P1L00000.BIN")), File.ReadAllBytes(Path.Combine(dir, "FS", "FW", "P1L00000.bin")));
-            Assert.Empty(Directory.GetFiles(Path.Combine(dir, "FS", "FW"), "*.new"));
-            Assert.Contains(seen, s => s.StartsWith("Important Information !"));
+            return dl;
         }
     }
 }
