@@ -280,6 +280,7 @@ namespace BrinoTro
           theTcpCore.GUI_ShowError(tpf.ResultText1, tpf.ResultText2);
         }
       }
+      tpf.TheFwp.LOG_CloseFile();
     }
 
     private void TCP_DO_DL_FWP3_Threaded()

@@ -131,7 +131,6 @@ namespace LormeVel
             if(this.logFile != null)
             {
                 this.logFile.Close();
-                this.logFile = null;
                 DEBUG_ShowLogFile();
             }
         }

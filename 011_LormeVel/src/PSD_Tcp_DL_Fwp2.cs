@@ -153,10 +153,10 @@ namespace LormeVel
 				dlg.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
 
 				if (dlg.ShowDialog() != System.Windows.Forms.DialogResult.OK) {
-					// Passing true closes the log file as part of the result step.
+					// The log stays open: the caller adds the restart lines and closes it.
 					return SetResult(false);
 				} else {
-					return SetResult(true);
+					return SetResult(false);
 				}
 			}
 			
@@ -171,10 +171,12 @@ namespace LormeVel
 				dlg = new frmTreeDlg(theTcpCore,null);
 				dlg.del_OnLoad = new PSD_Tcp_Core.del_function(GUI_FillSummaryDialog_V3);
 				
+				// The log is closed here only in batch mode; otherwise the restart lines below still
+				// reach it and it is closed at the end.
 				if (dlg.ShowDialog() != System.Windows.Forms.DialogResult.OK) {
-					SetResult(false);
+					SetResult(PSD_core.PSD_BatchMode.IsActive);
 				} else {
-					SetResult(false);
+					SetResult(PSD_core.PSD_BatchMode.IsActive);
 				}
 				
 				// !! Batch mode while no Handshake yet possible 170630
