@@ -46,6 +46,14 @@ namespace PSD.Tests
             PSD_core.PSD_BatchMode = new PSD_SM_BatchMode();
             PSD_core.PSD_ServoManager = new PSD_inifile(Path.Combine(dir, "PSD-ServoManager.INI"));
             var settings = new TCP_LIB_Setting { PATH_PSD_ToolData = dir, PSD_ServoManager = PSD_core.PSD_ServoManager, theCfgCore = new PSD_CFG_Core(false, false) };
+            // the status line the main window shows
+            PSD_core.GUI_SetStatusGUI1 = PSD_core.GUI_SetStatusGUI2 = t => { };
+            PSD_core.GUI_ResetStatus = () => { };
+            // restart timings short enough for a test: the stand-in boots in about a second
+            File.WriteAllText(Path.Combine(dir, "SysTiming.ini"), "[CMD13]\nSleep1=500\nConnectAfterCmd13=5000\nWaitDeviceState2=10000\n");
+            PSD_core.PATH_SysTiming = Path.Combine(dir, "SysTiming.ini");
+            PSD_core.PSD_ServoManager.INI_WrInt("TIMING", "SleepCmd910_1", 100);
+            PSD_core.PSD_ServoManager.INI_WrInt("TIMING", "SleepCmd910_2", 100);
             var core = new PSD_Tcp_Core(settings, null);
             core.TCP.EP_Set("127.0.0.1", port);
             return core;
@@ -96,8 +104,9 @@ namespace PSD.Tests
 
         // Job: a V3 firmware package (7z with the code's password: Version.txt with its file list,
         // the variant list P1L00000.BIN, the P1?10000.bin files) downloaded to the stand-in as from
-        // the Download menu: Start pressed, the restart left out. The files are in FW\ under their
-        // package names, the main firmware activated (CMD 12), the others renamed, and the job reports success.
+        // the Download menu: Start pressed with the restart (CMD 13) kept. The files are in FW\ under
+        // their package names, the main firmware activated (CMD 12), the others renamed, and the job
+        // reports success and the reboot.
         [Fact]
         public void FirmwarePackageV3ReachesDriveFwFolder()
         {
@@ -125,7 +134,7 @@ namespace PSD.Tests
                 Assert.Equal(File.ReadAllBytes(Path.Combine(pkg, f)), File.ReadAllBytes(Path.Combine(dir, "FS", "FW", f)));
             Assert.Equal(File.ReadAllBytes(Path.Combine(pkg, "P1L00000.BIN")), File.ReadAllBytes(Path.Combine(dir, "FS", "FW", "P1L00000.bin")));
             Assert.Empty(Directory.GetFiles(Path.Combine(dir, "FS", "FW"), "*.new"));
-            Assert.Contains(seen, s => s.StartsWith("Important Information !"));
+            Assert.Contains(seen, s => s.Contains("PSD reboot succesfully"));
         }
 
         // A file that is no package (not a 7z with the code's password) is refused before the drive is asked.
@@ -142,17 +151,15 @@ namespace PSD.Tests
 
         /// <summary>
         /// DO_Download_V3 as the ServoManager's worker runs it (the tool paths it sets at start), with a
-        /// user who presses Start once the summary allows it, leaves out the restart, confirms every
-        /// message and closes a dialog that refuses; seen keeps the texts of the windows closed.
+        /// user who presses Start once the summary allows it, confirms every message and closes a
+        /// dialog that refuses; seen keeps the texts of the windows closed.
         /// </summary>
         PSD_Tcp_DL_Fwp2 RunDownloadV3(PSD_Tcp_Core core, string fwp, List<string> seen)
         {
             PSD_core.PATH_BIN = RootBin;
             PSD_core.PATH_DB = Path.Combine(RootBin, "DB");
             PSD_core.PATH_DB_LUT = Path.Combine(PSD_core.PATH_DB, "LUT");
-            PSD_core.PATH_SysTiming = Path.Combine(PSD_core.PATH_DB, "SysTiming.ini");
             core.Settings.PATH_DB = PSD_core.PATH_DB;
-            PSD_core.GUI_SetStatusGUI1 = PSD_core.GUI_SetStatusGUI2 = text => { }; // the main window's status line
             core.Settings.TheProject = new PSD_ProjectContainer(core.Settings.theCfgCore, core);
             var dl = new PSD_Tcp_DL_Fwp2(core) { FWP_FileName = fwp };
             bool started = false;
@@ -161,11 +168,11 @@ namespace PSD.Tests
             t.Tick += delegate
             {
                 frmTreeDlg d = dl.TheDlg;
+                PSD_core.WT.ACTION_GUI_WaitResponse = false; // as the main window's status timer
                 bool refused = d != null && d.Visible && !started && d.tv.Nodes.Count > 0 && !d.btnStart.Enabled;
                 if (d != null && d.Visible && d.btnStart.Enabled && d.del_Start != null && !started)
                 {
                     started = true;
-                    d.chkOption2.Checked = false;
                     d.btnStart.PerformClick();
                 }
                 foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f != d || refused || watch.ElapsedMilliseconds > 60000).ToList())
@@ -179,6 +186,30 @@ namespace PSD.Tests
             try { dl.DO_Download_V3(); }
             finally { t.Dispose(); Environment.CurrentDirectory = cwd; }
             return dl;
+        }
+
+        [Fact]
+        public void RestartByCmd13AndPowerCycleByCmd910PassTheAxisStates()
+        {
+            PSD_Tcp_Core core = StartCore();
+            // the main window's status timer takes the status lines the jobs wait on (frmMain
+            // sysTimer); an error box is closed as the user would
+            using (var gui = new System.Windows.Forms.Timer { Interval = 50, Enabled = true })
+            {
+                gui.Tick += (s, e) =>
+                {
+                    PSD_core.WT.ACTION_GUI_WaitResponse = false;
+                    foreach (var f in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.Text.StartsWith("ERR")).ToList()) f.Close();
+                };
+                var cmd13 = new PSD_Tcp_Do_Cmd13(null, core);
+                Assert.True(cmd13.DO_Cmd_13(), cmd13.ResultText);
+                Assert.Equal(eAxisStates.INIT, core.TCP_RdDeviceState(1));
+                // the warm start after a configuration download: 9 powers off (state 1), 10 powers on
+                var cmd910 = new PSD_Tcp_Do_Cmd910(null, core) { ShowNoError2User = true };
+                Assert.True(cmd910.DO_Cmd910(0), cmd910.ErrorText);
+                Assert.Equal(eAxisStates.AFst_OPERATION_ENABLE, core.TCP_RdDeviceState(1));
+            }
+            core.TCP.SRV_DisConnect();
         }
     }
 }
