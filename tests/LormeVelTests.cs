@@ -181,10 +181,9 @@ namespace PSD.Tests
                     f.Close();
                 }
             };
-            string cwd = Environment.CurrentDirectory; // unpacking the package changes it
             t.Start();
             try { dl.DO_Download_V3(); }
-            finally { t.Dispose(); Environment.CurrentDirectory = cwd; }
+            finally { t.Dispose(); Environment.CurrentDirectory = RootBin; } // unpacking the package moved it into dir
             return dl;
         }
 
