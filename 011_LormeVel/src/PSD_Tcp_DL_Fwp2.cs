@@ -153,10 +153,10 @@ namespace LormeVel
 				dlg.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
 
 				if (dlg.ShowDialog() != System.Windows.Forms.DialogResult.OK) {
-					// Passing true closes the log file as part of the result step.
+					// The log stays open: the caller adds the restart lines and closes it.
 					return SetResult(false);
 				} else {
-					return SetResult(true);
+					return SetResult(false);
 				}
 			}
 			
@@ -171,10 +171,12 @@ namespace LormeVel
 				dlg = new frmTreeDlg(theTcpCore,null);
 				dlg.del_OnLoad = new PSD_Tcp_Core.del_function(GUI_FillSummaryDialog_V3);
 				
+				// The log is closed here only in batch mode; otherwise the restart lines below still
+				// reach it and it is closed at the end.
 				if (dlg.ShowDialog() != System.Windows.Forms.DialogResult.OK) {
-					SetResult(false);
+					SetResult(PSD_core.PSD_BatchMode.IsActive);
 				} else {
-					SetResult(true);
+					SetResult(PSD_core.PSD_BatchMode.IsActive);
 				}
 				
 				// !! Batch mode while no Handshake yet possible 170630
@@ -512,9 +514,11 @@ namespace LormeVel
 				}
 				
 				// In V3 a package with fewer than 5 files stops the summary here. Nothing after
-				// this point is checked or shown.
+				// this point is checked or shown; in batch mode the dialog is hidden as below, so
+				// the batch ends with its error instead of waiting.
 				if (fcnt < 5) {
 					GUI_ERR_Disable_FWP_DL("FWP package error 1!");
+					if (PSD_core.PSD_BatchMode.IsActive) dlg.Hide();
 					return;
 				}
 				PSD_core.PATH_SetInitialDir("LastFwp2File", theFwp.FwpFile);				
@@ -1169,7 +1173,7 @@ ResultText2 = "** FWP v2 download failed **";
 				// Misc Files
 				
 				DO_FWP_DownloadFile(GetFwTempFolder("Version.txt"), "FW\\Version.txt");
-				DO_FWP_DownloadFile(GetFwTempFolder("P1L00000.bin"), "FW\\P1L00000.bin");
+				DO_FWP_DownloadFile(GetFwTempFolder("P1L00000.BIN"), "FW\\P1L00000.bin");
 
 				
 				if (theFwp.odi1.PSD_HasIOBoard) {
@@ -1251,7 +1255,7 @@ ResultText2 = "** FWP v2 download failed **";
 				
 				DO_FWP_DownloadFile(GetFwTempFolder("Version.txt"), "FW\\Version.txt");
 				
-				DO_FWP_DownloadFile(GetFwTempFolder("P1L00000.bin"), "FW\\P1L00000.bin");
+				DO_FWP_DownloadFile(GetFwTempFolder("P1L00000.BIN"), "FW\\P1L00000.bin");
 
 				
 				DO_FWP_RENAME_FPGA_Firmware();
