@@ -123,5 +123,21 @@ namespace PSD.Tests
             }
             core.TCP.SRV_DisConnect();
         }
+    
+        [Fact]
+        public void MotorNamePlateUploadFillsTheMotorObjectsAndSelectsThePlatesMotor()
+        {
+            PSD_Tcp_Core core = StartCore();
+            Assert.True(core.TCP_DoWrObj2(0x3084, 0, "other"));
+            var mnp = new PSD_Tcp_UL_MotorNamePlate(core);
+            Assert.True(mnp.DoUpload(), mnp.ErrorText);
+            // the plate's motor (bin/PSD-DriveStub.Plate.csv), copied into the drive's objects
+            Assert.Equal("PSM070-30-S", mnp.Motor.MotorName);
+            Assert.Equal(2800u, mnp.Motor.RatedCurrent);
+            Assert.Equal("PSM070-30-S", core.TCP_DoRdObj(0x3084, 0).Answer);
+            Assert.True(mnp.DoSelectUploadedMotor());
+            Assert.Equal("PSM070-30-S", core.Settings.theCfgCore.thePSD.Axis(1).Motor.MotorName);
+            core.TCP.SRV_DisConnect();
+        }
     }
 }
