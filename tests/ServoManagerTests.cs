@@ -101,8 +101,11 @@ namespace PSD.Tests
             }
         }
 
-        /// <summary>Closes each dialog a job opens (they are modal) and keeps its texts.</summary>
-        void CloseDialogs(Action job)
+        /// <summary>
+        /// Closes each dialog a job opens (they are modal) and keeps its texts; one with a button
+        /// named press gets that button pressed instead.
+        /// </summary>
+        void CloseDialogs(Action job, string press = null)
         {
             var t = new Timer { Interval = 200 };
             t.Tick += delegate
@@ -110,7 +113,8 @@ namespace PSD.Tests
                 foreach (Form d in Application.OpenForms.Cast<Form>().Where(x => !(x is frmMain)).ToList())
                 {
                     dialogs.Add(d.Text + "|" + string.Join("|", d.Controls.Cast<Control>().Select(c => c.Text)));
-                    d.Close();
+                    Button b = Ui.All(d).OfType<Button>().FirstOrDefault(x => x.Text == press);
+                    if (b != null) b.PerformClick(); else d.Close();
                 }
             };
             t.Start();
@@ -206,6 +210,21 @@ namespace PSD.Tests
             Assert.False(ok);
             Assert.Contains(dialogs, d => d.Contains("Couldn't retrieve data onlineDI from PSD"));
             Assert.False(Get<PSD_CFG_Core>(f, "theCfgCore").thePSD.Device.Online.DataValid2);
+        }
+    
+        // Job 5: Device Functions "reset configuration to default", confirmed: the drive's
+        // parameters take their start values again and identification reads them.
+        [Fact]
+        public void ResetConfigurationToDefaultBringsBackStartValues()
+        {
+            frmMain f = Start(true);
+            var tcp = Get<PSD_Tcp_Core>(f, "theTcpCore");
+            CloseDialogs(() => Get<theCore>(f, "theCore").TCP_DO_UL_DeviceIdentification("", 0));
+            Assert.True(tcp.TCP_DoWrObj2(0x6075, 0, "1234"));
+            CloseDialogs(() => Get<theCore>(f, "theCore").TCP_PSD_Reset_Config_to_Default(), "Yes");
+            string start = File.ReadLines(Path.Combine(RootBin, "PSD-DriveStub.csv")).First(l => l.StartsWith("0x6075;0x00;")).Split(';').Last();
+            Assert.Equal(start, tcp.TCP_DoRdObj(0x6075, 0).Answer);
+            tcp.TCP.SRV_DisConnect();
         }
     }
 }

@@ -23,8 +23,11 @@ namespace DriveStub
             public int Index, Sub, Type, Size, Raw, Norm;
             public uint Access, SiUnit, Address;
             public string Name, Min, Max;
-            public byte[] Value;
+            public byte[] Value, Start;
         }
+
+        // access flags of the parameters a configuration holds (DorveRel PSD_Object.UserExportFlag)
+        const uint UserExport = 0x204;
 
         readonly List<Obj> objs = new List<Obj>();
         readonly Dictionary<int, Obj> byKey = new Dictionary<int, Obj>();
@@ -41,7 +44,7 @@ namespace DriveStub
                     Raw = (int)Num(c[5]), Norm = (int)Num(c[6]), Access = Num(c[7]), SiUnit = Num(c[8]),
                     Min = c[9], Max = c[10], Address = Num(c[11])
                 };
-                o.Value = Encode(o, c[13]) ?? new byte[IsStr(o) ? 0 : o.Size];
+                o.Value = o.Start = Encode(o, c[13]) ?? new byte[IsStr(o) ? 0 : o.Size];
                 objs.Add(o);
                 byKey[o.Index << 8 | o.Sub] = o;
             }
@@ -163,11 +166,17 @@ namespace DriveStub
             catch (OverflowException) { return null; }
         }
 
+        /// <summary>Reset to default (0x2064.2 = 1): the parameters take their start values again.</summary>
+        public void ResetToDefault()
+        {
+            foreach (Obj o in objs) if ((o.Access & UserExport) == UserExport) o.Value = o.Start;
+        }
+
         /// <summary>
         /// Dictionary entry n as the client parses it (DorveRel PSD_Object(framelen, frame)): ASCIIZ
         /// name (a subindex without its "parent." prefix), type, index(2), subindex(2), sizeof,
         /// rawtype, normfactor, access(4), value slot(4), SI unit(4), min and max (sizeof each),
-        /// address(4).
+        /// address(4); the value runs on over the fields after its slot where it is longer.
         /// </summary>
         public byte[] DictionaryEntry(int n)
         {
@@ -181,12 +190,25 @@ namespace DriveStub
             d.AddRange(Be(o.Index, 2)); d.AddRange(Be(o.Sub, 2));
             d.Add((byte)o.Size); d.Add((byte)o.Raw); d.Add((byte)o.Norm);
             d.AddRange(Be(o.Access, 4));
-            byte[] slot = new byte[4];
-            Array.Copy(o.Value, slot, Math.Min(4, o.Value.Length));
-            d.AddRange(slot);
-            d.AddRange(Be(o.SiUnit, 4));
-            d.AddRange(IsStr(o) ? new byte[o.Size] : Encode(o, o.Min) ?? new byte[o.Size]);
-            d.AddRange(IsStr(o) ? new byte[o.Size] : Encode(o, o.Max) ?? new byte[o.Size]);
+            if (o.Type == 25)
+            {
+                // the client reads a V_STRING from the value slot on to its first control byte, and
+                // a string has no SI unit or limits: the characters fill those fields
+                byte[] text = new byte[8 + 2 * o.Size];
+                Array.Copy(o.Value, text, Math.Min(o.Value.Length, text.Length - 1));
+                d.AddRange(text);
+            }
+            else
+            {
+                // a value longer than the 4-byte slot (8-byte numbers) runs on over the SI unit,
+                // as the client reads sizeof bytes from the slot
+                byte[] slot = new byte[o.Type == 26 ? 4 : Math.Max(4, o.Value.Length)];
+                Array.Copy(o.Value, slot, Math.Min(slot.Length, o.Value.Length));
+                d.AddRange(slot);
+                if (slot.Length < 8) d.AddRange(Be(o.SiUnit, 4));
+                d.AddRange(IsStr(o) ? new byte[o.Size] : Encode(o, o.Min) ?? new byte[o.Size]);
+                d.AddRange(IsStr(o) ? new byte[o.Size] : Encode(o, o.Max) ?? new byte[o.Size]);
+            }
             d.AddRange(Be(o.Address, 4));
             return d.ToArray();
         }

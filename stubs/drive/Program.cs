@@ -200,6 +200,7 @@ namespace DriveStub
             int err = table.Write(idx, sidx, v);
             if (err == 0 && idx == DriveFs.Index) err = fs.Written(sidx);
             if (err == 0 && idx == 0x2064 && sidx == 1) err = fs.Flash(table.UInt(0x2064, 1));
+            if (err == 0 && idx == 0x2064 && sidx == 2 && table.UInt(0x2064, 2) == 1) table.ResetToDefault();
             foreach (DriveFunction f in functions) if (err == 0) err = f.Written(idx, sidx);
             return err;
         }
