@@ -116,10 +116,13 @@ namespace PSD.Tests
                 var cmd13 = new PSD_Tcp_Do_Cmd13(null, core);
                 Assert.True(cmd13.DO_Cmd_13(), cmd13.ResultText);
                 Assert.Equal(eAxisStates.INIT, core.TCP_RdDeviceState(1));
-                // the warm start after a configuration download: 9 powers off (state 1), 10 powers on
+                // power on, then the warm start after a configuration download: 9 powers off
+                // (state 1), 10 starts the axis again, ready for power on
+                Assert.True(core.TCP_DoExecuteCommand(1, eAxisCxxs.MON));
+                Assert.True(core.TCP_WaitDeviceState(1, eAxisStates.AFst_OPERATION_ENABLE, 5000));
                 var cmd910 = new PSD_Tcp_Do_Cmd910(null, core) { ShowNoError2User = true };
                 Assert.True(cmd910.DO_Cmd910(0), cmd910.ErrorText);
-                Assert.Equal(eAxisStates.AFst_OPERATION_ENABLE, core.TCP_RdDeviceState(1));
+                Assert.Equal(eAxisStates.AxisReady, core.TCP_RdDeviceState(1));
             }
             core.TCP.SRV_DisConnect();
         }

@@ -3,8 +3,9 @@
 // states LormeVel polls (TCP_WaitDeviceState, ONL_RD_AxisStateInfo): 0x3408.2 state number
 // (DorveRel eAxisStates), 0x3408.1 state level (> 5 powered), 0x3411 status bits (0 powered,
 // 1 error, 4 standstill, 5 brake open), 0x6041.0 statusword, and the position 0x6064.0 that jog,
-// homing and test move change. A restart (file command 13 on 0x205E.2) passes through state 0
-// (booting) to state 2 (INIT, ready for power on); power on (10) passes through state 2 to 13.
+// homing and test move change. A restart (file command 13 on 0x205E.2, or 10 after power off 9)
+// passes through state 0 (booting) to state 2 (INIT, ready for power on); power on (10 in state 2)
+// passes through state 2 to 13.
 // Axes 2 and 3 use their objects at +0x1000 (0x3xxx) and +0x800 (0x6xxx) as the client does.
 using System;
 using System.Collections.Generic;
@@ -81,6 +82,9 @@ namespace DriveStub
                     Enter(a, S01PowerOff);
                     break;
                 case C10PowerOn:
+                    // after power off (9) the axis starts again (the warm start after a
+                    // configuration download), else it powers on
+                    if (a.State == S01PowerOff) { Enter(a, S00Booting); break; }
                     if (powered || a.State == S00Booting || Error(a)) break;
                     Enter(a, S02Init);
                     a.PoweringOn = true;
