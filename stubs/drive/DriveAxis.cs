@@ -140,6 +140,8 @@ namespace DriveStub
                     long pos = Long(Idx(a.No, 0x6064)), step = Speed(a) * ms / 1000;
                     if (Move(a, a.Target > pos ? step : -step, a.Target)) Enter(a, S13OperationEnabled);
                 }
+                // the objects show the state even after a reload from flash wrote over them
+                Show(a);
             }
         }
 
