@@ -290,11 +290,30 @@ namespace PSD.Tests
                 var cmd13 = new PSD_Tcp_Do_Cmd13(null, core);
                 Assert.True(cmd13.DO_Cmd_13(), cmd13.ResultText);
                 Assert.Equal(eAxisStates.INIT, core.TCP_RdDeviceState(1));
-                // the warm start after a configuration download: 9 powers off (state 1), 10 powers on
+                // power on, then the warm start after a configuration download: 9 powers off
+                // (state 1), 10 starts the axis again, ready for power on
+                Assert.True(core.TCP_DoExecuteCommand(1, eAxisCxxs.MON));
+                Assert.True(core.TCP_WaitDeviceState(1, eAxisStates.AFst_OPERATION_ENABLE, 5000));
                 var cmd910 = new PSD_Tcp_Do_Cmd910(null, core) { ShowNoError2User = true };
                 Assert.True(cmd910.DO_Cmd910(0), cmd910.ErrorText);
-                Assert.Equal(eAxisStates.AFst_OPERATION_ENABLE, core.TCP_RdDeviceState(1));
+                Assert.Equal(eAxisStates.AxisReady, core.TCP_RdDeviceState(1));
             }
+            core.TCP.SRV_DisConnect();
+        }
+    
+        [Fact]
+        public void MotorNamePlateUploadFillsTheMotorObjectsAndSelectsThePlatesMotor()
+        {
+            PSD_Tcp_Core core = StartCore();
+            Assert.True(core.TCP_DoWrObj2(0x3084, 0, "other"));
+            var mnp = new PSD_Tcp_UL_MotorNamePlate(core);
+            Assert.True(mnp.DoUpload(), mnp.ErrorText);
+            // the plate's motor (bin/PSD-DriveStub.Plate.csv), copied into the drive's objects
+            Assert.Equal("PSM070-30-S", mnp.Motor.MotorName);
+            Assert.Equal(2800u, mnp.Motor.RatedCurrent);
+            Assert.Equal("PSM070-30-S", core.TCP_DoRdObj(0x3084, 0).Answer);
+            Assert.True(mnp.DoSelectUploadedMotor());
+            Assert.Equal("PSM070-30-S", core.Settings.theCfgCore.thePSD.Axis(1).Motor.MotorName);
             core.TCP.SRV_DisConnect();
         }
     }
