@@ -38,31 +38,31 @@ namespace PSD_Downloader
             errno = 0;
             errtext = "";
             theCmdLine = Environment.CommandLine;
-            string[] items = Environment.CommandLine.ToLower().Split('#');
+            string[] items = Environment.CommandLine.Split('#');
             foreach (string item in items)
             {
                 Debug.WriteLine(item);
-                if (item.StartsWith("cmd="))
+                if (item.ToLower().StartsWith("cmd="))
                 {
-                    theCmd = item.Substring(4);
+                    theCmd = item.ToLower().Substring(4);
                 }
-                else if (item.StartsWith("tcp="))
+                else if (item.ToLower().StartsWith("tcp="))
                 {
                     theTcpIp = item.Substring(4);
                 }
-                else if (item.StartsWith("pa1="))
+                else if (item.ToLower().StartsWith("pa1="))
                 {
                     thePa1 = item.Substring(4);
                 }
-                else if (item.StartsWith("pa2="))
+                else if (item.ToLower().StartsWith("pa2="))
                 {
                     thePa2 = item.Substring(4);
                 }
-                else if (item.StartsWith("pa3="))
+                else if (item.ToLower().StartsWith("pa3="))
                 {
                     thePa3 = item.Substring(4);
                 }
-                else if (item.StartsWith("end"))
+                else if (item.ToLower().StartsWith("end"))
                 {
                     cmdEnd = true;
                 }
