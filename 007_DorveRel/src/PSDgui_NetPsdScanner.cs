@@ -42,7 +42,7 @@ namespace DorveRel
             TopMost = true;
             _theCfgCore = theCfgCore;
             // The scanner's result file; both the scan and the list shown at open read from it.
-            theIpList = new PSD_inifile(Path.Combine(PSD_core.PATH_PSD_ToolData, @"Upload\ScannedIpList.txt"));
+            theIpList = new PSD_inifile(Path.Combine(PSD_core.PATH_PSD_ToolData, "Upload", "ScannedIpList.txt"));
             GUI_LoadIpList(true);
         }
        public void GUI_ResetStatus()
