@@ -23,11 +23,7 @@ namespace LormeVel {
         // Properties
         public string TempProjectFolder { get { return tempProjectFolder; } }
         public string pathObjDir_Bin { get { return filePathobjDirBin; } }
-        /// <summary>
-        /// The whole path is lower-cased before ".bin" is replaced, so "...\objdir.bin" becomes
-        /// "...\objdir.meta" and the result never keeps the original casing.
-        /// </summary>
-        public string pathObjDir_Meta { get { return pathObjDir_Bin.ToLower().Replace(".bin", ".meta"); } }
+        public string pathObjDir_Meta { get { return Path.ChangeExtension(pathObjDir_Bin, ".meta"); } }
         public string pathObjDir_Csv { get { return filePathobjDirCsv; } }
         public string pathObjDir_Bin_AfterDownload { get { return filePathobjDirBinAfterDownload; } }
         public string pathObjDir_Bin_Compare { get { return filePathobjDirBinCompare; } }

@@ -2437,9 +2437,8 @@ namespace LormeVel {
 
     #region --- OBJDIR
     public bool OBJDIR_WriteMetaData( string pathobjdir ) {
-      // The meta file sits next to the .bin file with the extension swapped, on a lower-cased
-      // path.
-      PSD_inifile i = new PSD_inifile( pathobjdir.ToLower().Replace( ".bin", ".meta" ) );
+      // The meta file sits next to the .bin file with the extension swapped.
+      PSD_inifile i = new PSD_inifile( Path.ChangeExtension( pathobjdir, ".meta" ) );
       i.INI_WrStr( "META", "ordercode", Settings.theCfgCore.thePSDdevice.Online.PSD_OrderCode );
       i.INI_WrStr( "Fieldbus", Settings.theCfgCore.thePSDdevice.Online.FB_FieldbusStr );
       i.INI_WrStr( "Feedback", Settings.theCfgCore.thePSDdevice.Online.FBA_DeviceFeedbackType );
@@ -2457,7 +2456,7 @@ namespace LormeVel {
     public bool OBJDIR_Export_to_csv( PSD_ObjDir objdir, string PSD_OrderCode, string PSD_FirmwareVersion ) {
       List<PSD_ObjDirItem> od = objdir.TheObjList;
       bool ok = true;
-      string savepath = objdir.FilePath.ToLower().Replace( ".bin", ".csv" );
+      string savepath = Path.ChangeExtension( objdir.FilePath, ".csv" );
       List<string> sl = new List<string>();
       string cm = ";;;;; ";
       sl.Add( string.Format( "{0}Begin MetaData v2", cm ) );
