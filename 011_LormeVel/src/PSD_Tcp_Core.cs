@@ -2053,8 +2053,8 @@ namespace LormeVel {
 
     public bool IPC_DO_WF( rsIPCcmd theCmd ) {
       if (theCmd.CMD != "WF") return false;
-      // Assumes theOptimization is set; unlike WO there is no null check here.
-      if (Settings.theOptimization.TCP_PSD_Execute_WF()) {
+      // As WO: without a started optimization the core writes the flash itself.
+      if (Settings.theOptimization != null ? Settings.theOptimization.TCP_PSD_Execute_WF() : TCP_DoWrFlash( false, "" )) {
         IPC.DO_SetAnswer( "IPC WF OK", "n/a", "" );
       }
       else {
