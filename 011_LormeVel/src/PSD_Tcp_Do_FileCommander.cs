@@ -759,8 +759,8 @@ namespace LormeVel
             theDlg.lblRightSide.Text = $"Backup ERROR {errors} !  {usedTime / 1000}s";
             theDlg.lblRightSide.BackColor = Color.LightYellow;
          }
-         if (isBatchMode) { theDlg.Close(); }
          theDlg.Enabled = true;
+         if (isBatchMode) { theDlg.Close(); }
       }
 
       private void ACT_PSD_DblClicItm()
