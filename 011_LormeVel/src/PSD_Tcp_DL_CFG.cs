@@ -381,15 +381,20 @@ namespace LormeVel
                 if (!S2_DO_DL_CFG(true, false, "Batch CFG download ..."))
                 {
                     PSD_core.PSD_BatchMode.SetErrorText(12, "CFG DL failed");
+                    dlg.Dispose();
                     return false;
                 }
             }
             else
             {
                 PSD_core.PSD_BatchMode.SetErrorText(11, "CFG DL Summary failed");
+                dlg.Dispose();
                 return false;
             }
 
+            // Disposed here: a batch dialog left undisposed is finalized at exit after Mono's X11
+            // driver is gone, which throws and makes the exit code 255 instead of the errno.
+            dlg.Dispose();
             return SetResult();
         }
 
