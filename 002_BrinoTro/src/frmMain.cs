@@ -3231,6 +3231,9 @@ namespace BrinoTro
     {
       if (e.Button == MouseButtons.Left)
       {
+        // Under X11 the mouse-down's capture is a pointer grab that would keep every click from
+        // the scanner's window while this waits for it; it is released first.
+        btnPsdScan.Owner.Capture = false;
         theCore.PSD_DoNetScanner();
       }
     }
