@@ -359,5 +359,23 @@ namespace PSD.Tests
             Assert.Equal(5, rows.Count(n => n.StartsWith("0x")));
             Assert.Contains(0x346A * 1000, view.ActualStatus.ONL_RD_OptPar_Request.Keys);
         }
+
+        // ---------------------------------------------------------------- hand-offs (issue 22)
+
+        // The list FenteZa "#AUTOSCAN#" leaves in PSD_TOOLDATA/Upload is shown when the net scanner opens.
+        [Fact]
+        public void NetScannerShowsTheScannedList()
+        {
+            string up = Path.Combine(PSD_core.PATH_PSD_ToolData, "Upload");
+            Directory.CreateDirectory(up);
+            File.WriteAllText(Path.Combine(up, "ScannedIpList.txt"),
+                "[META]\nCount=1\n[ITEM1]\nDeviceType=PSD1MW2\nIP=198.18.78.2\nPort=44821\nMacId=00-0D-AB-00-00-02\nOrderCode=PSD1MW2-0400\n");
+            using (var frm = new PSDgui_NetPsdScanner(NewCore()))
+            {
+                ListViewItem row = Assert.Single(frm.listView.Items.Cast<ListViewItem>());
+                Assert.Equal("198.18.78.2", row.SubItems[1].Text);
+                Assert.Equal("PSD1MW2-0400", row.SubItems[4].Text);
+            }
+        }
     }
 }

@@ -58,10 +58,10 @@ namespace PSD.Tests
             Directory.Delete(app, true);
         }
 
-        private Process Run(string file)
+        private Process Run(string file, string pa2 = "")
         {
-            var psi = new ProcessStartInfo("mono", string.Format("\"{0}\" \"#cmd=dlfile#pa1={1}{2}#end#\"",
-                Path.Combine(app, "PSD-Downloader.exe"), url, file)) { UseShellExecute = false };
+            var psi = new ProcessStartInfo("mono", string.Format("\"{0}\" \"#cmd=dlfile#pa1={1}{2}#pa2={3}#end#\"",
+                Path.Combine(app, "PSD-Downloader.exe"), url, file, pa2)) { UseShellExecute = false };
             psi.EnvironmentVariables["HOME"] = Path.Combine(app, "home");
             psi.EnvironmentVariables.Remove("http_proxy");
             psi.EnvironmentVariables.Remove("HTTP_PROXY");
@@ -95,6 +95,20 @@ namespace PSD.Tests
                 Assert.Equal(0, p.ExitCode);
             }
             Assert.Equal(content, File.ReadAllBytes(Path.Combine(app, "home", "Downloads", "psd1fwp.zip")));
+        }
+
+        // pa2 names the target file; its folder and name keep their capitals.
+        [Fact]
+        public void TargetPathKeepsItsCase()
+        {
+            string target = Path.Combine(app, "Dl", "Psd1Fwp.ZIP");
+            Directory.CreateDirectory(Path.GetDirectoryName(target));
+            using (Process p = Run("psd1fwp.zip", target))
+            {
+                Assert.True(p.WaitForExit(60000));
+                Assert.Equal(0, p.ExitCode);
+            }
+            Assert.Equal(content, File.ReadAllBytes(target));
         }
 
         // A missing file: FAILED with the HTTP status as error number; the window stays open with the error.

@@ -207,5 +207,65 @@ namespace PSD.Tests
             Assert.Contains(dialogs, d => d.Contains("Couldn't retrieve data onlineDI from PSD"));
             Assert.False(Get<PSD_CFG_Core>(f, "theCfgCore").thePSD.Device.Online.DataValid2);
         }
+
+        // Configuration upload (Upload project PSD -> PC): the object directory is exported beside its
+        // .bin as objdir.csv and objdir.meta, which the viewer, the compare and MiveLio's tab read.
+        [Fact]
+        public void UploadWritesObjDirCsvAndMeta()
+        {
+            frmMain f = Start(true);
+            CloseDialogs(() => Get<theCore>(f, "theCore").TCP_PSD_UL_CFG());
+            string prj = Get<TCP_LIB_Setting>(f, "theTcpSettings").TheProject.TempProjectFolder;
+            Assert.True(File.Exists(Path.Combine(prj, "objdir.csv")), string.Join(Environment.NewLine, dialogs));
+            Assert.Contains("ordercode=" + Get<PSD_CFG_Core>(f, "theCfgCore").thePSD.Device.Online.PSD_OrderCode, File.ReadAllText(Path.Combine(prj, "objdir.meta")));
+        }
+
+        // MiveLio's "WF" (save to flash) through the file IPC without a started optimization: the drive
+        // writes its objects to SYSTEM\ObjDir.bin and the answer says so.
+        [Fact]
+        public void IpcWfWritesTheDriveFlash()
+        {
+            frmMain f = Start(true);
+            string ipcFile = Get<PSD_Tcp_Core>(f, "theTcpCore").IPC_IniFilePath;
+            var ipc = new PSD_inifile(ipcFile);
+            ipc.INI_WrStr("IPC1", "CMD", "WF");
+            File.WriteAllText(Path.Combine(Path.GetDirectoryName(ipcFile), "new.cmd"), "");
+            Pump(() => ipc.INI_RdStr("IPC1", "CmdAnswer", "") != "");
+            Assert.Equal("IPC WF OK", ipc.INI_RdStr("IPC1", "CmdAnswer", ""));
+            Assert.True(File.Exists(Path.Combine(dir, "FS", "SYSTEM", "ObjDir.bin")));
+        }
+
+        // Batch "#cmd=ulsf1#" (identification, then a backup of the drive's files) run from a portable
+        // install of its own: it ends by itself, with result OK in BatchResult.log and exit code 0.
+        [Fact]
+        public void BatchUlsf1EndsWithItsResult()
+        {
+            string app = Path.Combine(dir, "app"), td = Path.Combine(app, "PSD_TOOLDATA");
+            Directory.CreateDirectory(Path.Combine(td, "ParCache"));
+            foreach (string file in Directory.GetFiles(RootBin)) File.Copy(file, Path.Combine(app, Path.GetFileName(file)));
+            foreach (string file in Directory.GetFiles(Path.Combine(RootBin, "DB"), "*", SearchOption.AllDirectories))
+            {
+                string to = Path.Combine(app, "DB", file.Substring(Path.Combine(RootBin, "DB").Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(to));
+                File.Copy(file, to);
+            }
+            File.Copy(Path.Combine(RootBin, "PSD-DriveStub.csv"), Path.Combine(td, "ParCache", "PSD_PC_10A00_B100.CSV"));
+            int port = FreePort();
+            drive = Process.Start(new ProcessStartInfo("mono", string.Format("\"{0}\" 127.0.0.1 {1} \"{2}\"", Path.Combine(RootBin, "PSD-DriveStub.exe"), port, Path.Combine(dir, "FS")))
+                { UseShellExecute = false, RedirectStandardOutput = true });
+            drive.StandardOutput.ReadLine();
+            File.WriteAllText(Path.Combine(td, "PSD-ServoManager.INI"), "[TCP]\nIP=127.0.0.1\nPORT=" + port + "\n");
+
+            using (Process p = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(app, "PSD-ServoManager.exe") + "\" \"#cmd=ulsf1#pa1=sf1#end#\"") { UseShellExecute = false }))
+            {
+                bool ended = p.WaitForExit(90000);
+                if (!ended) p.Kill();
+                Assert.True(ended);
+                Assert.Equal(0, p.ExitCode);
+            }
+            var result = new PSD_inifile(Path.Combine(td, "BatchResult.log"));
+            Assert.Equal("OK", result.INI_RdStr("CMD", "result", ""));
+            Assert.Equal("ulsf1", result.INI_RdStr("CMD", "cmdid", ""));
+        }
     }
 }
