@@ -360,8 +360,10 @@ namespace MiveLio
             try
             {
                 tvObjects.SelectedNode = tn;
-                // Setting TopNode scrolls the tree so the found node is at the top.
+                // Setting TopNode scrolls the tree so the found node is at the top; Mono leaves the
+                // old rows drawn there, so the tree is redrawn at once.
                 tvObjects.TopNode = tn;
+                tvObjects.Refresh();
             }
             catch (Exception ex)
             {
