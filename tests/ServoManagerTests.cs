@@ -35,6 +35,8 @@ namespace PSD.Tests
                 f.Dispose();
             }
             if (drive != null && !drive.HasExited) drive.Kill();
+            // the project container moves the current directory into the tool data folder
+            Directory.SetCurrentDirectory(Path.GetTempPath());
             try { Directory.Delete(dir, true); } catch { }
         }
 
