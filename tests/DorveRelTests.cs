@@ -28,6 +28,7 @@ namespace PSD.Tests
             PSD_core.PATH_BIN = bin;
             PSD_core.PATH_DB = Path.Combine(bin, "DB");
             PSD_core.PATH_DB_LUT = Path.Combine(PSD_core.PATH_DB, "LUT");
+            PSD_core.PATH_DB_MOTOR = Path.Combine(PSD_core.PATH_DB, "MOTOR");
             PSD_core.PATH_PSD_ToolData = Tmp();
             PSD_core.PATH_TempProjectFolder = Tmp();
             PSD_core.PSD_ServoManager = new PSD_inifile(Path.Combine(PSD_core.PATH_PSD_ToolData, "PSD-ServoManager.INI"));
@@ -213,11 +214,17 @@ namespace PSD.Tests
             return l;
         }
 
-        // A user's edit: a click on the row's value cell, the text typed, Enter.
-        static void Edit(Grid g, string row, string text)
+        // A click on the row's value cell (on a link row: its link).
+        static void Click(Grid g, string row)
         {
             int i = Rows(g).FindIndex(p => p.DisplayName == row), h = g.Font.Height + 6;
             Invoke(g, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, g.ClientSize.Width - 30, i * h + h / 2, 0));
+        }
+
+        // A user's edit: a click on the row's value cell, the text typed, Enter.
+        static void Edit(Grid g, string row, string text)
+        {
+            Click(g, row);
             TextBox box = g.Controls.OfType<TextBox>().Single(t => t.Visible);
             box.Text = text;
             Invoke(box, "OnKeyDown", new KeyEventArgs(Keys.Enter));
@@ -270,6 +277,71 @@ namespace PSD.Tests
                 f.Close();
             }
             finally { PSD_core.Hlp = hlp; }
+
+            // a row with no description file (none in the shipped DB): refused by its type's bounds
+            var c2 = NewCore();
+            var (f2, g2) = Page(c2, eWizardIds.AxisHoming);
+            var msg2 = Answer("Value out of range");
+            Edit(g2, "Homing multiturn emulation window", "3000000000");
+            Assert.Contains("your value: 3000000000", msg2.Single(s => s.Contains("valid range")));
+            Assert.Equal(180u, c2.thePSDAxis1.Homing.MultiTurnEmulationWindow);
+            f2.Close();
+        }
+
+        // Motor selection (motor page link "Load Seldelio motor"): the dialog lists the shipped DB's motors
+        // that fit the device's feedback (DSL); the one picked becomes the axis's motor.
+        [Fact]
+        public void MotorSelectionFromDbSetsAxisMotor()
+        {
+            var core = NewCore();
+            core.thePSDdevice.MainsVoltageVAC = eMainsVoltageVAC._400VAC;
+            var (f, g) = Page(core, eWizardIds.AxisMotor);
+            var listed = new List<string>();
+            int ticks = 0;
+            var t = new Timer { Interval = 100 };
+            t.Tick += (s, e) =>
+            {
+                Form dlg = Application.OpenForms.OfType<PSDgui_MotManager>().FirstOrDefault(x => x.Visible);
+                if (dlg == null) return;
+                var motors = All(dlg).OfType<TreeView>().Single().Nodes.Cast<TreeNode>()   // type / category / motor
+                    .SelectMany(n => n.Nodes.Cast<TreeNode>()).SelectMany(n => n.Nodes.Cast<TreeNode>()).ToList();
+                if (motors.Count == 0 && ++ticks < 30) return;
+                t.Stop();
+                if (motors.Count == 0) { dlg.Close(); return; }
+                listed.AddRange(motors.Select(n => n.Text));
+                motors[0].TreeView.SelectedNode = motors[0];
+                All(dlg).OfType<Button>().Single(b => b.Name == "btnSelectMotor").PerformClick();
+            };
+            t.Start();
+            Click(g, "Load Seldelio motor");
+            Assert.Equal(new[] { "Example rotary motor DSL", "Example linear motor DSL" }, listed);
+            Assert.Equal("Example rotary motor DSL", core.thePSDAxis1.Motor.MotorName);
+            Assert.True(core.thePSDAxis1.Motor.MotorTypeIsRotative);
+            f.Close();
+        }
+
+        // The user units dialog (world page link) opens on a new project's axis with a motor of the DB.
+        [Fact]
+        public void UserUnitDialogOpens()
+        {
+            var core = NewCore();
+            core.thePSDdevice.MainsVoltageVAC = eMainsVoltageVAC._400VAC;
+            core.thePSDAxis1.Motor = PSD_core.PSD_ImportMotorFromCSV(File.ReadLines(Path.Combine(PSD_core.PATH_DB_MOTOR, "RotMotors.csv")).First());
+            var (f, g) = Page(core, eWizardIds.AxisWorld);
+            var seen = new List<string>();
+            var t = new Timer { Interval = 50 };
+            t.Tick += (s, e) =>
+            {
+                Form dlg = Application.OpenForms.OfType<PSDgui_UserUnit_dlg>().FirstOrDefault(x => x.Visible);
+                if (dlg == null) return;
+                t.Stop();
+                seen.Add(dlg.Text);
+                dlg.Close();
+            };
+            t.Start();
+            Click(g, Rows(g).First(p => p.DisplayName.Contains("User Units")).DisplayName);
+            Assert.Equal(new[] { "Edit User Unit axis 1 rot. motor" }, seen);
+            f.Close();
         }
 
         // ---------------------------------------------------------------- scope and optimization (issue 11)

@@ -556,11 +556,12 @@ namespace DorveRel
             // with Valid unchanged.
             if (inres.OutOfRange())
             {
-              // A null unit is made empty so the message shows no unit text.
-              if(String.IsNullOrEmpty(Pxx.Unit))
+              // A null unit is made empty so the message shows no unit text. A property with no
+              // tag (no description file) shows its display name and no unit.
+              if(Pxx != null && String.IsNullOrEmpty(Pxx.Unit))
                 Pxx.Unit = "";
               PSD_core.GUI_ShowError(String.Format("Value out of range"),
-                    String.Format("{5}{0}{0}valid range: {1} .. {2} {7}{0}{0}your value: {3} {7}{0}{6}{0}use old value {4}", Environment.NewLine, inres.min, inres.max, inres.NewValue, inres.DefaulValue, Pxx.Name, inres.ErrTxt, Pxx.Unit));
+                    String.Format("{5}{0}{0}valid range: {1} .. {2} {7}{0}{0}your value: {3} {7}{0}{6}{0}use old value {4}", Environment.NewLine, inres.min, inres.max, inres.NewValue, inres.DefaulValue, Pxx != null ? Pxx.Name : theProperty.DisplayName, inres.ErrTxt, Pxx != null ? Pxx.Unit : ""));
                 // The grid cell is put back to the default value before the refresh below.
                 theProperty.Value.SetValue(inres.DefaulValue);
                 this.WIZ_Timer_Start(eWIZ_CMD.WIZ_Refresh, 100);//dirty shows gui with previous value

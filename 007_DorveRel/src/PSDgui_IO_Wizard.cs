@@ -135,10 +135,10 @@ namespace DorveRel
             isImportExport = false;
             actionID = actionid;
             ioboardno = 1;
-            // Any id above IO_DigitalIO1 belongs to board 2. Taking 100 off maps it onto the
+            // Any id from IO_ConfigWizard2 on belongs to board 2. Taking 100 off maps it onto the
             // matching board-1 id, so the switches in InitWizard and btnAccept_Click only need the
             // board-1 cases.
-            if (actionID > eActionIds.IO_DigitalIO1)
+            if (actionID >= eActionIds.IO_ConfigWizard2)
             {
                 ioboardno = 2;
                 actionID -= 100;
