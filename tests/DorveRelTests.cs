@@ -193,16 +193,17 @@ namespace PSD.Tests
             Assert.Equal(Ini(f3), Ini(prj));
         }
 
-        // The wizard as frmMain builds it (PSDgui_CfgWiz on the core, pages from the device), shown on a page of axis 1.
-        static (Form, Grid) Page(PSD_CFG_Core core, eWizardIds page)
+        // The wizard as frmMain builds it (PSDgui_CfgWiz on the core, pages from the device), shown on a page of axis 1
+        // (or of the device).
+        static (Form, Grid) Page(PSD_CFG_Core core, eWizardIds page, bool device = false)
         {
             var f = new Form { Width = 1100, Height = 900 };
             var wiz = new PSDgui_CfgWiz(core) { Parent = f, Dock = DockStyle.Fill };
             PSD_core.TheWizardGUI = wiz;
             core.WIZ_InitPages();
             f.Show();
-            wiz.WIZ_SetNavigatorMode(eWizNavigatorMode.Axis1Cfg, false);
-            wiz.WIZ_SelectNewWizardPage((int)page + 10000);
+            wiz.WIZ_SetNavigatorMode(device ? eWizNavigatorMode.DeviceCfg : eWizNavigatorMode.Axis1Cfg, false);
+            wiz.WIZ_SelectNewWizardPage((int)page + (device ? 0 : 10000));
             Application.DoEvents();
             return (f, All(wiz).OfType<Grid>().Single());
         }
@@ -317,6 +318,30 @@ namespace PSD.Tests
             Assert.Equal(new[] { "Example rotary motor DSL", "Example linear motor DSL" }, listed);
             Assert.Equal("Example rotary motor DSL", core.thePSDAxis1.Motor.MotorName);
             Assert.True(core.thePSDAxis1.Motor.MotorTypeIsRotative);
+            f.Close();
+        }
+
+        // IO board 1's encoder link (device I/O board page) opens board 1's encoder page.
+        [Fact]
+        public void IoBoard1EncoderLinkOpensBoard1Page()
+        {
+            var core = new PSD_CFG_Core(false, false);
+            core.thePSDdevice.SetOrderCode("PSD1MW3630C1120000");   // I/O board 1
+            var (f, g) = Page(core, eWizardIds.DeviceIOBoard, true);
+            var seen = new List<string>();
+            var t = new Timer { Interval = 50 };
+            t.Tick += (s, e) =>
+            {
+                Form dlg = Application.OpenForms.OfType<PSDgui_IO_Wizard>().FirstOrDefault(x => x.Visible);
+                if (dlg == null) return;
+                t.Stop();
+                seen.Add(dlg.Text);
+                seen.AddRange(All(dlg).OfType<TabControl>().Single().TabPages.Cast<TabPage>().Select(p => p.Text));
+                dlg.Close();
+            };
+            t.Start();
+            Click(g, "Encoder config");
+            Assert.Equal(new[] { "I/O-Board 1", "Encoder configuration" }, seen);
             f.Close();
         }
 
