@@ -3009,7 +3009,7 @@ namespace BrinoTro
 
     private void showObjectDirectoryAfterCfgDownloadToolStripMenuItem_Click(object sender, EventArgs e)
     {
-      theCore.PRJ_ShowUploadObjectDirectory();
+      theCore.PRJ_ShowDownloadObjectDirectory();
     }
 
     private void showSelectedObjectDirectoryFileToolStripMenuItem_Click(object sender, EventArgs e)
