@@ -315,7 +315,7 @@ namespace PSD.Tests
             };
             t.Start();
             Click(g, "Load Seldelio motor");
-            Assert.Equal(new[] { "Example rotary motor DSL", "Example linear motor DSL" }, listed);
+            Assert.Equal(new[] { "Example rotary motor DSL" }, listed);
             Assert.Equal("Example rotary motor DSL", core.thePSDAxis1.Motor.MotorName);
             Assert.True(core.thePSDAxis1.Motor.MotorTypeIsRotative);
             f.Close();
