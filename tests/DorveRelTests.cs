@@ -326,7 +326,7 @@ namespace PSD.Tests
         public void IoBoard1EncoderLinkOpensBoard1Page()
         {
             var core = new PSD_CFG_Core(false, false);
-            core.thePSDdevice.SetOrderCode("PSD1MW3630C1120000");   // I/O board 1
+            core.thePSDdevice.SetOrderCode("PSD1MW1600C2220000");   // I/O board 1 (with multi fieldbus and feedback)
             var (f, g) = Page(core, eWizardIds.DeviceIOBoard, true);
             var seen = new List<string>();
             var t = new Timer { Interval = 50 };
