@@ -24,6 +24,7 @@ namespace PSD.Tests
         readonly string dir = Path.Combine(Path.GetTempPath(), "servomgr-" + Guid.NewGuid().ToString("N"));
         readonly List<frmMain> forms = new List<frmMain>();
         readonly List<string> dialogs = new List<string>();
+        readonly string cwd = Environment.CurrentDirectory;   // the project container moves it into dir
         Process drive;
 
         public void Dispose()
@@ -35,6 +36,7 @@ namespace PSD.Tests
                 f.Dispose();
             }
             if (drive != null && !drive.HasExited) drive.Kill();
+            Directory.SetCurrentDirectory(cwd);
             try { Directory.Delete(dir, true); } catch { }
         }
 
