@@ -2999,7 +2999,9 @@ namespace BrinoTro
     #region context menu for devmode
     private void DevPrjShowTempFolder_Click(object sender, EventArgs e)
     {
-      System.Diagnostics.Process.Start(PSD_core.PATH_TempProjectFolder);
+      // Mono does not hand a folder to the desktop's opener itself
+      if (Environment.OSVersion.Platform == PlatformID.Unix) System.Diagnostics.Process.Start("xdg-open", "\"" + PSD_core.PATH_TempProjectFolder + "\"");
+      else System.Diagnostics.Process.Start(PSD_core.PATH_TempProjectFolder);
     }//DevPrjShowTempFolder_Click
 
     private void showContentOfLastCfgUploadToolStripMenuItem_Click(object sender, EventArgs e)

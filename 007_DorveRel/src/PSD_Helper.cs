@@ -78,7 +78,8 @@ namespace DorveRel
 
             try
             {
-                HLP_ProcessInfo = Process.Start(filepath);
+                // Mono does not hand a document to the desktop's opener itself
+                HLP_ProcessInfo = Environment.OSVersion.Platform == PlatformID.Unix ? Process.Start("xdg-open", "\"" + filepath + "\"") : Process.Start(filepath);
             }
             catch (Exception e)
             {
