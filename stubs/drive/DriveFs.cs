@@ -202,8 +202,8 @@ namespace DriveStub
             return p;
         }
 
-        /// <summary>CRC-32 (polynomial 0xEDB88320 reflected, start and final xor 0xFFFFFFFF), read from .4 after a close.</summary>
-        static uint Crc32(byte[] data)
+        /// <summary>CRC-32 (polynomial 0xEDB88320 reflected, start and final xor 0xFFFFFFFF), read from .4 after a close; the safety unit checks with it too.</summary>
+        public static uint Crc32(byte[] data)
         {
             uint crc = 0xFFFFFFFF;
             foreach (byte b in data)

@@ -111,7 +111,7 @@ namespace DriveStub
                     if (parameters.Length > 250) return Error(cmd, ErrSequence);
                     List<byte> r = new List<byte> { ack, 0 };
                     r.AddRange(parameters.Select(b => (byte)~b));
-                    r.AddRange(Be(Crc32(parameters)));
+                    r.AddRange(Be(DriveFs.Crc32(parameters)));
                     return r.ToArray();
                 case 0x0C:
                 case 0x0E:
@@ -140,7 +140,7 @@ namespace DriveStub
                     return part.ToArray();
                 case 0x08:
                     if (!loggedIn) return Error(cmd, ErrNotLoggedIn);
-                    if (report == null || f.Length < 5 || BeUInt(f, 1) != Crc32(report)) return Error(cmd, ErrReportCrc);
+                    if (report == null || f.Length < 5 || BeUInt(f, 1) != DriveFs.Crc32(report)) return Error(cmd, ErrReportCrc);
                     validated = true;
                     return new[] { ack };
                 default:
@@ -168,7 +168,7 @@ namespace DriveStub
         string Report()
         {
             StringBuilder sb = new StringBuilder();
-            sb.AppendFormat("SAFETY PARAMETER REPORT\r\nParameter block: {0} bytes, CRC-32 {1:X8}\r\n", parameters.Length, Crc32(parameters));
+            sb.AppendFormat("SAFETY PARAMETER REPORT\r\nParameter block: {0} bytes, CRC-32 {1:X8}\r\n", parameters.Length, DriveFs.Crc32(parameters));
             for (int p = 0; p < parameters.Length; p += 16)
                 sb.AppendFormat("{0:D4}: {1}\r\n", p, BitConverter.ToString(parameters, p, Math.Min(16, parameters.Length - p)).Replace("-", " "));
             return sb.ToString();
@@ -195,7 +195,7 @@ namespace DriveStub
                 case 0x03:
                     if (image == null || !imageDone || f.Length < 21) return FwError(ErrSequence);
                     if (Slot(Text(f, 1), Text(f, 9)) < 0) return FwError(ErrLogin);
-                    if (BeUInt(f, 17) != Crc32(image.ToArray())) return FwError(ErrFirmwareCrc);
+                    if (BeUInt(f, 17) != DriveFs.Crc32(image.ToArray())) return FwError(ErrFirmwareCrc);
                     image = null;
                     return new byte[] { 0x08, 0x00 };
                 default:
@@ -232,17 +232,5 @@ namespace DriveStub
         }
 
         static byte[] Be(uint v) { return new[] { (byte)(v >> 24), (byte)(v >> 16), (byte)(v >> 8), (byte)v }; }
-
-        /// <summary>CRC-32 as the client's PSD_Safety.CRC_calcCRC32 (0xEDB88320 reflected, start and final xor 0xFFFFFFFF).</summary>
-        static uint Crc32(byte[] data)
-        {
-            uint crc = 0xFFFFFFFF;
-            foreach (byte b in data)
-            {
-                crc ^= b;
-                for (int k = 0; k < 8; k++) crc = (crc & 1) != 0 ? (crc >> 1) ^ 0xEDB88320 : crc >> 1;
-            }
-            return ~crc;
-        }
     }
 }
