@@ -128,6 +128,11 @@ namespace PSD.Tests
         {
             var a = NewCore();
             FillAxis(a.thePSDAxis1); FillAxis(a.thePSDAxis2); FillAxis(a.thePSDAxis3);
+            // a user-defined motor choke as typed into the motor page's choke dialog: 500 uH, 120 mOhm
+            var choke = new PSDgui_BrakingResistor(a.thePSDAxis1.Motor.Choke);
+            All(choke).Single(c => c.Name == "edtResistor").Text = "500";
+            All(choke).Single(c => c.Name == "edtRatedPower").Text = "120";
+            a.thePSDAxis1.Motor.Choke = choke.SelectedMotorChoke;
             Fill(a.thePSDdevice.Safety, 0); Fill(a.thePSDdevice.PLC, 0); Fill(a.thePSDdevice.GearingSource1, 0); Fill(a.thePSDdevice.FieldBus, 0);
             a.thePSDdevice.MainsVoltageVAC = eMainsVoltageVAC._200VAC;
             a.thePSDdevice.Remark = "line 4";
@@ -146,6 +151,7 @@ namespace PSD.Tests
             Assert.Equal(a.thePSDAxis3.Fieldbus.SelDriveProfile, b.thePSDAxis3.Fieldbus.SelDriveProfile);
             b.FSW_WR_ProjectFile(f2);
             var d1 = Ini(f1); var d2 = Ini(f2);
+            Assert.Equal(new[] { "500", "120" }, new[] { "Px30A6_1", "Px30A6_2" }.Select(k => d1.Single(kv => kv.Key.EndsWith(k)).Value));
             Assert.Empty(d1.Where(kv => d2[kv.Key] != kv.Value).Select(kv => kv.Key + "=" + kv.Value + " read as " + d2[kv.Key]));
         }
 

@@ -13,11 +13,8 @@ namespace DorveRel
             ResetValues();
         }
 
-        public PSD_Ax_MotorChoke(string resistance,string inductance)
+        public PSD_Ax_MotorChoke(string inductance,string resistance)
         {
-            // Arguments are passed to SetValues in the order (name, inductance, resistance), so
-            // the swap against this constructor's parameter order is intended; the name stays
-            // empty, so Name reports "User-defined values" when inductance is nonzero.
             csvOk=false;
             SetValues("", inductance, resistance);
         }
