@@ -357,10 +357,12 @@ namespace PSD.Tests
             Assert.True(File.Exists(Path.Combine(dir, "FS", "SYSTEM", "ObjDir.bin")));
         }
 
-        // Batch "#cmd=ulsf1#" (identification, then a backup of the drive's files) run from a portable
-        // install of its own: it ends by itself, with result OK in BatchResult.log and exit code 0.
+        // Batch "#cmd=ulsf1#" (identification, then a backup of the drive's files), "#cmd=ulcfg#" (the
+        // project uploaded) and "#cmd=dlsafcfg#" (its safety parameters downloaded) run from a portable
+        // install of its own: each ends by itself, with result OK in BatchResult.log and exit code 0;
+        // the safety report BatchResult.log names is there.
         [Fact]
-        public void BatchUlsf1EndsWithItsResult()
+        public void BatchJobsEndWithTheirResults()
         {
             string app = Path.Combine(dir, "app"), td = Path.Combine(app, "PSD_TOOLDATA");
             Directory.CreateDirectory(Path.Combine(td, "ParCache"));
@@ -378,16 +380,21 @@ namespace PSD.Tests
             drive.StandardOutput.ReadLine();
             File.WriteAllText(Path.Combine(td, "PSD-ServoManager.INI"), "[TCP]\nIP=127.0.0.1\nPORT=" + port + "\n");
 
-            using (Process p = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(app, "PSD-ServoManager.exe") + "\" \"#cmd=ulsf1#pa1=sf1#end#\"") { UseShellExecute = false }))
-            {
-                bool ended = p.WaitForExit(90000);
-                if (!ended) p.Kill();
-                Assert.True(ended);
-                Assert.Equal(0, p.ExitCode);
-            }
             var result = new PSD_inifile(Path.Combine(td, "BatchResult.log"));
-            Assert.Equal("OK", result.INI_RdStr("CMD", "result", ""));
-            Assert.Equal("ulsf1", result.INI_RdStr("CMD", "cmdid", ""));
+            string prj = Path.Combine(dir, "p.PSDprj");
+            foreach (string cmd in new[] { "ulsf1#pa1=sf1", "ulcfg#pa1=" + prj, "dlsafcfg#pa1=" + prj + "#pa2=admin#pa3=password" })
+            {
+                using (Process p = Process.Start(new ProcessStartInfo("mono", "\"" + Path.Combine(app, "PSD-ServoManager.exe") + "\" \"#cmd=" + cmd + "#end#\"") { UseShellExecute = false }))
+                {
+                    bool ended = p.WaitForExit(90000);
+                    if (!ended) p.Kill();
+                    Assert.True(ended);
+                    Assert.Equal(0, p.ExitCode);
+                }
+                Assert.Equal("OK", result.INI_RdStr("CMD", "result", ""));
+                Assert.Equal(cmd.Split('#')[0], result.INI_RdStr("CMD", "cmdid", ""));
+            }
+            Assert.True(File.Exists(result.INI_RdStr("SAFETY", "Report", "")));
         }
     }
 }

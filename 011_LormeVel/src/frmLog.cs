@@ -24,6 +24,7 @@ namespace LormeVel
         {
             Text = action;
             LogPath = Path.Combine(path, kind);
+            Directory.CreateDirectory(LogPath);
             lbxLog.Dock = DockStyle.Fill;
             lbxLog.HorizontalScrollbar = true;
             lblStatus.Dock = DockStyle.Top;
