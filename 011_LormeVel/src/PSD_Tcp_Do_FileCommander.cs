@@ -622,6 +622,7 @@ namespace LormeVel
             else
             {
                theDlg.GUI_LOG_AddLine("Userbreak", "true");
+               theDlg.Enabled = true;
                theDlg.Close();
             }
          }
