@@ -24,8 +24,8 @@ namespace LantaNor
         public eSystemNo SystemNo { get { return (eSystemNo)Math.Max(0, cbxSystemNo.SelectedIndex); } }
         public int BandWidth { get { return Math.Max(0, cbxBandwidth.SelectedIndex); } }
         public int CouplingPoint { get { return Math.Max(0, cbxCouplingPoint.SelectedIndex); } }
-        public int Samples { get { return (int)edtSamples.Value; } }
-        public int Amplitude { get { return (int)edtAmplitude.Value; } }
+        public int Samples { get { return (int)decimal.Parse(edtSamples.Text); } }
+        public int Amplitude { get { return (int)decimal.Parse(edtAmplitude.Text); } }
         public string InputObjAdr { get { return edtInputObject.Text; } }
         public string OutputObjAdr { get { return edtOutputObject.Text; } }
 

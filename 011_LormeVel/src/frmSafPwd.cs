@@ -30,7 +30,7 @@ namespace LormeVel
             btnClose.DialogResult = DialogResult.Cancel;
             btnChange.Click += (s, e) =>
             {
-                bool ok = theSaf.DO_ChangeUserNamepassword((byte)numUser.Value, edtUser.Text, edtPassword.Text);
+                bool ok = theSaf.DO_ChangeUserNamepassword((byte)decimal.Parse(numUser.Text), edtUser.Text, edtPassword.Text);
                 MessageBox.Show(ok ? "Username and password changed" : "Changing username and password failed", Text);
             };
             TableLayoutPanel tbl = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 2, Padding = new Padding(8) };
