@@ -143,7 +143,7 @@ namespace DorveRel
              "{2}{0}{3}{0}",
              Environment.NewLine,
              "           ATTENTION:",
-             "           1. Switch off PSD and wait 10s{0}.",
+             "           1. Switch off PSD and wait 10s.",
              "           2. Switch on  PSD to avoid unexpected Errors."
              );
       }

@@ -619,7 +619,7 @@ namespace LormeVel
 						localBl__Build = theFwp.fi_UploadBootloader.FileBuild;
 					}					
 					
-					GUI_AddMessage(string.Format("Bootloader Update : from {1} {3} to {0} {2}", theFwp.fi_Bootloader.VersionStr, theFwp.odi1.BL_VersionSTR,
+					GUI_AddMessage(string.Format("Bootloader Update : from {1} {2} to {0} {3}", theFwp.fi_Bootloader.VersionStr, theFwp.odi1.BL_VersionSTR,
 					localBl__Build.ToString(),theFwp.fi_Bootloader.Build.ToString()));
 				} else {
 					if (theFwp.STATUS_LockBootLoaderUpdate) {
