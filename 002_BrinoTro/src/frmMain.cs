@@ -1801,7 +1801,7 @@ namespace BrinoTro
       {
         try
         {
-          Process.Start("http://support.example/psd_support");
+          if (Environment.OSVersion.Platform == PlatformID.Unix) Process.Start("xdg-open", "\"http://support.example/psd_support\""); else Process.Start("http://support.example/psd_support");
         }
         catch (Exception ex)
         {
@@ -1906,7 +1906,7 @@ namespace BrinoTro
 
       try
       {
-        System.Diagnostics.Process.Start(myfilepath);
+        if (Environment.OSVersion.Platform == PlatformID.Unix) System.Diagnostics.Process.Start("xdg-open", "\"" + myfilepath + "\""); else System.Diagnostics.Process.Start(myfilepath);
       }
       catch { }
 

@@ -138,7 +138,7 @@ namespace BrinoTro
     {
       try
       {
-        Process.Start(filepath);
+        if (Environment.OSVersion.Platform == PlatformID.Unix) Process.Start("xdg-open", "\"" + filepath + "\""); else Process.Start(filepath);
       }
       catch (Exception ex)
       {

@@ -539,7 +539,7 @@ namespace PSDErrViewer
                 try
                 {
                     theMain.rtf.SaveFile(sfd.FileName, RichTextBoxStreamType.RichText);
-                    System.Diagnostics.Process.Start(sfd.FileName);
+                    if (Environment.OSVersion.Platform == PlatformID.Unix) System.Diagnostics.Process.Start("xdg-open", "\"" + sfd.FileName + "\""); else System.Diagnostics.Process.Start(sfd.FileName);
                     return sfd.FileName;
                 }
                 catch

@@ -397,7 +397,7 @@ namespace DorveRel
                     if(PSD_core.GUI_ShowConfirmation("Start Export with associated program ?", "") == DialogResult.Yes)
                     {
                         // Opens the file with the program associated with its extension.
-                        Process.Start(dlg.FileName);
+                        if (Environment.OSVersion.Platform == PlatformID.Unix) Process.Start("xdg-open", "\"" + dlg.FileName + "\""); else Process.Start(dlg.FileName);
                     }
                 }
 

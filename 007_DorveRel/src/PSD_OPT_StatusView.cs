@@ -805,7 +805,7 @@ namespace DorveRel
             string fps = Path.Combine(targetpath, STATUS_CheckFilename(filename));
             if (File.Exists(fps))
             {
-                System.Diagnostics.Process.Start(fps);
+                if (Environment.OSVersion.Platform == PlatformID.Unix) System.Diagnostics.Process.Start("xdg-open", "\"" + fps + "\""); else System.Diagnostics.Process.Start(fps);
             }
         }
 

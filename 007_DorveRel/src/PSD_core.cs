@@ -2171,7 +2171,7 @@ namespace DorveRel
         {
             try
             {
-                Process.Start(adr);
+                if (Environment.OSVersion.Platform == PlatformID.Unix) Process.Start("xdg-open", "\"" + adr + "\""); else Process.Start(adr);
                 return true;
             }
             catch (Exception e)
@@ -2501,7 +2501,7 @@ namespace DorveRel
         {
             try
             {
-                Process p = Process.Start(exepath);
+                Process p = Environment.OSVersion.Platform == PlatformID.Unix && !exepath.EndsWith(".exe") ? Process.Start("xdg-open", "\"" + exepath + "\"") : Process.Start(exepath);
                 return true;
             }
             catch (Exception e)

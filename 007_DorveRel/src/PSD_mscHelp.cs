@@ -173,7 +173,7 @@ namespace DorveRel
 
             // The RTF file is only opened with the shell's default program when it exists.
             if (File.Exists(fn) == false) return false;
-            System.Diagnostics.Process.Start(fn);
+            if (Environment.OSVersion.Platform == PlatformID.Unix) System.Diagnostics.Process.Start("xdg-open", "\"" + fn + "\""); else System.Diagnostics.Process.Start(fn);
             return true;
         }
     }

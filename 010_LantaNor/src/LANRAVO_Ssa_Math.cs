@@ -429,7 +429,7 @@ namespace LantaNor
                     {
                         // Opens the file with whatever application is registered for its
                         // extension; failures are swallowed.
-                        System.Diagnostics.Process.Start(saveFileDialog1.FileName);
+                        if (Environment.OSVersion.Platform == PlatformID.Unix) System.Diagnostics.Process.Start("xdg-open", "\"" + saveFileDialog1.FileName + "\""); else System.Diagnostics.Process.Start(saveFileDialog1.FileName);
                     }
                     catch
                     {

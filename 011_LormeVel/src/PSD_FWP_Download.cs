@@ -195,7 +195,7 @@ namespace LormeVel
                 {
                 try
                 {
-                    System.Diagnostics.Process.Start(this.LogFilePath);
+                    if (Environment.OSVersion.Platform == PlatformID.Unix) System.Diagnostics.Process.Start("xdg-open", "\"" + this.LogFilePath + "\""); else System.Diagnostics.Process.Start(this.LogFilePath);
                     return true;
                 }
                 catch { }

@@ -742,7 +742,7 @@ namespace LormeVel
                 sw.Close();
                 if (StartAsProcess)
                 {
-                    Process.Start(path);
+                    if (Environment.OSVersion.Platform == PlatformID.Unix) Process.Start("xdg-open", "\"" + path + "\""); else Process.Start(path);
                 }
             }
             catch (Exception ex)
@@ -2440,7 +2440,7 @@ namespace LormeVel
             if (!done) return;
             try
             {
-                Process.Start(filepath);
+                if (Environment.OSVersion.Platform == PlatformID.Unix) Process.Start("xdg-open", "\"" + filepath + "\""); else Process.Start(filepath);
             }
             catch (Exception ex)
             {

@@ -488,7 +488,7 @@ namespace LormeVel {
           DialogResult dlgres = PSD_core.GUI_ShowConfirmation( "", string.Format( "{0}Do you want to open the file ?{0}{1}", Environment.NewLine, svd_filedlg.FileName ) );
           if (dlgres == DialogResult.Yes) {
             try {
-              Process.Start( svd_filedlg.FileName );
+              if (Environment.OSVersion.Platform == PlatformID.Unix) Process.Start( "xdg-open", "\"" + svd_filedlg.FileName + "\"" ); else Process.Start( svd_filedlg.FileName );
             }
             catch { }
           }

@@ -935,7 +935,7 @@ namespace LormeVel
 
                     if (showlog || dlg.chkOption2.Checked)
                     {
-                        Process.Start(logfilename);
+                        if (Environment.OSVersion.Platform == PlatformID.Unix) Process.Start("xdg-open", "\"" + logfilename + "\""); else Process.Start(logfilename);
                     }
                 }
             }

@@ -1026,7 +1026,7 @@ namespace LormeVel
          {
             // "Upload and show" opens the copied file with its associated program. Any failure to
             // start it is only logged.
-            try { Process.Start(PCsavepath); } catch (Exception ex) { Debug.WriteLine(ex.Message); }
+            try { if (Environment.OSVersion.Platform == PlatformID.Unix) Process.Start("xdg-open", "\"" + PCsavepath + "\""); else Process.Start(PCsavepath); } catch (Exception ex) { Debug.WriteLine(ex.Message); }
          }
          theDlg.GUI_ResetStatus();
       }

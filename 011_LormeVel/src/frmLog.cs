@@ -85,7 +85,7 @@ namespace LormeVel
                 Directory.CreateDirectory(LogPath);
                 file = Path.Combine(LogPath, file);
                 File.WriteAllLines(file, lbxLog.Items.Cast<object>().Select(o => o.ToString()).ToArray());
-                if (startAsProcess) Process.Start(file);
+                if (startAsProcess) { if (Environment.OSVersion.Platform == PlatformID.Unix) Process.Start("xdg-open", "\"" + file + "\""); else Process.Start(file); }
             }
             catch (Exception ex) { Debug.WriteLine(ex.Message); }
         }
