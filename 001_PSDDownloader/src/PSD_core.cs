@@ -254,7 +254,7 @@ namespace PSD_Downloader
         {
             try
             {
-                if (Environment.OSVersion.Platform == PlatformID.Unix) System.Diagnostics.Process.Start("xdg-open", "\"www.vendor.example\""); else System.Diagnostics.Process.Start("www.vendor.example");
+                if (Environment.OSVersion.Platform == PlatformID.Unix) System.Diagnostics.Process.Start("xdg-open", "\"http://www.vendor.example\""); else System.Diagnostics.Process.Start("www.vendor.example");
             }
             catch (Exception ex)
             {

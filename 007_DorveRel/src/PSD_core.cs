@@ -2171,7 +2171,7 @@ namespace DorveRel
         {
             try
             {
-                if (Environment.OSVersion.Platform == PlatformID.Unix) Process.Start("xdg-open", "\"" + adr + "\""); else Process.Start(adr);
+                if (Environment.OSVersion.Platform == PlatformID.Unix) Process.Start("xdg-open", "\"" + (adr.Contains("://") ? adr : "http://" + adr) + "\""); else Process.Start(adr);
                 return true;
             }
             catch (Exception e)
