@@ -24,10 +24,17 @@ namespace LantaNor
         public eSystemNo SystemNo { get { return (eSystemNo)Math.Max(0, cbxSystemNo.SelectedIndex); } }
         public int BandWidth { get { return Math.Max(0, cbxBandwidth.SelectedIndex); } }
         public int CouplingPoint { get { return Math.Max(0, cbxCouplingPoint.SelectedIndex); } }
-        public int Samples { get { return (int)decimal.Parse(edtSamples.Text); } }
-        public int Amplitude { get { return (int)decimal.Parse(edtAmplitude.Text); } }
+        public int Samples { get { return (int)Typed(edtSamples); } }
+        public int Amplitude { get { return (int)Typed(edtAmplitude); } }
         public string InputObjAdr { get { return edtInputObject.Text; } }
         public string OutputObjAdr { get { return edtOutputObject.Text; } }
+
+        // the typed text (Mono drops a one-keystroke edit from Value), held to the control's range; no number keeps Value
+        static decimal Typed(NumericUpDown num)
+        {
+            decimal d;
+            return decimal.TryParse(num.Text, out d) ? Math.Max(num.Minimum, Math.Min(num.Maximum, d)) : num.Value;
+        }
 
         private int rowY = 40;
 
