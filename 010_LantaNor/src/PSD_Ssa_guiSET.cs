@@ -30,7 +30,7 @@ namespace LantaNor
         public string OutputObjAdr { get { return edtOutputObject.Text; } }
 
         // the typed text (Mono drops a one-keystroke edit from Value), held to the control's range; no number keeps Value
-        static decimal Typed(NumericUpDown num)
+        public static decimal Typed(NumericUpDown num)
         {
             decimal d;
             return decimal.TryParse(num.Text, out d) ? Math.Max(num.Minimum, Math.Min(num.Maximum, d)) : num.Value;

@@ -17,13 +17,6 @@ namespace LormeVel
         Button btnChange = new Button();
         Button btnClose = new Button();
 
-        // the typed text (Mono drops a one-keystroke edit from Value), held to the control's range; no number keeps Value
-        static decimal Typed(NumericUpDown num)
-        {
-            decimal d;
-            return decimal.TryParse(num.Text, out d) ? Math.Max(num.Minimum, Math.Min(num.Maximum, d)) : num.Value;
-        }
-
         public frmSafPwd(PSD_SafetyFunctions saf, string title)
         {
             theSaf = saf;
@@ -37,7 +30,7 @@ namespace LormeVel
             btnClose.DialogResult = DialogResult.Cancel;
             btnChange.Click += (s, e) =>
             {
-                bool ok = theSaf.DO_ChangeUserNamepassword((byte)Typed(numUser), edtUser.Text, edtPassword.Text);
+                bool ok = theSaf.DO_ChangeUserNamepassword((byte)LantaNor.PSD_Ssa_guiSET.Typed(numUser), edtUser.Text, edtPassword.Text);
                 MessageBox.Show(ok ? "Username and password changed" : "Changing username and password failed", Text);
             };
             TableLayoutPanel tbl = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 2, Padding = new Padding(8) };
