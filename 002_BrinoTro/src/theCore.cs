@@ -1017,9 +1017,13 @@ namespace BrinoTro
             while (wait)
             {
               LormeVel.PSD_Tcp_Do_RdObjCmd tdrr = theTcpCore.TCP_DoRdObj(12416, 1);
-              // UInt16.Parse throws if the answer is not a plain decimal number, which ends the
-              // batch step with an exception.
-              rdval = UInt16.Parse(tdrr.Answer);
+              // An answer that is not a plain decimal number is recorded as a batch error and ends
+              // the polling.
+              if (!UInt16.TryParse(tdrr.Answer, out rdval))
+              {
+                PSD_core.PSD_BatchMode.SetErrorText(201, "WR Motor NP read failed");
+                wait = false; break;
+              }
               if ((rdval & 1) == 0)
               {
                 wait = false; break;
