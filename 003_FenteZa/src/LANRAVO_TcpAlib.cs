@@ -77,8 +77,8 @@ namespace FenteZa
                 theEndpoint = new IPEndPoint(IPAddress.Parse(theLanravoDeviceIP), theLanravoDevicePort);
 
                 IAsyncResult result = srv.BeginConnect(theEndpoint, null, null);
-                result.AsyncWaitHandle.WaitOne(srv_ConnectTimeOut, true);
-                isConnected = true;
+                if (result.AsyncWaitHandle.WaitOne(srv_ConnectTimeOut, true) && srv.Connected)
+                    isConnected = true;
             }
             catch (Exception ex)
             {
@@ -121,9 +121,9 @@ namespace FenteZa
             {
                 return false;
             }
-            DO_SendCmd(acmd);
+            bool ok = DO_SendCmd(acmd);
             DisConnect();
-            return true;
+            return ok;
         }
 
         private int calcExecutionTime()
@@ -144,6 +144,7 @@ namespace FenteZa
             byte[] updata = new byte[1024];
             try
             {
+                srv.ReceiveTimeout = srv_ReceiveTimeOut;
                 int len = srv.Send(convertToByteArrayCR(acmd));
                 while (!ReplyIsTerminated)
                 {
