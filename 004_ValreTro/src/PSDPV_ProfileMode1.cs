@@ -12,6 +12,7 @@ namespace ValreTro
         private PSDPV_UserInput userInput; // Eingabeparameter
         private PSDPV_IntervalVars intVars;
         private PSDPV_Status intStatus;
+        private bool useSoll; // sampler scale: soll values (CalcProfile1_Solterio) or plain ones (CalcProfile1)
         private PSDPV_CalcResult calcResults;
 
         public PSDPV_CalcResult CalcResults { get { return calcResults; } }
@@ -41,11 +42,13 @@ namespace ValreTro
             bool run = true;
 
             // Userinput ok?
+            calcResults.OK = false;
             if (!userInput.CheckOk())
                 return calcResults.OK;
 
             // If the target speed is at most a²/jerk the acceleration limit is never reached and
             // that ramp is triangular. Example: a = 10, jerk = 100 gives 1 unit/s.
+            useSoll = false;
             intVars.vd1 = Math.Pow(userInput.Acceleration, 2.0)/userInput.AccJerk;
             intVars.vd2 = Math.Pow(userInput.Deceleration, 2.0)/userInput.DecJerk;
             intVars.IterationStep = 0;
@@ -241,9 +244,11 @@ namespace ValreTro
             bool run = true;
 
             // Userinput ok?
+            calcResults.OK = false;
             if (!userInput.CheckOk())
                 return calcResults.OK;
 
+            useSoll = true;
             intVars.vd1 = Math.Pow(userInput.sollAcceleration, 2.0) / userInput.sollAccJerk;
             intVars.vd2 = Math.Pow(userInput.sollDeceleration, 2.0) / userInput.sollDecJerk;
             intVars.IterationStep = 0;
@@ -418,6 +423,9 @@ namespace ValreTro
         private bool CalcProfile2()
         {
             int n;
+            double accJerk = useSoll ? userInput.sollAccJerk : userInput.AccJerk;
+            double decJerk = useSoll ? userInput.sollDecJerk : userInput.DecJerk;
+            double distance = useSoll ? userInput.sollDistance : userInput.Distance;
 
             //-------------------------------
             calcResults.t_step = userInput.DefaultSamplingRate;
@@ -442,8 +450,8 @@ namespace ValreTro
                 // matches at most one, and a time in none keeps zero values.
                 if (zeit <= intVars.t1a1)
                 {
-                    calcResults.ARR_Ruck(i, userInput.sollAccJerk);
-                    calcResults.ARR_Beschleunigung(i, userInput.sollAccJerk * zeit);
+                    calcResults.ARR_Ruck(i, accJerk);
+                    calcResults.ARR_Beschleunigung(i, accJerk * zeit);
                     // Speed and distance are integrated with rectangle steps, so they drift
                     // slightly from the exact values; the final entries are set directly after the
                     // loop.
@@ -453,14 +461,14 @@ namespace ValreTro
                 if ((zeit > intVars.t1a1) && (zeit <= intVars.t2a1))
                 {
                     calcResults.ARR_Ruck(i, 0);
-                    calcResults.ARR_Beschleunigung(i, userInput.sollAccJerk * intVars.t1a1);
+                    calcResults.ARR_Beschleunigung(i, accJerk * intVars.t1a1);
                     calcResults.ARR_Geschwindigkeit(i, calcResults.aGeschwindigkeit[i - 1] + calcResults.aBeschleunigung[i] * calcResults.t_step);
                 }
 
                 if ((zeit > intVars.t2a1) && (zeit <= intVars.t1))
                 {
-                    calcResults.ARR_Ruck(i, -1.0 * userInput.sollAccJerk);
-                    calcResults.ARR_Beschleunigung(i, userInput.sollAccJerk * (intVars.t1 - zeit));
+                    calcResults.ARR_Ruck(i, -1.0 * accJerk);
+                    calcResults.ARR_Beschleunigung(i, accJerk * (intVars.t1 - zeit));
                     calcResults.ARR_Geschwindigkeit(i, calcResults.aGeschwindigkeit[i - 1] + calcResults.aBeschleunigung[i] * calcResults.t_step);
                 }
 
@@ -475,24 +483,24 @@ namespace ValreTro
 
                 if ((zeit > intVars.t1v) && (zeit <= intVars.t1a2))
                 {
-                    calcResults.ARR_Ruck(i, -1.0 * userInput.sollDecJerk);
-                    calcResults.ARR_Beschleunigung(i, -1.0 * (userInput.sollDecJerk * (zeit - intVars.t1v)));
+                    calcResults.ARR_Ruck(i, -1.0 * decJerk);
+                    calcResults.ARR_Beschleunigung(i, -1.0 * (decJerk * (zeit - intVars.t1v)));
                     calcResults.ARR_Geschwindigkeit(i, calcResults.aGeschwindigkeit[i - 1] + calcResults.aBeschleunigung[i] * calcResults.t_step);
                 }
 
                 if ((zeit > intVars.t1a2) && (zeit <= intVars.t2a2))
                 {
                     calcResults.ARR_Ruck(i, 0);
-                    calcResults.ARR_Beschleunigung(i, -1.0 * (userInput.sollDecJerk * (intVars.t1a2 - intVars.t1v)));
+                    calcResults.ARR_Beschleunigung(i, -1.0 * (decJerk * (intVars.t1a2 - intVars.t1v)));
                     calcResults.ARR_Geschwindigkeit(i, calcResults.aGeschwindigkeit[i - 1] + calcResults.aBeschleunigung[i] * calcResults.t_step);
                 }
 
                 if ((zeit > intVars.t2a2) && (zeit <= intVars.t3a2))
                 {
-                    calcResults.ARR_Ruck(i, userInput.sollDecJerk);
+                    calcResults.ARR_Ruck(i, decJerk);
                     calcResults.ARR_Beschleunigung(i,
-                        -1.0 * userInput.sollDecJerk * (intVars.t1a2 - intVars.t1v) +
-                        userInput.sollDecJerk * (zeit - intVars.t2a2));
+                        -1.0 * decJerk * (intVars.t1a2 - intVars.t1v) +
+                        decJerk * (zeit - intVars.t2a2));
                     calcResults.ARR_Geschwindigkeit(i, calcResults.aGeschwindigkeit[i - 1] + calcResults.aBeschleunigung[i] * calcResults.t_step);
                 }
 
@@ -521,7 +529,7 @@ namespace ValreTro
             calcResults.ARR_Ruck(n, 0);
             calcResults.ARR_Beschleunigung(n, 0);
             calcResults.ARR_Geschwindigkeit(n, 0);
-            calcResults.ARR_Strecke(n, userInput.sollDistance);
+            calcResults.ARR_Strecke(n, distance);
 
             return true;
         }
