@@ -266,6 +266,7 @@ namespace EvmeLin
             // size or the number of fields makes the loop below throw.
             SamplingSize = uint.Parse(sx[2]);
             this.yDIV = int.Parse(sx[5]);
+            this.yDivValue = YDIV_CalcValue(this.yDIV);
             this.LineColor = Color.FromArgb(int.Parse(sx[6]));
             this.LineWidth = int.Parse(sx[7]);
             this.xUU = double.Parse(sx[8]);
