@@ -657,17 +657,20 @@ namespace EvmeLin {
             string sM2 = "";
             string sDx = "";
 
-            if(M1_active) {
-                // The marker position is used directly as an array index, so it must lie within
-                // the channel array.
+            bool m1InRange = M1_active && M1pos < ch.dblValueArray.Length;
+            bool m2InRange = M2_active && M2pos < ch.dblValueArray.Length;
+
+            if(m1InRange) {
+                // The marker position is used directly as an array index, so a position past
+                // the channel array is not read.
                 sM1 = string.Format("M1: {0}", ch.dblValueArray[M1pos]);
             }
 
-            if(M2_active) {
+            if(m2InRange) {
                 sM2 = string.Format("M2: {0}", ch.dblValueArray[M2pos]);
             }
 
-            if(M1_active && M2_active) {
+            if(m1InRange && m2InRange) {
                 sDx = string.Format("dx: {0}", ch.dblValueArray[M2pos] - ch.dblValueArray[M1pos]);
             }
 
