@@ -153,6 +153,7 @@ namespace DorveRel
 				}
 				CodesysExe = new FileInfo(pathCodesys);
 			}
+			Closed = false;
 			CodesysProcess = new Process();
 			CodesysProcess.StartInfo = new ProcessStartInfo(CodesysExe.FullName, GetProfileSwitch + GetProjectSwitch(pathCodesysProject));
 			CodesysProcess.StartInfo.UseShellExecute = false;
