@@ -954,7 +954,7 @@ namespace DorveRel
     C39_CamIn = 39,
     C40_ = 40,
     C41_GearIn = 41,
-    C42_RapidStopPG3 = 22,
+    C42_RapidStopPG3 = 42,
     C43_AbsoluteTestMove = 43,
     C44_RelativeTestMove = 44,
     C45_Error8 = 45,
