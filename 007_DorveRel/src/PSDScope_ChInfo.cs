@@ -103,7 +103,7 @@ namespace DorveRel
             if (chno != int.Parse(items[1]))
                 return;
 
-            SamplingSize = uint.Parse(items[2]);
+            SamplingSize = Math.Min(uint.Parse(items[2]), arraySize);
             // The index field is written as 0xIIII.0xSS, so it is split on '.'.
             SetSourceObj(items[3], items[4], '.');
             yDIV = int.Parse(items[5]);
@@ -160,10 +160,10 @@ namespace DorveRel
 
         public void Offset_MinMax()
         {
-            // Uses the same scaling as Y_GetNextValue, but without the user-unit factor. The
+            // Uses the same scaling as Y_GetNextValue, including the user-unit factor. The
             // result is negated so the sample at the get pointer is moved onto the zero line. For
             // example, raw 2, yDivValue 1 and yDivCnt 10 give an offset of -20.
-            int I = (int)(((dblValueArray[this.Value_GetPtr] - AC_mittelwert) / this.yDivValue) * this.yDivCnt);
+            int I = (int)(((dblValueArray[this.Value_GetPtr] - AC_mittelwert) * this.objUUfaktor / this.yDivValue) * this.yDivCnt);
             I *= -1;
             Offset_Set(I);
         }
@@ -833,16 +833,17 @@ namespace DorveRel
 
             bool newBitSet = false;
             bool lastBitSet = false;
+            UInt32 startPtr = this.Value_GetPtr;
 
             for (int bitn = 0; bitn < 16; bitn++)
             {
                 if (MaskSet(bitn))
                 {
                     List<PointF> p = new List<PointF>();
-                    // Every bit restarts at the zoom start because drawing the previous bit
+                    // Every bit restarts at the start index because drawing the previous bit
                     // advanced the get pointer.
-                    this.Value_GetPtr = theSettings.Zoom_StartArrPtr;
-                    theSettings.MouseStartPtrLeft = theSettings.Zoom_StartArrPtr;
+                    this.Value_GetPtr = startPtr;
+                    theSettings.MouseStartPtrLeft = startPtr;
 
                     // Paint Scope IST-Value
                     double pixelXelementWidth = (double)theSettings.XWidth / (double)theSettings.Zoom_PtrCnt;
@@ -890,7 +891,7 @@ namespace DorveRel
 
         internal bool MaskSet(int bitn)
         {
-            return ((BitMask >> bitn) != 0x0);
+            return (((BitMask >> bitn) & 0x1) != 0x0);
         }
 
         internal void Draw_DIG_PTS()
@@ -973,8 +974,8 @@ namespace DorveRel
         {
             Point[] points = new Point[2];
             points[0].X = theSettings.XLeft;
-            // The ground line is drawn at YNULL plus the offset.
-            points[0].Y = theSettings.YNULL + this.yDivOffset;
+            // The ground line is drawn at YNULL minus the offset, like the traces.
+            points[0].Y = theSettings.YNULL - this.yDivOffset;
             points[1].X = theSettings.XRight;
             points[1].Y = points[0].Y;
             theSettings.Scope.DrawLines(theSettings.PEN_CreateNew(this.LineColor, this.LineWidth), points);
