@@ -114,14 +114,14 @@ namespace DorveRel
             if (!scopeSettings.SCOPE_RunModeIsIRM) return;
 
             // Rows are ordered oldest first. With fewer values than one view, for example 100
-            // samples per view and 30 values, 70 rows are listed from index 0. Otherwise listing
+            // samples per view and 30 values, 30 rows are listed from index 0. Otherwise listing
             // starts at the set pointer and wraps.
             int i_cnt = (int)scopeSettings.SCOPE_SamplesPerView;
             int i_ptr = 0; //index in the circular buffers (value array)
 
             if (scopeSettings.SCOPE_CntValues < (UInt64)i_cnt)
             {
-                i_cnt -= (int)scopeSettings.SCOPE_CntValues;
+                i_cnt = (int)scopeSettings.SCOPE_CntValues;
                 i_ptr = 0;
             }
             else
