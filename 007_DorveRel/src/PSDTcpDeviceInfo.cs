@@ -312,6 +312,9 @@ namespace DorveRel
             // bla.exe cmd=idcode  #tcp=ip.or.dns  #par1=value1   #par2=value2  #end
             // so cmd= is mendatory (script stuff for next)
             string[] cmdlineparts = Environment.CommandLine.Split('#');
+            for (int i = 0; i < cmdlineparts.Length; i++) cmdlineparts[i] = cmdlineparts[i].Trim();
+            int cmdPos = cmdlineparts[0].ToLower().LastIndexOf("cmd=");
+            if (cmdPos > 0) cmdlineparts[0] = cmdlineparts[0].Substring(cmdPos);
             foreach (string line in cmdlineparts)
             {
                 if (line.ToLower().StartsWith("cmd="))
