@@ -106,7 +106,8 @@ namespace DorveRel
             sinCosPositionSingleturnUnreliable = eErrorReaction.Ramp_down_with_quick_down_ramp__Disable_control_loops;
 
             sinCosPositionErrorMultiturn = eErrorReaction.Ramp_down_with_quick_down_ramp__Disable_control_loops;
-            sinCosCounterOverflow = eErrorReaction.Ramp_down_with_quick_down_ramp__Disable_control_loops;
+            sinCosFeedbackTemperatureApproachingLimit = eErrorReaction.Ramp_down_with_quick_down_ramp__Disable_control_loops;
+            sinCosUnknownEncoderType = eErrorReaction.Ramp_down_with_quick_down_ramp__Disable_control_loops;
 
             // Maximum velocity 2 starts out disregarded, while maximum velocity 1 above ramps
             // down.
