@@ -136,8 +136,8 @@ namespace DorveRel
             }
             set
             {
-                // The setter ignores value and always stores 2, so the pole count is always 2.
-                fbkNumberOfPoles = 2;
+                // The setter stores the given pole count.
+                fbkNumberOfPoles = value;
             }
         }
         public int ReferenceMarksBaseDistance

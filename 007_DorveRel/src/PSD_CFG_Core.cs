@@ -900,7 +900,7 @@ namespace DorveRel
             axis.Motor.TemperatureWarnLevel_set(this.PSD_RdKeyInt(this.PSD_PxI_S(axisno, 0x30C2, 0)), true);
             axis.Motor.TempSensorDigFeedbackSource = (eDigitalFeedbackSource)this.PSD_RdKeyInt(this.PSD_PxI_S(axisno, 0x30C3, 0));
             axis.Motor.FeedbackType = (eFeedbackType)this.PSD_RdKeyInt($"A{axisno}Feedback", this.PSD_PxI_S(axisno, 0x30D0, 0));
-            axis.Motor.Feedback.NumberOfPoles = PSD_RdKeyInt(this.PSD_PxI_S(axisno, 0x30D5, 2));
+            axis.Motor.Feedback.NumberOfPoles = PSD_RdKeyInt(this.PSD_PxI_S(axisno, 0x30D5, 0));
             axis.Motor.Feedback.InvertDirection = this.PSD_RdKeyBool(this.PSD_PxI_S(axisno, 0x30D1, 0));
             axis.Motor.Feedback.ResNumerator = PSD_RdKeyInt(this.PSD_PxI_S(axisno, 0x608F, 1));
             axis.Motor.Feedback.ResDemoninator = PSD_RdKeyInt(this.PSD_PxI_S(axisno, 0x608F, 2));
