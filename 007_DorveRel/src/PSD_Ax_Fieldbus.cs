@@ -36,7 +36,7 @@ namespace DorveRel
         // Reset-Methode
         public void ResetMapping()
         {
-            // Both tables get 34 slots. ACT_DeleteMapping clears slots 0 to 32, and the count
+            // Both tables get 34 slots. ACT_DeleteMapping clears slots 0 to 33, and the count
             // methods scan slots 1 to 32, so slot 33 is only read by the bit totals.
             this.rPDO = new PSD_FB_MappingObj[34];
             this.tPDO = new PSD_FB_MappingObj[34];
@@ -118,8 +118,8 @@ namespace DorveRel
         }
         public void ACT_DeleteMapping()
         {
-            // Slot 33 is not cleared here, so after this call it keeps whatever it held.
-            for (int i = 0; i <= 32; i++)
+            // All slots, 0 to 33, are cleared here.
+            for (int i = 0; i <= 33; i++)
             {
                 rPDO[i] = null;
                 tPDO[i] = null;
