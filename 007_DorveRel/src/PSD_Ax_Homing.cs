@@ -29,9 +29,10 @@ namespace DorveRel
         /// <param name="mnmode">Homing Mode</param>
         public PSD_Ax_Homing(int mnmode)
 		{
-            // ResetValues assigns every field, so a new instance always starts with NoHomingMode
-            // and the defaults below.
+            // ResetValues assigns every field, so a new instance starts with the defaults below,
+            // and then takes the given homing mode.
             ResetValues();
+            homingMode = (eHomingMode)mnmode;
 		}
 
         /// <summary>
