@@ -275,21 +275,21 @@ namespace DorveRel
         }
 
         /// <summary>
-        /// Accepts only raw type codes 10 (rotative) and 32778, i.e. 0x8002 (linear), and returns
+        /// Accepts only raw type codes 10 (rotative) and 32778, i.e. 0x800A (linear), and returns
         /// true for those.
         /// </summary>
         public bool Set_NewMotorType(int newmotortype)
         {
             // asynchronous Motor not supported.
             // RotativePM_sync_AC_Motor = 0x0A; // rotative synchronous motor (VW3.B)
-            // LinearPM_sync_AC_Motor = 0x8002; // linear synchronous motor (VW7.B)
+            // LinearPM_sync_AC_Motor = 0x800A; // linear synchronous motor (VW7.B)
 
             if (newmotortype == 10)
             {
                 motorType = eCO_MotorType.RotativePM_sync_AC_Motor;
                 return true;
             }
-            if (newmotortype == 32778)  // 8002
+            if (newmotortype == 32778)  // 800A
             {
                 motorType = eCO_MotorType.LinearPM_sync_AC_Motor;
                 return true;
@@ -1074,8 +1074,8 @@ namespace DorveRel
                 // 7119 linRFRef [mN]: Reference value that indicates the motor force for which the reference force unit [1/1 I_nom] in DL
                
 
-                min_k_Nm = (this.EMK + 0.5) * Faktor_kx_lin;
-                max_k_Nm = (this.EMK - 0.5) * Faktor_kx_lin;
+                min_k_Nm = (this.EMK - 0.5) * Faktor_kx_lin;
+                max_k_Nm = (this.EMK + 0.5) * Faktor_kx_lin;
                 x6076max = Math.Floor  (this.ratedCurrent_mA * max_k_Nm + 0.5); //  rated force in mN = rated cur * force const EMK
                 x6076min = Math.Floor( this.ratedCurrent_mA * min_k_Nm - 0.5);
 
