@@ -398,7 +398,7 @@ namespace DorveRel
                 return;
             foreach (string item in alldata)
             {
-                string[] vals = item.Split(';');
+                string[] vals = item.Split(new char[] { ';' }, 12);
                 if (vals.Length >= 12)
                 {
                     try
@@ -406,9 +406,11 @@ namespace DorveRel
                         int row = int.Parse(vals[0]);
                         if (row >= 1 && row <= 32)
                         {
-                            // Index 12 is passed as a column, which set_COLrc rejects with error
-                            // 3; column 11 keeps the quotes written by Save_CSV.
-                            for (int i = 1; i <= 12; i++)
+                            // Column 11 is the rest of the line, semicolons included, with the
+                            // quotes written by Save_CSV removed.
+                            if (vals[11].Length >= 2 && vals[11].StartsWith("\"") && vals[11].EndsWith("\""))
+                                vals[11] = vals[11].Substring(1, vals[11].Length - 2);
+                            for (int i = 1; i <= 11; i++)
                             {
                                 set_COLrc(row, i, vals[i]);
                             }
