@@ -579,13 +579,11 @@ namespace DorveRel
         //ratio muss z.B. 4000 sein, wenn 4 Inkr == 1 sein sollen
         public bool CALC_Ratio(long ratio)
         {
-            // The UInt32 product UU_Numerator * UU_MotorShaft_Numerator is formed before the
-            // widening to UInt64, so that product can wrap without error. A negative ratio turns
-            // into a huge unsigned value.
-            var numer = UU_Numerator * UU_MotorShaft_Numerator * (UInt64)ratio;
-            // The UInt32 product is formed first and widened after, so it can wrap before it
-            // reaches UInt64.
-            UInt64 denom = UU_Denominator * UU_MotorShaft_Denominator; // dieser Wert liegt unveränderbar fest
+            // UU_Numerator is widened to UInt64 before the multiplication, so the product of the
+            // two numerators cannot wrap. A negative ratio turns into a huge unsigned value.
+            var numer = (UInt64)UU_Numerator * UU_MotorShaft_Numerator * (UInt64)ratio;
+            // The product is formed in UInt64, so it cannot wrap.
+            UInt64 denom = (UInt64)UU_Denominator * UU_MotorShaft_Denominator; // dieser Wert liegt unveränderbar fest
 
             //first make it simple
             var ggt = PSD_core.Math_GGT(numer, denom);
