@@ -58,7 +58,7 @@ namespace DorveRel
                 {
                     bitRate = (eCANopenBitRate)value;
                     ushort n = (ushort)bitRate;
-                    if (n < 20 || n != value)
+                    if (n < 20 || n != value || !Enum.IsDefined(typeof(eCANopenBitRate), bitRate))
                     {
                         bitRate = eCANopenBitRate._1000_kBit;
                     }
