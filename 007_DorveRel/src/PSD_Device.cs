@@ -772,10 +772,10 @@ namespace DorveRel
             {
                 try
                 {
+                    if (psdFieldBus == '3') return true;
                     if (FB_isMultiFieldbusDevice)
                     {
                         if (fieldbus.MultiFieldbus == eMultiFieldbus.Ethernet_IP) return true;
-                        if (psdFieldBus == '3') return true;
                     }
                 }
                 catch (Exception exc)
@@ -1159,8 +1159,8 @@ namespace DorveRel
 
         public string CFG_DL_Get_Feedback()
         {
-            // This reads the fieldbus setting, not the feedback type, as its base value.
-            int n = (int)this.FieldBus.MultiFieldbus;
+            // This reads the device feedback type as its base value.
+            int n = (int)this.DeviceFeedbackType;
             if (CFG_DL_isBx1ToBx2)
             {
                 PSD_core.LOG_Add(" # Bx1 -> Bx2 mode", false);
