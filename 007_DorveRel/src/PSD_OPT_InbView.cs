@@ -183,6 +183,8 @@ namespace DorveRel
                 this.btnJogMinus.Enabled = false;
                 this.btnJogPlus.Enabled = false;
                 this.btnStopMove.Enabled = false;
+                this.btnStartTestMove.Enabled = false;
+                this.btnTestMoveSettings.Enabled = false;
                 this.pnlProfilePlayer.Enabled = false;
                 this.btnBrake.Enabled = false;
                 btnBrake.Image = null;
