@@ -1389,9 +1389,10 @@ namespace DorveRel
                 lblLastError.ToolTipText = "";
                 lblLastError.BackColor = Color.OrangeRed;
                 lblLastError.ForeColor = Color.Yellow;
-                // Zeroing the cached code means any non-zero error present once the link recovers
-                // counts as a change and is written again.
-                obj_LastError = 0;
+                // Setting the cached code to a value no error code can have means any error
+                // present once the link recovers, zero included, counts as a change and is
+                // written again.
+                obj_LastError = 0x10000;
             }
             else
             {
@@ -1950,6 +1951,7 @@ namespace DorveRel
         private void ExFormClosed(object sender, FormClosedEventArgs e)
         {
             Debug.WriteLine("Closed");
+            TheExForm = null;
             SetParentControl(TheOldParent);
             btnExForm.Text = "";
             btnExForm.Image = global::DorveRel.Properties.Resources.Maximize;
