@@ -842,10 +842,10 @@ namespace DorveRel
             A3.SMC_IsAxisErr = false;
             if (this.SMC_FwLowerThenV3_58)
             {
-                if ((SMC_ErrCode & 0x4000) == 0x4000) A1.SMC_IsAxisErr = true;
-                if ((SMC_ErrCode & 0x8000) == 0x8000) A2.SMC_IsAxisErr = true;
-                // With 0xC000 both bits must be set. That same pattern also sets the A1 and A2
-                // flags above, so on old firmware an A3 error flags all three axes.
+                if ((SMC_ErrCode & 0xC000) == 0x4000) A1.SMC_IsAxisErr = true;
+                if ((SMC_ErrCode & 0xC000) == 0x8000) A2.SMC_IsAxisErr = true;
+                // With 0xC000 both bits must be set. Each axis matches only its own two-bit
+                // pattern, so on old firmware an A3 error flags only A3.
                 if ((SMC_ErrCode & 0xC000) == 0xC000) A3.SMC_IsAxisErr = true;
             }
             else
@@ -1136,10 +1136,9 @@ namespace DorveRel
         {
             get
             {
-                // Compares the first 7 characters of the project and device order codes. Throws if
-                // either is shorter than 7 characters; ResetValues sets the project code to "",
-                // and "" already fails.
-                return (PRJ_OrderCode.Substring(0, 7) != PSD_OrderCode.Substring(0, 7));
+                // Compares the first 7 characters of the project and device order codes. A code
+                // shorter than 7 characters is compared as far as it goes.
+                return (string.CompareOrdinal(PRJ_OrderCode, 0, PSD_OrderCode, 0, 7) != 0);
             }
         }
 
@@ -1196,12 +1195,10 @@ namespace DorveRel
             StateInfoText += Ax_BitOption(StateInfo & 1, "Not Powered ", "Powered ");
             StateInfoText += Ax_BitOption(StateInfo & 2, "", "ERROR ");
             StateInfoText += Ax_BitOption(StateInfo & 4, "", "STO ");//ST block
-            // The masks 5 and 6 each cover two bits, so this text also depends on the powered bit
-            // (mask 5) or on the error/STO bits (mask 6). It is not a single status bit.
-            StateInfoText += Ax_BitOption(StateInfo & 5, "MOTION ", "STANDSTILL ");
+            StateInfoText += Ax_BitOption(StateInfo & 0x10, "MOTION ", "STANDSTILL ");
             if (motorhasbrake)
             {
-                StateInfoText += Ax_BitOption(StateInfo & 6, "Brake closed ", "Brake open ");
+                StateInfoText += Ax_BitOption((uint)(Ax(axisX).BrakeState & 0x20), "Brake closed ", "Brake open ");
             }
             StateInfoText += Ax_BitOption(StateInfo & 8, "", "VC ERROR ");
             if (setupmode)
