@@ -392,7 +392,7 @@ namespace DorveRel
       if (cnt > 3) vf = pars[3];
       if (cnt > 4) rm = pars[4];
 
-      DO_AddObject(new PSD_onl_StatusItem(idx, sidx, item, rm, vf));
+      DO_AddObject(new PSD_onl_StatusItem(idx, sidx, item, vf, rm));
       return true;
 
     }
