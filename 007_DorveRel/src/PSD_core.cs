@@ -2705,7 +2705,7 @@ namespace DorveRel
             }
 
             tmpUU_INC_N = inUU.UU_Denominator >> shift_ZMAX;
-            tn *= inUU.UU_Denominator;
+            tn *= tmpUU_INC_N;
 
             // Pos_Inc2UU is tz/tn. Pos_UU2Inc is its reciprocal, taken from the same two values.
             double f = (double)((double)tz / (double)tn);
@@ -3057,9 +3057,9 @@ namespace DorveRel
             {                
                 if (p.DataType_is_BOOL)
                 {
-                    // These branches reverse the whole frame before reading at offset. The offset
-                    // then counts from the reversed end of the frame.
-                    UInt32 ui = System.BitConverter.ToUInt32(ChangeByteArray(frame), offset);
+                    // These branches reverse the whole frame and read at the mirrored position,
+                    // so the value at offset is read big-endian.
+                    UInt32 ui = System.BitConverter.ToUInt32(ChangeByteArray(frame), frame.Length - offset - 4);
                     bool bNew = (ui != 0);                    
                     retVal.SetOk(bNew);
                     return retVal;
@@ -3103,25 +3103,25 @@ namespace DorveRel
                 }
                 if (p.DataType_is_INT32)
                 {
-                    Int32 l32 = System.BitConverter.ToInt32(ChangeByteArray(frame), offset);
+                    Int32 l32 = System.BitConverter.ToInt32(ChangeByteArray(frame), frame.Length - offset - 4);
                     retVal.SetOk(l32);
                     return retVal;
                 }
                 if (p.DataType_is_INT64)
                 {
-                    Int64 i64 = System.BitConverter.ToInt64(ChangeByteArray(frame), offset);
+                    Int64 i64 = System.BitConverter.ToInt64(ChangeByteArray(frame), frame.Length - offset - 8);
                     retVal.SetOk(i64);
                     return retVal;
                 }
                 if (p.DataType_is_UINT32)
                 {
-                    UInt32 u32 = System.BitConverter.ToUInt32(ChangeByteArray(frame), offset);
+                    UInt32 u32 = System.BitConverter.ToUInt32(ChangeByteArray(frame), frame.Length - offset - 4);
                     retVal.SetOk(u32);
                     return retVal;
                 }
                 if (p.DataType_is_UINT64)
                 {
-                    UInt64 u64 = System.BitConverter.ToUInt64(ChangeByteArray(frame), offset);
+                    UInt64 u64 = System.BitConverter.ToUInt64(ChangeByteArray(frame), frame.Length - offset - 8);
                     retVal.SetOk(u64);
                     return retVal;
                 }
@@ -3150,7 +3150,7 @@ namespace DorveRel
                 if (p.DataType_is_O_STRING)
                 {
                     string s = "";
-                    int Max = p.SizeOf;
+                    int Max = offset + p.SizeOf;
                     if (frame.Length < Max)
                     {
                         Max = frame.Length;
@@ -3165,13 +3165,13 @@ namespace DorveRel
                 }
                 if (p.DataType_is_DOUBLE)
                 {
-                    double d = System.BitConverter.ToDouble(ChangeByteArray(frame), offset);
+                    double d = System.BitConverter.ToDouble(ChangeByteArray(frame), frame.Length - offset - 8);
                     retVal.SetOk(d);
                     return retVal;
                 }
                 if (p.DataType_is_FLOAT)
                 {
-                    double d = (double)System.BitConverter.ToSingle(ChangeByteArray(frame), offset);
+                    double d = (double)System.BitConverter.ToSingle(ChangeByteArray(frame), frame.Length - offset - 4);
                     retVal.SetOk(d);
                     return retVal;
                 }
