@@ -525,7 +525,10 @@ namespace DorveRel
             {
                 try
                 {
-                    defaultcolor = Color.FromName(temp.ToString());
+                    Color c = Color.FromName(temp.ToString());
+                    if (!c.IsKnownColor)
+                        c = Color.FromArgb(int.Parse(temp.ToString(), System.Globalization.NumberStyles.HexNumber));
+                    defaultcolor = c;
                 }
                 catch (Exception)
                 {
