@@ -399,13 +399,16 @@ namespace DorveRel
         
         
         /// <summary>
-        /// Closes with OK whenever a choke is selected.
+        /// Closes with OK when a choke is selected and its range check passes.
         /// </summary>
         private void MC_Selected()
         {
             if (!MODE__MOTOR_CHOKE) return;
             
             if (SelectedMotorChoke == null)
+            {
+            }
+            else if (!GUI_CheckRange())
             {
             }
             else
