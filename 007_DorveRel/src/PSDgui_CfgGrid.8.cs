@@ -743,12 +743,14 @@ namespace DorveRel
 
         private void GUI_Show_IOBoardData(int iobno)
         {
-            // Presence is read from the device, but the board data below always comes from the
-            // live block.
+            // Presence is read from the device. The board data below comes from the live block,
+            // or from the project data when no valid online data exists.
             if ((iobno == 1) && (!_metadata.GetDevice.PSD_HasIOBoard1)) return;
             if ((iobno == 2) && (!_metadata.GetDevice.PSD_HasIOBoard2)) return;
-            PSD_DEV_Online_IOBoard iob = _metadata.GetDevice.Online.IOB1;
-            if (iobno == 2) iob = _metadata.GetDevice.Online.IOB2;
+            PSD_Online_Identification src = _metadata.GetDevice.Online;
+            if (!_metadata.GetDevice.Online.DataValid2 && DOI_ProjectInfoValid()) src = _metadata.GetDevice.MetaData.PRJ_AfterLoadOnline;
+            PSD_DEV_Online_IOBoard iob = src.IOB1;
+            if (iobno == 2) iob = src.IOB2;
             //
             // add category
             //
