@@ -465,8 +465,14 @@ namespace DorveRel
         private void SAF_PSD_SelectEncoderfromList()
         {
             // The online feedback type of this axis is taken from the device's online data, which
-            // is indexed by axis number.
-            PSDgui_lv2Dlg dlg = new PSDgui_lv2Dlg(_metadata.GetAxis.SafetyAdv, theAxis.MetaData.AxisNo, _metadata.GetDevice.Online.Ax(theAxis.MetaData.AxisNo).Feedbacktype);
+            // is indexed by axis number. Given that type, the dialog writes it into SafetyAdv at
+            // once, without being shown, so the file is marked changed here.
+            string feedbacktype = _metadata.GetDevice.Online.Ax(theAxis.MetaData.AxisNo).Feedbacktype;
+            PSDgui_lv2Dlg dlg = new PSDgui_lv2Dlg(_metadata.GetAxis.SafetyAdv, theAxis.MetaData.AxisNo, feedbacktype);
+            if (!string.IsNullOrEmpty(feedbacktype))
+            {
+                ACTION_SetDirtyFlag();
+            }
            
             INIT_AxisSafety();
         }
