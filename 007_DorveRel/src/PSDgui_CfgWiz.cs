@@ -229,14 +229,11 @@ namespace DorveRel
         public void WIZ_SelectNewWizardPage(int newWizId)
         {
             // find the wizard page
-            foreach (TreeNode child in tvNavigator.Nodes)
+            TreeNode foundNode = WIZ_FindWizardNode(tvNavigator.Nodes, newWizId);
+            if (foundNode != null)
             {
-                int wizid = (int)child.Tag;
-                if (wizid == newWizId)
-                {
-                    tvNavigator.SelectedNode = child;
-                    return;
-                }
+                tvNavigator.SelectedNode = foundNode;
+                return;
             }
         }
 
@@ -253,15 +250,27 @@ namespace DorveRel
             int toPostWizId = (int)newWizId;
 
             // find the wizard page
-            foreach (TreeNode child in tvNavigator.Nodes)
+            TreeNode foundNode = WIZ_FindWizardNode(tvNavigator.Nodes, toPostWizId);
+            if (foundNode != null)
             {
-                eWizardIds wizid = (eWizardIds)child.Tag;
-                if (wizid == newWizId)
-                {
-                    tvNavigator.SelectedNode = child;
-                    return;
-                }
+                tvNavigator.SelectedNode = foundNode;
+                return;
             }
+        }
+
+        /// <summary>
+        /// Searches the whole navigator tree, children included, for the node of a page id.
+        /// </summary>
+        private static TreeNode WIZ_FindWizardNode(TreeNodeCollection nodes, int wizId)
+        {
+            foreach (TreeNode child in nodes)
+            {
+                int wizid = (int)child.Tag;
+                if (wizid == wizId) return child;
+                TreeNode found = WIZ_FindWizardNode(child.Nodes, wizId);
+                if (found != null) return found;
+            }
+            return null;
         }
 
         private void tvNavigator_AfterSelect(object sender, TreeViewEventArgs e)
@@ -272,6 +281,8 @@ namespace DorveRel
         public void ACTION_BtnNext()
         {
             tvNavigator.ExpandAll();
+
+            if (tvNavigator.SelectedNode == null) return;
 
             if (tvNavigator.SelectedNode.NextVisibleNode != null)
                 tvNavigator.SelectedNode = tvNavigator.SelectedNode.NextVisibleNode;
@@ -285,6 +296,8 @@ namespace DorveRel
         public void ACTION_BtnBack()
         {
             tvNavigator.ExpandAll();
+
+            if (tvNavigator.SelectedNode == null) return;
 
             if (tvNavigator.SelectedNode.PrevVisibleNode != null)
                 tvNavigator.SelectedNode = tvNavigator.SelectedNode.PrevVisibleNode;
