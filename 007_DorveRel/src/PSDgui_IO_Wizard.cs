@@ -342,7 +342,8 @@ namespace DorveRel
             // The fifth mode, OP_EncBypass, is only offered on a single-axis device.
             if (meta.GetDevice.AxisCount == 1) cbxEncoderMode.Items.Add(iob.ENC_OpMode(4));
 
-            cbxEncoderMode.SelectedIndex = iob.EncoderConfig.EncoderMode;
+            try { cbxEncoderMode.SelectedIndex = iob.EncoderConfig.EncoderMode; }
+            catch { cbxEncoderMode.SelectedIndex = 0; }
 
             GUI_ManageControls();
         }
@@ -621,7 +622,8 @@ namespace DorveRel
             // add only SSI page
             tc.TabPages.Add(tpSSI);
 
-            edtBaudrate.Value = iob.SSIConfig.Baudrate;
+            try { edtBaudrate.Value = iob.SSIConfig.Baudrate; }
+            catch { }
             edtBaudrate.Minimum = 300;
             edtBaudrate.Maximum = 5000;
 
@@ -841,6 +843,8 @@ namespace DorveRel
             // Assigning this raises cbxAnalogSource_SelectedIndexChanged, which builds the analog
             // range list.
             cbxAnalogSource.SelectedIndex = iob.ExternalSetpoint.AnalogSource;
+            try { cbxAnalogRange.SelectedIndex = iob.ExternalSetpoint.AnalogRange; }
+            catch { }
 
             lblAnalogSource.Text = iob.GUI_TXT(501, false);
             lblAnalogRange.Text = iob.GUI_TXT(502, false);
