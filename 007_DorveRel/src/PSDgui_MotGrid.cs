@@ -699,7 +699,7 @@ namespace DorveRel
 
             theMotor = null;
 
-            if (MOTOR_IsLinear)
+            if (MOTOR_IsLinear && theWizId != eMotWizIds.MotorSelected)
             {
                 if (theMotManager.LinMotor != null)
                 {
@@ -711,7 +711,7 @@ namespace DorveRel
                 }
             }
 
-            if (MOTOR_IsRotative)
+            if (MOTOR_IsRotative && theWizId != eMotWizIds.MotorSelected)
             {
                 if (theMotManager.RotMotor != null)
                 {
@@ -721,7 +721,7 @@ namespace DorveRel
                 }
             }
 
-            // If the wizard type had no motor, this falls back to the selected motor.
+            // The selected-motor page, or a wizard type without a motor, edits the selected motor.
             // editMotorType is taken from that motor so MOTOR_IsLinear and MOTOR_IsRotative agree
             // with it.
             if (theMotor == null)
