@@ -103,6 +103,7 @@ namespace DorveRel
             // Dropped while scanning so the scanner's own window can come to the foreground;
             // restored afterwards.
             TopMost = false; // annoying while other progs starting in foreground
+            GUI_DeleteOldIpList();
             if (NET_ScanPsd(theIpList.IniFilePath))
             {
             }
@@ -263,7 +264,7 @@ namespace DorveRel
             foreach (ListViewItem lv in listView.Items)
             {
                 Debug.WriteLine(lv.SubItems[1].ToString());
-                if (lv.SubItems[1].ToString().Contains(newipAdr))
+                if (lv.SubItems[1].Text == newipAdr)
                     return false;
             }
             return true;
