@@ -154,7 +154,7 @@ namespace DorveRel
 
             pnlStep2.Dock = DockStyle.Fill;
 
-            btnBACK.Enabled = true;
+            btnBACK.Enabled = !isPlugin;
             btnBACK.Text = "Back to PSD device type selection";
             // The old buttons must be removed before btnsel is replaced, or they would stay in
             // Panel2 with no reference left to clear them.
