@@ -183,7 +183,7 @@ namespace DorveRel
 
         private void GUI_Show_UserUnit_State()
         {
-            btnActivate.Visible = ! edtUserUnit.Enabled;
+            btnActivate.Visible = ! uu.UU_Enabled;
         }
 
         private void GUI_Get_UU_Values()
@@ -401,7 +401,10 @@ namespace DorveRel
             uu.Feed = Feed_A;
             uu.DrivingShaftRevolutions = Feed_B;
 
+            InitFinished = false;
             GUI_SetValuesFeed_Init();
+            InitFinished = true;
+            GUI_Get_UU_Values();
         }
 
         private void edtUserUnit_Leave(object sender, EventArgs e)
