@@ -34,10 +34,19 @@ namespace MiveLio
             ListViewItem newItem;
             foreach (var prc in targetProcess)
             {
+                // A process whose module or window can't be read (no access, or it has ended
+                // meanwhile) is still listed, with that column empty.
+                string path = "";
+                string title = "";
+                try { path = prc.MainModule.FileName; }
+                catch (InvalidOperationException) { }
+                catch (System.ComponentModel.Win32Exception) { }
+                try { title = prc.MainWindowTitle; }
+                catch (InvalidOperationException) { }
                 // Subitem order must follow the columns: ID, Path, Caption.
                 newItem = lvPrc.Items.Add(prc.Id.ToString());
-                newItem.SubItems.Add(prc.MainModule.FileName);
-                newItem.SubItems.Add(prc.MainWindowTitle);
+                newItem.SubItems.Add(path);
+                newItem.SubItems.Add(title);
                 // The Process object is kept on the item so the selection handler reads details
                 // from it directly.
                 newItem.Tag = prc;
@@ -66,15 +75,20 @@ namespace MiveLio
             Process prc = selectedprc;
             // Cleared first so rows from the previous selection never mix with this one's.
             lvPrcDetail.Items.Clear();
-            GUI_AddDetail("Processname", prc.ProcessName);
-            GUI_AddDetail("Process-ID", prc.Id.ToString()); //ID
-            GUI_AddDetail("Filepath", prc.MainModule.FileName);
-            GUI_AddDetail("Version", prc.MainModule.FileVersionInfo.FileVersion);
-            GUI_AddDetail("MainWindowTitle", prc.MainWindowTitle);
-            GUI_AddDetail("Modulname", prc.MainModule.ModuleName);
-            GUI_AddDetail("Responding", prc.Responding.ToString());
-            GUI_AddDetail("Handle of process", prc.Handle.ToString());
-            GUI_AddDetail("HandleCount", prc.HandleCount.ToString());
+            try
+            {
+                GUI_AddDetail("Processname", prc.ProcessName);
+                GUI_AddDetail("Process-ID", prc.Id.ToString()); //ID
+                GUI_AddDetail("Filepath", prc.MainModule.FileName);
+                GUI_AddDetail("Version", prc.MainModule.FileVersionInfo.FileVersion);
+                GUI_AddDetail("MainWindowTitle", prc.MainWindowTitle);
+                GUI_AddDetail("Modulname", prc.MainModule.ModuleName);
+                GUI_AddDetail("Responding", prc.Responding.ToString());
+                GUI_AddDetail("Handle of process", prc.Handle.ToString());
+                GUI_AddDetail("HandleCount", prc.HandleCount.ToString());
+            }
+            catch (InvalidOperationException) { }
+            catch (System.ComponentModel.Win32Exception) { }
         }
 
         private void frmPSM_Load(object sender, EventArgs e)
