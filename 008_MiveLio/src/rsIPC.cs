@@ -95,7 +95,7 @@ namespace MiveLio
             WaitTimeout_tmp = WaitTimeout;
 
             // A missing or unparsable PrcID reads as 0; if the lookup then throws, the catch
-            // leaves curcmd null and every later command call fails on it.
+            // leaves curcmd null and marks the client Offline.
             ServerPrcID = INI_RdInt("SRV", "PrcID");
             try
             {
@@ -107,7 +107,11 @@ namespace MiveLio
                 // write, here "SRV".
                 INI_WrStr("UsedChannels", UsedCHs.ToString());
 
-                UsedCH = 1;
+                // Each client takes the channel of its count. The server polls its channels 1 to
+                // CntCh only, so a count outside them (left by a client that ended without
+                // CloseIPC) takes channel 1.
+                int cntCh = INI_RdInt("SRV", "CntCh");
+                UsedCH = (UsedCHs >= 1 && (cntCh < 1 || UsedCHs <= cntCh)) ? UsedCHs : 1;
                 curcmd = new rsIPCcmd_Client(UsedCH);
 
                 // This write switches the current section to the channel section, so the Client
@@ -121,6 +125,7 @@ namespace MiveLio
             {
                 Debug.WriteLine(ex.Message);
                 lastError = ex.Message;
+                Offline = true;
             }
             maxCyclicCmd = 5;
             // Holds maxCyclicCmd + 1 slots, indices 0 to 5, so CLC_IncreaseCmdPtr can reach the
