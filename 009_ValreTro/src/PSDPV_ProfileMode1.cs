@@ -13,6 +13,7 @@ namespace ValreTro
         private PSDPV_UserInput userInput;
         private PSDPV_IntervalVars intVars;
         private PSDPV_Status intStatus;
+        private bool useSoll;
 
         private PSDPV_CalcResult calcResults;
         public PSDPV_CalcResult CalcResults { get { return calcResults; } }
@@ -38,11 +39,13 @@ namespace ValreTro
         /// </summary>
         public bool CalcProfile1()
         {
-            // Invalid input returns the current OK flag unchanged and recalculates nothing.
+            // Invalid input returns false and recalculates nothing.
+            calcResults.OK = false;
             if (!userInput.CheckOk()) return calcResults.OK;
 
             // Example: acceleration 10 and jerk 100 give 1; a travel speed up to 1 never reaches
             // the acceleration limit, so the ramp is a triangle.
+            useSoll = false;
             intVars.vd1 = Math.Pow(userInput.Acceleration, 2) / userInput.AccJerk;
             intVars.vd2 = Math.Pow(userInput.Deceleration, 2) / userInput.DecJerk;
 
@@ -243,8 +246,10 @@ namespace ValreTro
         {
             // Same algorithm as CalcProfile1, but it uses the soll* input values; the sampler also
             // reads the soll* jerks and distance.
+            calcResults.OK = false;
             if (!userInput.CheckOk()) return calcResults.OK;
 
+            useSoll = true;
             intVars.vd1 = Math.Pow(userInput.sollAcceleration, 2) / userInput.sollAccJerk;
             intVars.vd2 = Math.Pow(userInput.sollDeceleration, 2) / userInput.sollDecJerk;
 
@@ -426,6 +431,9 @@ namespace ValreTro
         private bool CalcProfile2()
         {
             calcResults.t_step = userInput.DefaultSamplingRate;
+            var accJerk = useSoll ? userInput.sollAccJerk : userInput.AccJerk;
+            var decJerk = useSoll ? userInput.sollDecJerk : userInput.DecJerk;
+            var distance = useSoll ? userInput.sollDistance : userInput.Distance;
             // Truncates, so the final partial step is dropped. The last index is then forced to
             // zero motion at the target distance.
             int intAnzahl = (int)(calcResults.t_PositionierZeit / calcResults.t_step);
@@ -452,20 +460,20 @@ namespace ValreTro
                 // gap from rounding, keeps jerk and acceleration 0 and velocity 0.
                 if (tmp <= intVars.t1a1)
                 {
-                    calcResults.ARR_Ruck(n, userInput.sollAccJerk);
-                    calcResults.ARR_Beschleunigung(n, userInput.sollAccJerk * tmp);
+                    calcResults.ARR_Ruck(n, accJerk);
+                    calcResults.ARR_Beschleunigung(n, accJerk * tmp);
                     calcResults.ARR_Geschwindigkeit(n, calcResults.aGeschwindigkeit[n - 1] + calcResults.aBeschleunigung[n] * calcResults.t_step);
                 }
                 if (tmp > intVars.t1a1 && tmp <= intVars.t2a1)
                 {
                     calcResults.ARR_Ruck(n, 0);
-                    calcResults.ARR_Beschleunigung(n, userInput.sollAccJerk * intVars.t1a1);
+                    calcResults.ARR_Beschleunigung(n, accJerk * intVars.t1a1);
                     calcResults.ARR_Geschwindigkeit(n, calcResults.aGeschwindigkeit[n - 1] + calcResults.aBeschleunigung[n] * calcResults.t_step);
                 }
                 if (tmp > intVars.t2a1 && tmp <= intVars.t1)
                 {
-                    calcResults.ARR_Ruck(n, userInput.sollAccJerk * -1);
-                    calcResults.ARR_Beschleunigung(n, userInput.sollAccJerk * (intVars.t1 - tmp));
+                    calcResults.ARR_Ruck(n, accJerk * -1);
+                    calcResults.ARR_Beschleunigung(n, accJerk * (intVars.t1 - tmp));
                     calcResults.ARR_Geschwindigkeit(n, calcResults.aGeschwindigkeit[n - 1] + calcResults.aBeschleunigung[n] * calcResults.t_step);
                 }
                 if (tmp > intVars.t1 && tmp <= intVars.t1v)
@@ -476,20 +484,20 @@ namespace ValreTro
                 }
                 if (tmp > intVars.t1v && tmp <= intVars.t1a2)
                 {
-                    calcResults.ARR_Ruck(n, userInput.sollDecJerk * -1);
-                    calcResults.ARR_Beschleunigung(n, userInput.sollDecJerk * -1 * (tmp - intVars.t1v));
+                    calcResults.ARR_Ruck(n, decJerk * -1);
+                    calcResults.ARR_Beschleunigung(n, decJerk * -1 * (tmp - intVars.t1v));
                     calcResults.ARR_Geschwindigkeit(n, calcResults.aGeschwindigkeit[n - 1] + calcResults.aBeschleunigung[n] * calcResults.t_step);
                 }
                 if (tmp > intVars.t1a2 && tmp <= intVars.t2a2)
                 {
                     calcResults.ARR_Ruck(n, 0);
-                    calcResults.ARR_Beschleunigung(n, (userInput.sollDecJerk * -1 * (intVars.t1a2 - intVars.t1v)));
+                    calcResults.ARR_Beschleunigung(n, (decJerk * -1 * (intVars.t1a2 - intVars.t1v)));
                     calcResults.ARR_Geschwindigkeit(n, calcResults.aGeschwindigkeit[n - 1] + calcResults.aBeschleunigung[n] * calcResults.t_step);
                 }
                 if (tmp > intVars.t2a2 && tmp <= intVars.t3a2)
                 {
-                    calcResults.ARR_Ruck(n, userInput.sollDecJerk);
-                    calcResults.ARR_Beschleunigung(n, ((userInput.sollDecJerk * -1) * (intVars.t1a2 - intVars.t1v)) + userInput.sollDecJerk * (tmp - intVars.t2a2));
+                    calcResults.ARR_Ruck(n, decJerk);
+                    calcResults.ARR_Beschleunigung(n, ((decJerk * -1) * (intVars.t1a2 - intVars.t1v)) + decJerk * (tmp - intVars.t2a2));
                     calcResults.ARR_Geschwindigkeit(n, calcResults.aGeschwindigkeit[n - 1] + calcResults.aBeschleunigung[n] * calcResults.t_step);
                 }
                 // Euler integration can drive the speed slightly below zero near the end, so it is
@@ -518,7 +526,7 @@ namespace ValreTro
             calcResults.ARR_Ruck(intAnzahl, 0);
             calcResults.ARR_Beschleunigung(intAnzahl, 0);
             calcResults.ARR_Geschwindigkeit(intAnzahl, 0);
-            calcResults.ARR_Strecke(intAnzahl, userInput.sollDistance);
+            calcResults.ARR_Strecke(intAnzahl, distance);
             return true;
         }
 
