@@ -197,10 +197,9 @@ namespace LantaNor
                 _FG_Phase[i] = o;
                 _FG_Frequenz[i] = frequ;
                 frequ = frequ + deltfrequ;
-                // Runs over all N2 entries on every bin iteration, including entries not yet
-                // written in this run; only the pass after the last bin sees final values.
-                calcPhasenkorrektur(N2, true);
             }
+            // Runs once over all N2 entries after every bin has been written.
+            calcPhasenkorrektur(N2, true);
         }
 
         /// <summary>
@@ -282,14 +281,14 @@ namespace LantaNor
                 }
                 if (Modulo180)
                 {
-                    // Keeps the result within about +-200 degrees in 180-degree steps, which may
+                    // Keeps the result within about +-200 degrees in full-turn steps, which may
                     // undo part of the unwrapping.
                     while (phase > 200 || phase < -200)
                     {
                         if (phase > 200)
-                            phase -= 180;
+                            phase -= 360;
                         if (phase < -200)
-                            phase += 180;
+                            phase += 360;
                     }
                 }
                 _FG_Phase[i] = phase;
