@@ -98,13 +98,13 @@ namespace LormeVel
         {
             bool res = false;
 
-            string cmdline = BuildCmdLine("");
+            string cmdline = BuildCmdLine(arg3);
             try
             {
                 theProc = Process.Start(filepath, cmdline);
                 res = true;
 
-                // A one-shot 1500 ms timer lets the started program create its main window before
+                // A 1500 ms timer lets the started program create its main window before
                 // it is docked.
                 dockTimer = new Timer();
                 dockTimer.Interval = 1500;
@@ -122,7 +122,8 @@ namespace LormeVel
 
         private void DO_DockTread(object sender, EventArgs e)
         {
-            // The timer is disabled first, so docking runs only once.
+            // The timer keeps ticking until the main window exists, then docking runs only once.
+            if (theProc != null && !theProc.HasExited && theProc.MainWindowHandle == IntPtr.Zero) return;
             dockTimer.Enabled = false;
             DockProcessWindow();
             
