@@ -81,6 +81,7 @@ namespace DorveRel
         public rsIPC(string iniFilePath, System.Diagnostics.Process p, bool IsServer, int cntch)	// CTOR / Process
         {
             theIniFilePath = iniFilePath;
+            theNewCmdFile = Path.Combine(Path.GetDirectoryName(iniFilePath), "new.cmd");
             theOwnProcess = p;
             isServer = IsServer;
             Init_IPC(cntch);
@@ -224,10 +225,18 @@ namespace DorveRel
            
             curcmd.SET_Command(cmd);
             // An answer reaches the file only when the handler calls DO_SetAnswer or DO_SetError
-            // on this thread.
+            // on this thread, or when the handler throws and its message is written as an error.
             if (TheExtProcessCmdFunction != null)
             {
-                TheExtProcessCmdFunction(curcmd);
+                try
+                {
+                    TheExtProcessCmdFunction(curcmd);
+                }
+                catch (Exception e)
+                {
+                    lastError = e.Message;
+                    DO_SetError(e.Message);
+                }
             }
             else
             {
