@@ -145,6 +145,7 @@ namespace LormeVel
 
             // Always exports CSV after a successful upload. The return value depends only on the
             // viewer when showHistory is true.
+            SetResult();
             return GUI_ShowErrorHistory(showHistory, true);
         }
 
