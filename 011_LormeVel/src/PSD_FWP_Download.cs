@@ -1021,7 +1021,7 @@ namespace LormeVel
 
         /// <summary>
         /// Returns true only on the "#List of file" header line; the caller then treats every later
-        /// line as a file entry. Lines without ':' are ignored, so description text without a colon
+        /// line as a file entry. Other lines without ':' are ignored, so description text without a colon
         /// is not collected. Values keep everything after the first ':' only, because later colons
         /// split off further fields.
         /// </summary>
@@ -1043,7 +1043,7 @@ namespace LormeVel
              *  ...  
              */
             string[] fields = csv.Split(new char[] { ':' });
-            if (fields.Count() < 2)
+            if (fields.Count() < 2 && !StrIsThis(fields[0], "#Description") && !StrIsThis(fields[0], "#List of file"))
             {
                 Debug.WriteLine("No items found");
                 Debug.WriteLine(csv);
