@@ -355,8 +355,10 @@ namespace LormeVel
                     // replacing an existing file.
                     File.Copy(srcfilepath, saveFileDialog1.FileName, true);
                 }
-                catch
+                catch (System.Exception exc)
                 {
+                    GUI_LogAddErrorLine(exc.Message);
+                    PSD_core.GUI_ShowError("Couldn't save file", exc.Message);
                 }
             }
         }
