@@ -137,6 +137,8 @@ namespace LormeVel {
                 dlg.DefaultExt = "PSDprj";
                 if (dlg.ShowDialog() == DialogResult.OK) {
                     projectFile = dlg.FileName;
+                } else {
+                    return;
                 }
             }
             // An existing project file is never overwritten. It is first renamed to "<name>.old",
