@@ -496,7 +496,8 @@ namespace LormeVel
 
         /// <summary>
         /// Waits for the final 0x0800 after verification, or for an error code. The loop has no
-        /// read limit. It ends only on one of those two replies, polling every 500 ms. The progress
+        /// read limit. It ends on one of those two replies, polling every 500 ms, or when the user
+        /// closes the log window, which gives UserBreak. The progress
         /// bar range of 200 covers about 100 s, and later reads only push the value past it.
         /// </summary>
         eFwDlDownResult GTW_WaitFWDoneResponse()
@@ -529,6 +530,10 @@ namespace LormeVel
                 }
                 System.Windows.Forms.Application.DoEvents();
                 System.Threading.Thread.Sleep(sleep);
+                if (!done && !Log.Visible)
+                {
+                    done = true;
+                }
             }
             return result;
         }
@@ -1618,6 +1623,7 @@ namespace LormeVel
                 }
                 theRdGateway = theTcpCore.TCP_DoRdObj(9500, 1);
                 byte[] baRep = theRdGateway.ReceiveData;
+                if (baRep == null) { GUI_ShowRdErrorInfo("Reading Ascii Report: " + theRdGateway.ErrorMessage, 0); done = true; break; }
                 int len2 = baRep.Length - 2;
                 progress = true;
                 LogAdd(string.Format("rd AR {0:D4}b {1}", noGoodPos, len2 ), theRdGateway.Answer);
@@ -1664,7 +1670,7 @@ namespace LormeVel
                 LogAdd("Length ascii report: ", noGoodPos.ToString());
                 LogAdd("CRC ascii report: ", ucrc32.ToString("X4"));
                 GTW_WriteFrame2Safety(safUL.Create_ValidateTheParameters(ucrc32));
-                if (theDlg.rtfAscii.Text != null)
+                if (!string.IsNullOrEmpty(theDlg.rtfAscii.Text))
                 {
                     //clipboard
                     Clipboard.SetText(theDlg.rtfAscii.Text);
@@ -1851,6 +1857,7 @@ namespace LormeVel
                 }
                 theRdGateway = theTcpCore.TCP_DoRdObj(9500, 1);
                 byte[] baRep = theRdGateway.ReceiveData;
+                if (baRep == null) { GUI_ShowRdErrorInfo("Reading Ascii Report: " + theRdGateway.ErrorMessage, 0); done = true; break; }
                 int len = baRep.Length - 2;
                 progress = true;
                 LogAdd(string.Format("rd AR {0:D4}b {1}", noGoodPos, len ), theRdGateway.Answer);
@@ -2099,6 +2106,7 @@ namespace LormeVel
                 }
                 theRdGateway = theTcpCore.TCP_DoRdObj(9500, 1);
                 byte[] baRep = theRdGateway.ReceiveData;
+                if (baRep == null) { GUI_ShowRdErrorInfo("Reading Ascii Report: " + theRdGateway.ErrorMessage, 0); done = true; break; }
                 int len = baRep.Length - 2;
                 progress = true;
                 LogAdd(string.Format("rd AR {0:D4}b {1}", noGoodPos, len), theRdGateway.Answer);
@@ -2464,8 +2472,8 @@ namespace LormeVel
         }
 
         /// <summary>
-        /// UserBreak is the starting value in GTW_WaitFWDoneResponse. That loop leaves only with
-        /// one of the other two values set.
+        /// UserBreak is the starting value in GTW_WaitFWDoneResponse. It stays so when that loop
+        /// ends because the log window was closed.
         /// </summary>
         public enum eFwDlDownResult
         {
