@@ -1209,6 +1209,7 @@ namespace LormeVel
             }
 
             SetResult();
+            result = !ERR_StateActive;
             PSD_core.WT.STATUS_CFG_DL_Ready = true;
             PSD_core.WT.ACTION_GUI_Refresh_ODI = true;
         }
