@@ -272,8 +272,9 @@ namespace LormeVel
             if (theTcpCore.TCP_DoWaitFor_FSREADY2(500, 100, "waiting end of file CRC calculation") == false)
             { }
 
-            // If the drive does not report success, fwcrc keeps its earlier value and the
-            // comparison decides.
+            // If the drive does not report success, fwcrc stays unequal to mycrc and the
+            // comparison fails.
+            fwcrc = ~mycrc;
             if (theTcpCore.TCP_WaitForSuccess(2))
                 fwcrc = theTcpCore.TCP_DoRdFileCRC();
 
@@ -300,6 +301,7 @@ namespace LormeVel
         /// </summary>
         public bool DO_Download_woC()
         {
+            dl_res = false;
             StopTime = Environment.TickCount;
 
             SET_DownLoad_inProgress();
@@ -374,6 +376,7 @@ namespace LormeVel
             if (theTcpCore.TCP_DoWaitFor_FSREADY2(500, 100, "waiting end of file CRC calculation") == false)
             { }
 
+            fwcrc = ~mycrc;
             if (theTcpCore.TCP_WaitForSuccess(2))
                 fwcrc = theTcpCore.TCP_DoRdFileCRC();
 
