@@ -114,6 +114,8 @@ namespace LormeVel
             if (dlg.ShowDialog() == DialogResult.OK)
             {
             }
+            if (LogFile != null)
+                LogFile.Close();
             return SetResult();
         }
 
