@@ -968,6 +968,7 @@ namespace LormeVel
 					}
 					
 					DO_FWP_VariousFPGAdownloads(dlsucces);
+					dlsucces = dlsucces && !IsErrorState;
 				
 
 // Setting ResultText1 here makes GUI_HasErrorMessage true from now on, on both success and
