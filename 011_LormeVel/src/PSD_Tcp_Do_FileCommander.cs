@@ -938,10 +938,10 @@ namespace LormeVel
       {
          theDlg.lvLeft.Items.Clear();
 
-         // An empty or missing folder opens the picker. If the user cancels, workingFolderPC stays
-         // as it was and the DirectoryInfo below may throw.
-         if (workingFolderPC == null || workingFolderPC == "") { ACT_PC_SelectWorkingFolder(); }
-         if (!Directory.Exists(workingFolderPC)) { ACT_PC_SelectWorkingFolder(); }
+         // An empty or missing folder opens the picker. The picker refreshes the list itself on OK,
+         // and on cancel the list stays empty.
+         if (workingFolderPC == null || workingFolderPC == "") { ACT_PC_SelectWorkingFolder(); return; }
+         if (!Directory.Exists(workingFolderPC)) { ACT_PC_SelectWorkingFolder(); return; }
          theDlg.GUI_SetStatus($"refresh {workingFolderPC} .. ");
 
          DirectoryInfo di = new DirectoryInfo(workingFolderPC);
