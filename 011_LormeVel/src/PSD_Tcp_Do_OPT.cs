@@ -1099,11 +1099,11 @@ namespace LormeVel
             {
                 ONL_AT_STOP();
             }
-            TCP_WR_UUAxisObj(0x6083, 0, opt.ActualStatus.The_AT_TestMove.OldAccel.ToString());
-            TCP_WR_UUAxisObj(0x6084, 0, opt.ActualStatus.The_AT_TestMove.OldDecel.ToString());
-            TCP_WR_UUAxisObj(0x6081, 0, opt.ActualStatus.The_AT_TestMove.OldSpeed.ToString());
-            TCP_WR_UUAxisObj(0x607A, 0, opt.ActualStatus.The_AT_TestMove.OldPositionDistance.ToString());
-            TCP_WR_UUAxisObj(0x6065, 0, opt.ActualStatus.The_AT_TestMove.OldTrackingError.ToString());
+            TCP_WrAxisObj(0x6083, 0, opt.ActualStatus.The_AT_TestMove.OldAccel.ToString());
+            TCP_WrAxisObj(0x6084, 0, opt.ActualStatus.The_AT_TestMove.OldDecel.ToString());
+            TCP_WrAxisObj(0x6081, 0, opt.ActualStatus.The_AT_TestMove.OldSpeed.ToString());
+            TCP_WrAxisObj(0x607A, 0, opt.ActualStatus.The_AT_TestMove.OldPositionDistance.ToString());
+            TCP_WrAxisObj(0x6065, 0, opt.ActualStatus.The_AT_TestMove.OldTrackingError.ToString());
         }
         /// <summary>
         /// Wir pollen die gui funktionen, daher haben wir den cylce entspreched nicht finer
@@ -1751,9 +1751,9 @@ namespace LormeVel
                     try
                     {
                         showval = Double.Parse(value);
-                        // The UserUnit record is looked up with the object index as the axis
-                        // number.
-                        incval = opt.ActualStatus.Axis_UserUnit(idx).UU2Inc(po.UU_GetUserUnitType) * showval;
+                        // The UserUnit record is that of the working axis's object, the one
+                        // written below.
+                        incval = opt.ActualStatus.Axis_UserUnit(PSD_CFG_Core.PSD_CalcAxisObjIdx(opt.ActualStatus.WorkingAxis, idx)).UU2Inc(po.UU_GetUserUnitType) * showval;
                         if (IsGanzZahl(po))
                         {
                             value = Math.Floor(incval).ToString();
