@@ -159,13 +159,14 @@ namespace LormeVel
                 System.Buffer.BlockCopy(ReceiveData, 2, binaryAnswer, 0, binayAnswerLen);
 
 
-                // A CRC failure only sets the error fields; an ACK below still overrides them with
-                // ErrorNo 0 and returns true.
+                // A CRC failure ends the exchange with the error fields set (as in the read
+                // command), so a corrupted frame is never taken as an ACK.
                 if (PSD_BinProt.CRC_IsOK(ref receiveData, ReceivedBytes) == false)
                 {
                     ErrorNo = 65537;
                     ErrorMessage = "CRC ERROR";
                     LOG_AddErrLine("");
+                    return true;
                 }
 
                 // success - ACK received
