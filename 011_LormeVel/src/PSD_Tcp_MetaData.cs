@@ -353,7 +353,7 @@ namespace LormeVel
             // show message only if one process has finished
             if (!IPC_cmdAktiv && !PSD_core.WT.OPT_ThreadActive)
             {
-                string outtxt3 = String.Format("{1}{0}{2}{0}{3}", Environment.NewLine, SRV_EndPoint.ToString(), outtxt2, SRV_ConnectErrorStr);
+                string outtxt3 = String.Format("{1}{0}{2}{0}{3}", Environment.NewLine, SRV_EndPoint, outtxt2, SRV_ConnectErrorStr);
 
                 theTcpCore.GUI_ShowError(outtxt1, outtxt3, 5);
             }
