@@ -169,6 +169,7 @@ namespace LormeVel
       if (!theTcpCore.TCP.SRV_Connect2("Online PSD Device Identification"))
         {
         psd.ERR_FailedReason = String.Format("DOI: Couldn't connect to PSD {0}", theTcpCore.TCP.SRV_EndPoint.ToString());
+        odiReady = true;
         return;
         }
 
@@ -700,9 +701,8 @@ namespace LormeVel
         // =================== 4==========OD_LoadPAC
         psd.PACdata.E2Data = "";
         PSD_Tcp_Do_AsciiCmd answer;
-        // 251 addresses (0..250) are read per memory. The PAC and PAP answers are joined with
-        // commas. For the optional boards only the last valid answer is kept, and boards reported
-        // as not assembled are skipped.
+        // 251 addresses (0..250) are read per memory. The answers of each memory are joined with
+        // commas, and optional boards reported as not assembled are skipped.
         for (int k = 0; k <= 250; k++)
           {
           answer = theTcpCore.TCP_DoAsciiCmd(string.Format("_R1 {0}", k), false);
@@ -720,7 +720,7 @@ namespace LormeVel
             answer = theTcpCore.TCP_DoAsciiCmd(string.Format("_R3 {0}", k), false);
             if (answer.AnswerIsValid)
               {
-              psd.PAO1data.E2Data = answer.Answer;
+              psd.PAO1data.E2Data += answer.Answer + ",";
               }
             }
           if (!psd.PAO2data.IdCode.ToLower().Contains("not assem"))
@@ -728,7 +728,7 @@ namespace LormeVel
             answer = theTcpCore.TCP_DoAsciiCmd(string.Format("_R4 {0}", k), false);
             if (answer.AnswerIsValid)
               {
-              psd.PAO2data.E2Data = answer.Answer;
+              psd.PAO2data.E2Data += answer.Answer + ",";
               }
             }
           }
