@@ -62,7 +62,7 @@ namespace LormeVel
                 res = -2;
             }
 
-            if (!this.WaitForExit(10000))
+            if (res == 0 && !this.WaitForExit(10000))
             {
                 res = -3;
             }
@@ -108,7 +108,7 @@ namespace LormeVel
             }
 
             // After 20 s the result is -3 and 7-Zip is killed.
-            if (!this.WaitForExit(20000))
+            if (res == 0 && !this.WaitForExit(20000))
             {
                 res = -3;
                
@@ -160,11 +160,15 @@ namespace LormeVel
                 res = -2;
             }
 
-            if (!this.WaitForExit(20000))
+            if (res == 0 && !this.WaitForExit(20000))
             {
                 res = -3;
                 KillThisProcess();
 
+            }
+            else if (res == 0 && this.ExitCode != 0)
+            {
+                res = this.ExitCode;
             }
 
             return (res);
@@ -206,7 +210,7 @@ namespace LormeVel
 
             // The error text is checked before the type lines, because the output may contain
             // both.
-            int pos_Err = results.IndexOf("Can not open encrypted archive. Wrong password?");
+            int pos_Err = results.IndexOf("Wrong password");
             if (pos_Err >= 0) { return (-1); }
             else if (pos_zip >= 0) { return (0); }
             else if (pos_7z >= 0) { return (1); }
@@ -252,7 +256,7 @@ namespace LormeVel
                 res = -2;
             }
 
-            if (!this.WaitForExit(10000))
+            if (res == 0 && !this.WaitForExit(10000))
             {
                 res = -3;
             }
