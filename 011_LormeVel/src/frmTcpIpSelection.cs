@@ -209,6 +209,8 @@ namespace LormeVel
                     }
                 }
                 btnOK.Visible = false;
+                btnUpload.Visible = false;
+                selectedIpAdr = null;
             }
         }
         /// <summary>
@@ -236,6 +238,7 @@ namespace LormeVel
             try
             {
                 System.IO.File.Delete(GetFilePath);
+                lvTcpIpAdr.Items.Clear();
                 LIST_Load();
             }
             catch { }
