@@ -523,7 +523,8 @@ namespace LormeVel
             }
         }
         /// <summary>
-        /// Returns false, keeping the dialog open, on a conversion error or when the user declines.
+        /// Returns false, keeping the dialog open, on a conversion error, when the user declines or
+        /// when the write run finds no valid drive identification (the error is shown).
         /// Only bit 12 of the control word changes; e.g. a read 0x0003 with the box checked writes
         /// 0x1003.
         /// </summary>
@@ -580,6 +581,13 @@ namespace LormeVel
 
             // odi is replaced by the result of the write call.
             odi = calcTcp.DO_OnlineDeviceIdentification(true, l);
+            if (!odi.ODI_DataValid)
+            {
+                PSD_core.GUI_ShowError(
+                    "Couldn't execute LANRAVO online function",
+                    $"{Environment.NewLine}{theCmd}{Environment.NewLine}{Environment.NewLine}{odi.ERR_FailedReason}");
+                return false;
+            }
 
             return true;
    
