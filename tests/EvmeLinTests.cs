@@ -101,6 +101,29 @@ namespace PSD.Tests
             finally { File.Delete(other); }
         }
 
+        // A marker set in the right margin of a full 2000-sample view lies past the channel
+        // arrays: its time is shown, its values are left out.
+        [Fact]
+        public void MarkerPastTheSamplesShowsNoValue()
+        {
+            using (var frm = Start(Data("sample.measure")))
+            {
+                Core core = frm.TheCore;
+                core.LoadFromStringArray(new[] { "SCOPE;3;-16777216;-8355712;2;1;2000;250;2000;2;mm" });
+                var pb = core.TheScopeView.Controls.OfType<PictureBox>().Single();
+                var btnM1 = Ui.All(core.TheScopeView).OfType<ToolStrip>()
+                    .SelectMany(t => t.Items.Cast<ToolStripItem>()).Single(i => i.Name == "btnM1");
+                btnM1.PerformClick();
+                var at = new MouseEventArgs(MouseButtons.Left, 1, pb.Width - 2, pb.Height / 2, 0);
+                foreach (string ev in new[] { "OnMouseMove", "OnMouseDown" })
+                    typeof(Control).GetMethod(ev, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Invoke(pb, new object[] { at });
+                Assert.True(core.TheScopeView.M1pos >= 2000);
+                Assert.StartsWith("M1: ", core.TheScopeView.lblM1M2x.Text);
+                Assert.DoesNotContain("M1:", core.TheChView.lblCH1M1M2.Text);
+            }
+        }
+
         // Y-div steps 1-2-5, AC takes the mean off, OFF hides the trace; the context
         // menu's screenshot puts an image on the clipboard.
         [Fact]
