@@ -48,6 +48,24 @@ namespace PSD.Tests
             }
         }
 
+        // A delay of 2 samples turns bin m by -11.25 * m degrees, past -180 from bin 17 on: the
+        // phase is shown unwrapped within about +-200 degrees, so it goes on below -180 and then
+        // continues a full turn up.
+        [Fact]
+        public void PhasePastHalfATurnKeepsItsAngle()
+        {
+            using (var fa = Measure(eSystemNo.ClosedSpeedControlLoop, 1, 64, 1, 2, out _))
+            {
+                var phase = fa.chartPhase.Series[0].Points;
+                for (int m = 1; m <= 32; m++)
+                {
+                    double p = phase[m - 1].YValues[0];
+                    Assert.InRange(p, -200, 200);
+                    Assert.Equal(0.0, Math.IEEERemainder(p + 11.25 * m, 360), 6);
+                }
+            }
+        }
+
         [Fact]
         public void CsvExportHoldsSamplesAndResponse()
         {
