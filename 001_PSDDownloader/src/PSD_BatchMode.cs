@@ -39,6 +39,9 @@ namespace PSD_Downloader
             errtext = "";
             theCmdLine = Environment.CommandLine;
             string[] items = Environment.CommandLine.Split('#');
+            for (int i = 0; i < items.Length; i++) items[i] = items[i].Trim();
+            int cmdPos = items[0].ToLower().LastIndexOf("cmd=");
+            if (cmdPos > 0) items[0] = items[0].Substring(cmdPos);
             foreach (string item in items)
             {
                 Debug.WriteLine(item);
