@@ -120,6 +120,19 @@ namespace PSD.Tests
 
         // ---------------------------------------------------------------- configuration (issue 10)
 
+        // A new project's axis has the default reaction, quick down ramp, for every sin/cos feedback error,
+        // feedback temperature (0xFFBE) and unknown encoder type (0xFFD5) too, as its project file says.
+        [Fact]
+        public void NewProjectSinCosErrorReactionsRampDown()
+        {
+            var core = NewCore();
+            string f = Path.Combine(Tmp(), "wizard.PSDcfg");
+            core.FSW_WR_ProjectFile(f);
+            var ini = Ini(f);
+            foreach (string code in new[] { "FFA8", "FFAB", "FFBB", "FFBD", "FFBE", "FFC0", "FFC1", "FFD5" })
+                Assert.Equal("1", ini["[A1ErrorReactions]ERx" + code]);
+        }
+
         // Project file write (FSW_WR_ProjectFile) then read (PRJ_Load_ProjectFile): a fresh core gets the
         // device, and every value of the three axes (motor, limits, ramps, homing, fieldbus, safety ...) and of
         // the device safety, each one distinct: written again, it gives the same file.
@@ -413,6 +426,21 @@ namespace PSD.Tests
             Assert.Equal(1, rv.cbxTriggerEdge.SelectedIndex);
             Assert.Equal(3, rv.cbxTriggerDelay.SelectedIndex);
             Assert.Equal("250", rv.edtTriggerLevel.Text);
+        }
+
+        // The scope started (its Start button) at the first time/DIV item, "0,5" ms: 500 us per division,
+        // 4 samples of 125 us each, a sweep of 40.
+        [Fact]
+        public void ScopeStartAtHalfMillisecondPerDiv()
+        {
+            var view = new PSD_OPT_MainView(NewCore());
+            PSDScope_Settings s = view.TheScope.Settings;
+            view.TheScope.TheSettingsView.cbxRunMode.SelectedIndex = (int)eScopeMode.ScopeAuto;
+            view.TheScope.TheSettingsView.cbxSamplingRate.SelectedIndex = 0;
+            s.CHx(1).SetSourceObj(0x6064, 0, "Actual position");
+            s.DO_StartScope(view);
+            Assert.Equal(500u, s.SCOPE_TimePerDivinUs);
+            Assert.Equal(40, s.SCOPE__SweepLen);
         }
 
         // A .measure file saved by the scope (Save measurement, its file dialog) is read by EvmeLin's parser
