@@ -262,9 +262,9 @@ namespace EvmeLin
             // Field 1 must match this channel's number, otherwise the line is rejected without
             // changing anything.
             if (chno != int.Parse(sx[1])) return false;
-            // Field 2 sets how many samples follow from field 9; a count larger than the array
-            // size or the number of fields makes the loop below throw.
-            SamplingSize = uint.Parse(sx[2]);
+            // Field 2 sets how many samples follow from field 9, at most the array size; a count
+            // larger than the number of fields makes the loop below throw.
+            SamplingSize = Math.Min(uint.Parse(sx[2]), arraySize);
             this.yDIV = int.Parse(sx[5]);
             this.yDivValue = YDIV_CalcValue(this.yDIV);
             this.LineColor = Color.FromArgb(int.Parse(sx[6]));
