@@ -4191,7 +4191,12 @@ namespace DorveRel
 
         public static Color String2Color(string colstr)
         {
-            return Color.FromName(colstr);
+            // Color2String stores a colour without a name as hex ARGB digits, read back here.
+            Color c = Color.FromName(colstr);
+            int argb;
+            if (!c.IsKnownColor && int.TryParse(colstr, System.Globalization.NumberStyles.HexNumber, null, out argb))
+                c = Color.FromArgb(argb);
+            return c;
         }
         #endregion OBJECTS
         #endregion ExportFunctionsForPluginCOM
