@@ -267,6 +267,18 @@ namespace PSD.Tests
             f.Close();
         }
 
+        // An EtherNet/IP drive (fieldbus digit 3 of the order code) gets its EtherNet/IP fieldbus page.
+        [Fact]
+        public void EthernetIpDriveGetsItsFieldbusPage()
+        {
+            var core = new PSD_CFG_Core(false, false);
+            core.thePSDdevice.SetOrderCode("PSD1MW3630C3100000");
+            var (f, g) = Page(core, eWizardIds.AxisFieldbusEthernetIP);
+            Assert.Contains(Rows(g), p => p.DisplayName == "Acyclic Parameter Access (APA)");
+            Assert.Equal("EthernetIP", core.thePSDdevice.FB_TypeStr);
+            f.Close();
+        }
+
         // The range check: a value outside the object's min/max (its description file) is refused with a
         // message and the model keeps its value; so is a text that is no number.
         [Fact]
