@@ -376,6 +376,28 @@ namespace PSD.Tests
             f.Close();
         }
 
+        // IO board 1's external setpoint dialog, opened and accepted unchanged, keeps the stored analog range.
+        [Fact]
+        public void IoBoardExternalSetpointKeepsAnalogRange()
+        {
+            var core = new PSD_CFG_Core(false, false);
+            core.thePSDdevice.SetOrderCode("PSD1MW1600C2220000");   // I/O board 1
+            core.thePSDdevice.IOboard(1).ExternalSetpoint.AnalogRange = 3;
+            var (f, g) = Page(core, eWizardIds.DeviceIOBoard, true);
+            var t = new Timer { Interval = 50 };
+            t.Tick += (s, e) =>
+            {
+                Form dlg = Application.OpenForms.OfType<PSDgui_IO_Wizard>().FirstOrDefault(x => x.Visible);
+                if (dlg == null) return;
+                t.Stop();
+                All(dlg).OfType<ToolStrip>().SelectMany(b => b.Items.OfType<ToolStripButton>()).Single(b => b.Name == "btnAccept").PerformClick();
+            };
+            t.Start();
+            Click(g, "External setpoint config");
+            Assert.Equal(3, core.thePSDdevice.IOboard(1).ExternalSetpoint.AnalogRange);
+            f.Close();
+        }
+
         // The user units dialog (world page link) opens on a new project's axis with a motor of the DB.
         [Fact]
         public void UserUnitDialogOpens()
