@@ -185,6 +185,20 @@ namespace PSD.Tests
             Assert.Equal(lines(before), lines(after));
         }
 
+        // Project / Save as, its file dialog cancelled: the saved project file is left as it is
+        // (not renamed to .old and written again).
+        [Fact]
+        public void SaveAsCancelledLeavesTheProjectFile()
+        {
+            frmMain f = Start(false);
+            string prj = Path.Combine(dir, "p1.PSDprj");
+            Get<TCP_LIB_Setting>(f, "theTcpSettings").TheProject.SaveContainer(prj);
+            CloseDialogs(() => Get<ToolStripMenuItem>(f, "menSaveAsProject").PerformClick());
+            Assert.Contains(dialogs, d => d.StartsWith("Save PSD project"));
+            Assert.True(File.Exists(prj));
+            Assert.False(File.Exists(prj + ".old"));
+        }
+
         // Job 4: identification against the stand-in uploads the parameter cache of its firmware and
         // takes its order code into the empty project.
         [Fact]
