@@ -236,6 +236,24 @@ namespace PSD.Tests
             Assert.Contains(seen, s => s.Contains("FWP package error 1!"));
         }
 
+        // A package made with the second of the two package passwords: the check with the first
+        // one reads 7-Zip's "Wrong password?" and the package is unpacked with the second.
+        [Fact]
+        public void FirmwarePackageWithTheSecondPasswordIsUnpacked()
+        {
+            PSD_Tcp_Core core = StartCore();
+            PSD_core.PATH_BIN = RootBin;
+            string pkg = Path.Combine(dir, "pkg"), fwp = Path.Combine(dir, "second.PSD1FWP");
+            Directory.CreateDirectory(pkg);
+            File.WriteAllText(Path.Combine(pkg, "Version.txt"), "#Release:1.10.1_101\r\n");
+            Process.Start(new ProcessStartInfo("7z", string.Format("a -p\"<FWP_PASSWORD_2>\" \"{0}\" Version.txt", fwp))
+                { WorkingDirectory = pkg, UseShellExecute = false, RedirectStandardOutput = true }).WaitForExit();
+            var container = new PSD_ProjectContainer(core.Settings.theCfgCore, core);
+            try { Assert.Equal(1, container.Open_FWPContainer2(fwp)); }
+            finally { Environment.CurrentDirectory = RootBin; } // opening the package moved it into dir
+            Assert.Equal("#Release:1.10.1_101\r\n", File.ReadAllText(Path.Combine(container.FWP_TempFolder, "Version.txt")));
+        }
+
         /// <summary>
         /// DO_Download_V3 as the ServoManager's worker runs it (the tool paths it sets at start), with a
         /// user who presses Start once the summary allows it, confirms every message and closes a
