@@ -2,8 +2,9 @@ namespace DorveRel
 {
     /// <summary>
     /// Property ids of the wizard pages that PCHANGED_* compares against. Where a builder adds the
-    /// row, the value is the id it uses (supervision and fieldbus in PSDgui_CfgGrid.3, world in
-    /// PSDgui_CfgGrid.4); rows no builder adds get ids unused on their page.
+    /// row, the value is the id it uses (supervision and fieldbus in PSDgui_CfgGrid.AxisPages.cs,
+    /// world in PSDgui_CfgGrid.AxisMechanicsPages.cs); rows no builder adds get ids unused on their
+    /// page.
     /// </summary>
     public static class c_PSD
     {
@@ -149,7 +150,7 @@ namespace DorveRel
     }
 
     /// <summary>
-    /// Property ids of the motor page (PSDgui_CfgGrid.5); the warning node is the motor
+    /// Property ids of the motor page (PSDgui_CfgGrid.MotorInfo.cs); the warning node is the motor
     /// temperature warning row.
     /// </summary>
     public enum eCFG_AxisMotorIDs
