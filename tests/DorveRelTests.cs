@@ -118,7 +118,7 @@ namespace PSD.Tests
         static void Invoke(Control c, string method, EventArgs e) =>
             c.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { e.GetType() }, null).Invoke(c, new object[] { e });
 
-        // ---------------------------------------------------------------- configuration (issue 10)
+        // ---------------------------------------------------------------- configuration
 
         // A new project's axis has the default reaction, quick down ramp, for every sin/cos feedback error,
         // feedback temperature (0xFFBE) and unknown encoder type (0xFFD5) too, as its project file says.
@@ -422,7 +422,7 @@ namespace PSD.Tests
             f.Close();
         }
 
-        // ---------------------------------------------------------------- scope and optimization (issue 11)
+        // ---------------------------------------------------------------- scope and optimization
 
         // Scope settings saved (context menu: save to project set 1) then loaded give the same channels and trigger.
         [Fact]
@@ -525,7 +525,7 @@ namespace PSD.Tests
             Assert.Contains(0x346A * 1000, view.ActualStatus.ONL_RD_OptPar_Request.Keys);
         }
 
-        // ---------------------------------------------------------------- hand-offs (issue 22)
+        // ---------------------------------------------------------------- hand-offs
 
         // The list FenteZa "#AUTOSCAN#" leaves in PSD_TOOLDATA/Upload is shown when the net scanner opens.
         [Fact]

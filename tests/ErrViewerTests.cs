@@ -28,7 +28,7 @@ namespace PSD.Tests
             return (f, core);
         }
 
-        // Job 1: rows with a CANopen id are listed (header and id 0 left out); the error from the
+        // Rows with a CANopen id are listed (header and id 0 left out); the error from the
         // command line is preselected, else the first row.
         [Fact]
         public void ListAndPreselection()
@@ -43,7 +43,7 @@ namespace PSD.Tests
             f.Close();
         }
 
-        // Job 2: selecting an error fills the labels and shows its description without the first line
+        // Selecting an error fills the labels and shows its description without the first line
         // and the internal part; an error without a file says so.
         [Fact]
         public void ShowSelectedError()
@@ -68,7 +68,7 @@ namespace PSD.Tests
             f.Close();
         }
 
-        // Job 3: the list to the clipboard, as CSV, and as one RTF document from the meta templates.
+        // The list to the clipboard, as CSV, and as one RTF document from the meta templates.
         [Fact]
         public void CopyAndExport()
         {

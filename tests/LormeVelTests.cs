@@ -189,7 +189,7 @@ namespace PSD.Tests
             core.TCP.SRV_DisConnect();
         }
 
-        // Job: a V3 firmware package (7z with the code's password: Version.txt with its file list,
+        // A V3 firmware package (7z with the code's password: Version.txt with its file list,
         // the variant list P1L00000.BIN, the P1?10000.bin files) downloaded to the stand-in as from
         // the Download menu: Start pressed with the restart (CMD 13) kept. The files are in FW\ under
         // their package names, the main firmware activated (CMD 12), the others renamed, and the job

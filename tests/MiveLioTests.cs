@@ -37,7 +37,7 @@ namespace PSD.Tests
             return n;
         }
 
-        // Job 1: the Standard file gives Device and Axis1 namespaces, each Axis1 one copied to axes 2 and 3,
+        // The Standard file gives Device and Axis1 namespaces, each Axis1 one copied to axes 2 and 3,
         // subindexes nested under their subindex 0; the bad line is logged and skipped.
         [Fact]
         public void StartBuildsTreeFromLut()
@@ -53,7 +53,7 @@ namespace PSD.Tests
             Assert.EndsWith("Objects: 3 ", f.Text);
         }
 
-        // Job 2: search selects the first hit and shows its data and document (first line and internal part cut);
+        // Search selects the first hit and shows its data and document (first line and internal part cut);
         // the Developer level reads the full file.
         [Fact]
         public void SearchShowsObjectAndDocument()
@@ -74,7 +74,7 @@ namespace PSD.Tests
             Assert.NotNull(Node(f.tvObjects.Nodes, "Axis 2", "ControlA2", "ControlwordAxis2"));
         }
 
-        // Job 3: the CSV export lists Device rows, then axes 1, 2, 3 with their own index and the flag columns.
+        // The CSV export lists Device rows, then axes 1, 2, 3 with their own index and the flag columns.
         [Fact]
         public void CsvExportOfTree()
         {
@@ -88,7 +88,7 @@ namespace PSD.Tests
             Assert.Equal("0x4010;0x01;Axis2;Kp;UINT32;mA;0;10000;100;Immediately;1;1;1;1;0;0;0;", csv[5]);
         }
 
-        // Job 4 and the client's server lookup: a running PSD-ServoManager is listed by frmPSM, and its
+        // The client's server lookup: a running PSD-ServoManager is listed by frmPSM, and its
         // PSD<pid>.IPC file is the one IPC_GetInterfaceFile picks (PSD1.IPC names a process of another name).
         [Fact]
         public void ServoManagerListedAndItsIpcFileFound()

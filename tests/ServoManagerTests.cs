@@ -124,7 +124,7 @@ namespace PSD.Tests
             t.Dispose();
         }
 
-        // Job 1: the first tick builds the cores, the wizard in the work space, the TCP core on the
+        // The first tick builds the cores, the wizard in the work space, the TCP core on the
         // INI's endpoint, the project's temp folder and the LUT tables, and shows the Device page.
         [Fact]
         public void FirstTickBuildsCoresAndShowsDevicePage()
@@ -143,7 +143,7 @@ namespace PSD.Tests
             Assert.True(f.Controls.Find("pnlWorkSpace", true).Single().Visible);
         }
 
-        // Job 2: a device chosen by order code, then its mains voltage edited on the Device Settings
+        // A device chosen by order code, then its mains voltage edited on the Device Settings
         // page as the grid commits an edit (the value, then PropertyChanged).
         [Fact]
         public void WizardEditSetsDeviceValue()
@@ -160,7 +160,7 @@ namespace PSD.Tests
             Assert.Equal(eMainsVoltageVAC._400VAC, cfg.thePSD.Device.MainsVoltageVAC);
         }
 
-        // Job 3: a project saved as .PSDprj (7z) and named on the command line comes back with the
+        // A project saved as .PSDprj (7z) and named on the command line comes back with the
         // same configuration file (but the time it was written).
         [Fact]
         public void SavedProjectOpensFromCommandLineWithSameConfiguration()
@@ -199,7 +199,7 @@ namespace PSD.Tests
             Assert.False(File.Exists(prj + ".old"));
         }
 
-        // Job 4: identification against the stand-in uploads the parameter cache of its firmware and
+        // Identification against the stand-in uploads the parameter cache of its firmware and
         // takes its order code into the empty project.
         [Fact]
         public void IdentificationFillsOnlineDataFromDrive()
@@ -227,7 +227,7 @@ namespace PSD.Tests
             return opt;
         }
 
-        // Job 5: optimization switched on from the Optimization view, its parameter tree shows the
+        // Optimization switched on from the Optimization view, its parameter tree shows the
         // drive's profile acceleration (0x6083.0 of the stand-in's table), then switched off.
         [Fact]
         public void OptimizationOnShowsDriveValueInTreeThenOff()
@@ -244,7 +244,7 @@ namespace PSD.Tests
             Assert.False(opt.ActualStatus.OPT_IS_ACTIVE);
         }
 
-        // Job 6: a single scope sweep with trigger: CH1 records the drive's scope sample counter
+        // A single scope sweep with trigger: CH1 records the drive's scope sample counter
         // (0x2480.6), rising through 100; the upload starts at the trigger position less the samples
         // before it, so the sample there is the first at or above the level.
         [Fact]
@@ -267,7 +267,7 @@ namespace PSD.Tests
             Assert.True(v.Take(80).Zip(v.Skip(1).Take(79), (a, b) => a <= b).All(x => x));
         }
 
-        // Job 7: auto-tuning in setup mode, started as its Start button does, runs on the drive to
+        // Auto-tuning in setup mode, started as its Start button does, runs on the drive to
         // its result dialog with the inertia the drive identified (its motor and additive inertia).
         [Fact]
         public void AutoTuningRunsToResult()
@@ -288,7 +288,7 @@ namespace PSD.Tests
             Assert.Equal(drive("0x3092;0x00;") + drive("0x3093;0x00;"), opt.ActualStatus.The_AT_Results.InertiaLoad);
         }
 
-        // Job 8: the signal analyzer on the powered axis in setup mode: the drive excites target
+        // The signal analyzer on the powered axis in setup mode: the drive excites target
         // velocity 0x60FF, position 0x6064 sums it; both captures reach the analyzer's math sample by
         // sample and its result window opens.
         [Fact]
@@ -329,7 +329,7 @@ namespace PSD.Tests
             Assert.False(Get<PSD_CFG_Core>(f, "theCfgCore").thePSD.Device.Online.DataValid2);
         }
 
-        // Job 5: Device Functions "reset configuration to default", confirmed: the drive's
+        // Device Functions "reset configuration to default", confirmed: the drive's
         // parameters take their start values again and identification reads them.
         [Fact]
         public void ResetConfigurationToDefaultBringsBackStartValues()
