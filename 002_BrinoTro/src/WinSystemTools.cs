@@ -61,7 +61,7 @@ namespace BrinoTro
             catch (Exception ex)
             {
                 // Debug.WriteLine only runs in DEBUG builds, so release builds record nothing.
-                Debug.WriteLine(string.Format("EX PRC_START {0}", (object)ex.Message), new object[] { true });
+                Debug.WriteLine(string.Format("EX PRC_START {0}", ex.Message), new object[] { true });
                 return null;
             }
         }

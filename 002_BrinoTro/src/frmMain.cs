@@ -3216,7 +3216,7 @@ namespace BrinoTro
 
     private void menStartScopeViewer_Click(object sender, EventArgs e)
     {
-      PSD_core.GUI_StartScopeViewer((string)null);
+      PSD_core.GUI_StartScopeViewer(null);
     }
 
     #endregion

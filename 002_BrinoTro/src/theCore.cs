@@ -181,7 +181,7 @@ namespace BrinoTro
 
     public bool GUI_DO_SafetyUpDownloadHint()
     {
-      DorveRel.PSDgui_LvDlg gui_lvdlg = new DorveRel.PSDgui_LvDlg(DorveRel.PSDgui_LvDlg.eLcDlgStyle.MsgBeforeSafetyDownload, "", "", (DorveRel.PSD_Safety)null);
+      DorveRel.PSDgui_LvDlg gui_lvdlg = new DorveRel.PSDgui_LvDlg(DorveRel.PSDgui_LvDlg.eLcDlgStyle.MsgBeforeSafetyDownload, "", "", null);
       bool retval = gui_lvdlg.GUI_WaitUserResponse();
       gui_lvdlg.Close();
       return retval;

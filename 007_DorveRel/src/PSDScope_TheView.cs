@@ -43,7 +43,7 @@ namespace DorveRel
         public void GUI_ShowSettingsView()
         {
             theChannelView.Hide();
-            theSettingsView.Parent = (Control)theOptView.scLeft.Panel2;
+            theSettingsView.Parent = theOptView.scLeft.Panel2;
             theSettingsView.Dock = DockStyle.Fill;
             theSettingsView.Show();
             theSettingsView.BringToFront();
@@ -58,7 +58,7 @@ namespace DorveRel
             theSettingsView.Hide();
             theOptView.tsLUtop.Hide();
             theOptView.tsLUtop.Show();
-            theChannelView.Parent = (Control)theOptView.scLeft.Panel2;
+            theChannelView.Parent = theOptView.scLeft.Panel2;
             theChannelView.Dock = DockStyle.Fill;
             theChannelView.Show();
             theChannelView.BringToFront();

@@ -187,7 +187,7 @@ namespace DorveRel
         /// </summary>
         private TreeNode WIZ_InitAxis(int axisno)
         {
-            PSD_CFG_WizMetaData wiz = new PSD_CFG_WizMetaData(axisno, eWizardIds.AxisInfo, string.Format("Axis {0}", axisno), this, (TreeNode)null);
+            PSD_CFG_WizMetaData wiz = new PSD_CFG_WizMetaData(axisno, eWizardIds.AxisInfo, string.Format("Axis {0}", axisno), this, null);
             wizardPages.Add(wiz);
             TreeNode tnA = wiz.WizTreeNode;
 

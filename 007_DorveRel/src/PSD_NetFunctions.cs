@@ -37,7 +37,7 @@ namespace DorveRel
             try
                 {
                 byte[] macAddr = new byte[6];
-                int macAddrLen = (int)macAddr.Length;
+                int macAddrLen = macAddr.Length;
                 // SendARP takes the IPv4 address as an int built from the network-order bytes; the
                 // return code is not checked, so a failed lookup still yields six zero bytes
                 // formatted as a MAC string.

@@ -637,18 +637,18 @@ namespace DorveRel
             theMotor.Extension1.ProductionYearWeek = (ushort)ini.INI_RdUInt("x30AC_00", 0);
             theMotor.Extension1.ManufacturerCode = (byte)ini.INI_RdUInt("x30AD_00", 0);
             theMotor.Extension1.MotorCalibrationDate = ini.INI_RdStr("x6406_00", "");
-            theMotor.Extension1.MotorServicePeriod = (uint)ini.INI_RdUInt("x6407_00", 0);
+            theMotor.Extension1.MotorServicePeriod = ini.INI_RdUInt("x6407_00", 0);
             theMotor.Extension1.Set_LdLqRatio((ushort)ini.INI_RdUInt("x3087_00", 0));
             theMotor.Extension1.AdditiveMassInertiaVariant = (eAdditiveInertiaMass)(byte)ini.INI_RdInt("x30A5_00", 0);
-            theMotor.Extension1.BrakeHoldingTorque = (uint)ini.INI_RdUInt("x30CB_01", 0);
-            theMotor.Extension1.BrakeHoldingForce = (uint)ini.INI_RdUInt("x30CB_02", 0);
-            theMotor.Extension1.BrakeCurrentDemand = (uint)ini.INI_RdUInt("x30CC_00", 0);
-            theMotor.Extension1.BrakeUnitInertia = (uint)ini.INI_RdUInt("x30CD_01", 0);
-            theMotor.Extension1.BrakeUnitMass = (uint)ini.INI_RdUInt("x30CD_02", 0);
-            theMotor.Extension1.AdditiveRotorInertia1 = (uint)ini.INI_RdUInt("x3093_00", 0);
-            theMotor.Extension1.AdditiveRotorInertia2 = (uint)ini.INI_RdUInt("x3094_00", 0);
-            theMotor.Extension1.AdditiveForcerMass1 = (uint)ini.INI_RdUInt("x3083_06", 0);
-            theMotor.Extension1.AdditiveForcerMass2 = (uint)ini.INI_RdUInt("x3083_07", 0);
+            theMotor.Extension1.BrakeHoldingTorque = ini.INI_RdUInt("x30CB_01", 0);
+            theMotor.Extension1.BrakeHoldingForce = ini.INI_RdUInt("x30CB_02", 0);
+            theMotor.Extension1.BrakeCurrentDemand = ini.INI_RdUInt("x30CC_00", 0);
+            theMotor.Extension1.BrakeUnitInertia = ini.INI_RdUInt("x30CD_01", 0);
+            theMotor.Extension1.BrakeUnitMass = ini.INI_RdUInt("x30CD_02", 0);
+            theMotor.Extension1.AdditiveRotorInertia1 = ini.INI_RdUInt("x3093_00", 0);
+            theMotor.Extension1.AdditiveRotorInertia2 = ini.INI_RdUInt("x3094_00", 0);
+            theMotor.Extension1.AdditiveForcerMass1 = ini.INI_RdUInt("x3083_06", 0);
+            theMotor.Extension1.AdditiveForcerMass2 = ini.INI_RdUInt("x3083_07", 0);
             theMotor.Extension1.ControlDampingFactorEMN = ini.INI_RdDouble("x30CE_00", 0d);
             theMotor.Extension1.AB_SectionAvailable = (byte)ini.INI_RdUInt("x3081_00", 0); // AlternativeDataSectionAvailable
             theMotor.Extension1.AB_UserSelection = (eUserselection)(byte)ini.INI_RdUInt("x3082_00", 0); // AltSecUserSelection
@@ -658,63 +658,63 @@ namespace DorveRel
             theMotor.Extension1.AlphaAngleRated_400V = (sbyte)ini.INI_RdInt("x30A2_03", 0);
             theMotor.Extension1.AlphaAngleRated_480V = (sbyte)ini.INI_RdInt("x30A2_04", 0);
             theMotor.Extension1.AlphaAnglePeak = (sbyte)ini.INI_RdInt("x30A2_05", 0);
-            theMotor.Extension1.ROT_RatedSpeed_115V = (uint)ini.INI_RdUInt("x309D_01", 0);
-            theMotor.Extension1.LIN_RatedSpeed_115V = (uint)ini.INI_RdUInt("x3086_01", 0);
-            theMotor.Extension1.ROT_RatedTorque_115V = (uint)ini.INI_RdUInt("x309D_02", 0);
-            theMotor.Extension1.LIN_RatedForce_115V = (uint)ini.INI_RdUInt("x3086_02", 0);
-            theMotor.Extension1.ROT_RatedCurrent_115V = (uint)ini.INI_RdUInt("x309D_03", 0);
-            theMotor.Extension1.LIN_RatedCurrent_115V = (uint)ini.INI_RdUInt("x3086_03", 0);
-            theMotor.Extension1.ROT_RatedSpeed_230V = (uint)ini.INI_RdUInt("x309D_04", 0);
-            theMotor.Extension1.LIN_RatedSpeed_230V = (uint)ini.INI_RdUInt("x3086_04", 0);
-            theMotor.Extension1.ROT_RatedTorque_230V = (uint)ini.INI_RdUInt("x309D_05", 0);
-            theMotor.Extension1.LIN_RatedForce_230V = (uint)ini.INI_RdUInt("x3086_05", 0);
-            theMotor.Extension1.ROT_RatedCurrent_230V = (uint)ini.INI_RdUInt("x309D_06", 0);
-            theMotor.Extension1.LIN_RatedCurrent_230V = (uint)ini.INI_RdUInt("x3086_06", 0);
-            theMotor.Extension1.ROT_RatedSpeed_400V = (uint)ini.INI_RdUInt("x309D_07", 0);
-            theMotor.Extension1.LIN_RatedSpeed_400V = (uint)ini.INI_RdUInt("x3086_07", 0);
-            theMotor.Extension1.ROT_RatedTorque_400V = (uint)ini.INI_RdUInt("x309D_08", 0);
-            theMotor.Extension1.LIN_RatedForce_400V = (uint)ini.INI_RdUInt("x3086_08", 0);
-            theMotor.Extension1.ROT_RatedCurrent_400V = (uint)ini.INI_RdUInt("x309D_09", 0);
-            theMotor.Extension1.LIN_RatedCurrent_400V = (uint)ini.INI_RdUInt("x3086_09", 0);
-            theMotor.Extension1.ROT_RatedSpeed_480V = (uint)ini.INI_RdUInt("x309D_0A", 0);
-            theMotor.Extension1.LIN_RatedSpeed_480V = (uint)ini.INI_RdUInt("x3086_0A", 0);
-            theMotor.Extension1.ROT_RatedTorque_480V = (uint)ini.INI_RdUInt("x309D_0B", 0);
-            theMotor.Extension1.LIN_RatedForce_480V = (uint)ini.INI_RdUInt("x3086_0B", 0);
-            theMotor.Extension1.ROT_RatedCurrent_480V = (uint)ini.INI_RdUInt("x309D_0C", 0);
-            theMotor.Extension1.LIN_RatedCurrent_480V = (uint)ini.INI_RdUInt("x3086_0C", 0);
+            theMotor.Extension1.ROT_RatedSpeed_115V = ini.INI_RdUInt("x309D_01", 0);
+            theMotor.Extension1.LIN_RatedSpeed_115V = ini.INI_RdUInt("x3086_01", 0);
+            theMotor.Extension1.ROT_RatedTorque_115V = ini.INI_RdUInt("x309D_02", 0);
+            theMotor.Extension1.LIN_RatedForce_115V = ini.INI_RdUInt("x3086_02", 0);
+            theMotor.Extension1.ROT_RatedCurrent_115V = ini.INI_RdUInt("x309D_03", 0);
+            theMotor.Extension1.LIN_RatedCurrent_115V = ini.INI_RdUInt("x3086_03", 0);
+            theMotor.Extension1.ROT_RatedSpeed_230V = ini.INI_RdUInt("x309D_04", 0);
+            theMotor.Extension1.LIN_RatedSpeed_230V = ini.INI_RdUInt("x3086_04", 0);
+            theMotor.Extension1.ROT_RatedTorque_230V = ini.INI_RdUInt("x309D_05", 0);
+            theMotor.Extension1.LIN_RatedForce_230V = ini.INI_RdUInt("x3086_05", 0);
+            theMotor.Extension1.ROT_RatedCurrent_230V = ini.INI_RdUInt("x309D_06", 0);
+            theMotor.Extension1.LIN_RatedCurrent_230V = ini.INI_RdUInt("x3086_06", 0);
+            theMotor.Extension1.ROT_RatedSpeed_400V = ini.INI_RdUInt("x309D_07", 0);
+            theMotor.Extension1.LIN_RatedSpeed_400V = ini.INI_RdUInt("x3086_07", 0);
+            theMotor.Extension1.ROT_RatedTorque_400V = ini.INI_RdUInt("x309D_08", 0);
+            theMotor.Extension1.LIN_RatedForce_400V = ini.INI_RdUInt("x3086_08", 0);
+            theMotor.Extension1.ROT_RatedCurrent_400V = ini.INI_RdUInt("x309D_09", 0);
+            theMotor.Extension1.LIN_RatedCurrent_400V = ini.INI_RdUInt("x3086_09", 0);
+            theMotor.Extension1.ROT_RatedSpeed_480V = ini.INI_RdUInt("x309D_0A", 0);
+            theMotor.Extension1.LIN_RatedSpeed_480V = ini.INI_RdUInt("x3086_0A", 0);
+            theMotor.Extension1.ROT_RatedTorque_480V = ini.INI_RdUInt("x309D_0B", 0);
+            theMotor.Extension1.LIN_RatedForce_480V = ini.INI_RdUInt("x3086_0B", 0);
+            theMotor.Extension1.ROT_RatedCurrent_480V = ini.INI_RdUInt("x309D_0C", 0);
+            theMotor.Extension1.LIN_RatedCurrent_480V = ini.INI_RdUInt("x3086_0C", 0);
             // Missing or non-positive saturation values take the extension defaults rather than 0.
             theMotor.Extension1.SaturationMinimalInductance = RANGE_SetIfZero(ini.INI_RdInt("x309C_03", 0), theMotor.Extension1.SaturationMinimalInductance_default);
             theMotor.Extension1.StartSaturation = RANGE_SetIfZero(ini.INI_RdInt("x309C_04", 0), theMotor.Extension1.StartSaturation_default);
             theMotor.Extension1.EndSaturation = RANGE_SetIfZero(ini.INI_RdInt("x309C_05", 0), theMotor.Extension1.EndSaturation_default);
             theMotor.Extension1.AB_SectionUsageDescription = ini.INI_RdStr("x309E_01", ""); // visString AlternativeSectionUsageDescription;
-            theMotor.Extension1.AB_StallCurrent = (uint)ini.INI_RdUInt("x309E_02", 0);
-            theMotor.Extension1.AB_PeakCurrent = (uint)ini.INI_RdUInt("x309E_04", 0);
-            theMotor.Extension1.AB_PeakCurrentTime = (uint)ini.INI_RdUInt("x309E_03", 0);
-            theMotor.Extension1.AB_ThermalTimeConstant = (uint)ini.INI_RdUInt("x309E_05", 0);
-            theMotor.Extension1.AB_ROT_RatedSpeed_115V = (uint)ini.INI_RdUInt("x309F_01", 0);
-            theMotor.Extension1.AB_LIN_RatedSpeed_115V = (uint)ini.INI_RdUInt("x30A4_01", 0);
-            theMotor.Extension1.AB_ROT_RatedTorque_115V = (uint)ini.INI_RdUInt("x309F_02", 0);
-            theMotor.Extension1.AB_LIN_RatedForce_115V = (uint)ini.INI_RdUInt("x30A4_02", 0);
-            theMotor.Extension1.AB_ROT_RatedCurrent_115V = (uint)ini.INI_RdUInt("x309F_03", 0);
-            theMotor.Extension1.AB_LIN_RatedCurrent_115V = (uint)ini.INI_RdUInt("x30A4_03", 0);
-            theMotor.Extension1.AB_ROT_RatedSpeed_230V = (uint)ini.INI_RdUInt("x309F_04", 0);
-            theMotor.Extension1.AB_LIN_RatedSpeed_230V = (uint)ini.INI_RdUInt("x30A4_04", 0);
-            theMotor.Extension1.AB_ROT_RatedTorque_230V = (uint)ini.INI_RdUInt("x309F_05", 0);
-            theMotor.Extension1.AB_LIN_RatedForce_230V = (uint)ini.INI_RdUInt("x30A4_05", 0);
-            theMotor.Extension1.AB_ROT_RatedCurrent_230V = (uint)ini.INI_RdUInt("x309F_06", 0);
-            theMotor.Extension1.AB_LIN_RatedCurrent_230V = (uint)ini.INI_RdUInt("x30A4_06", 0);
-            theMotor.Extension1.AB_ROT_RatedSpeed_400V = (uint)ini.INI_RdUInt("x309F_07", 0);
-            theMotor.Extension1.AB_LIN_RatedSpeed_400V = (uint)ini.INI_RdUInt("x30A4_07", 0);
-            theMotor.Extension1.AB_ROT_RatedTorque_400V = (uint)ini.INI_RdUInt("x309F_08", 0);
-            theMotor.Extension1.AB_LIN_RatedForce_400V = (uint)ini.INI_RdUInt("x30A4_08", 0);
-            theMotor.Extension1.AB_ROT_RatedCurrent_400V = (uint)ini.INI_RdUInt("x309F_09", 0);
-            theMotor.Extension1.AB_LIN_RatedCurrent_400V = (uint)ini.INI_RdUInt("x30A4_09", 0);
-            theMotor.Extension1.AB_ROT_RatedSpeed_480V = (uint)ini.INI_RdUInt("x309F_0A", 0);
-            theMotor.Extension1.AB_LIN_RatedSpeed_480V = (uint)ini.INI_RdUInt("x30A4_0A", 0);
-            theMotor.Extension1.AB_ROT_RatedTorque_480V = (uint)ini.INI_RdUInt("x309F_0B", 0);
-            theMotor.Extension1.AB_LIN_RatedForce_480V = (uint)ini.INI_RdUInt("x30A4_0B", 0);
-            theMotor.Extension1.AB_ROT_RatedCurrent_480V = (uint)ini.INI_RdUInt("x309F_0C", 0);
-            theMotor.Extension1.AB_LIN_RatedCurrent_480V = (uint)ini.INI_RdUInt("x30A4_0C", 0);
+            theMotor.Extension1.AB_StallCurrent = ini.INI_RdUInt("x309E_02", 0);
+            theMotor.Extension1.AB_PeakCurrent = ini.INI_RdUInt("x309E_04", 0);
+            theMotor.Extension1.AB_PeakCurrentTime = ini.INI_RdUInt("x309E_03", 0);
+            theMotor.Extension1.AB_ThermalTimeConstant = ini.INI_RdUInt("x309E_05", 0);
+            theMotor.Extension1.AB_ROT_RatedSpeed_115V = ini.INI_RdUInt("x309F_01", 0);
+            theMotor.Extension1.AB_LIN_RatedSpeed_115V = ini.INI_RdUInt("x30A4_01", 0);
+            theMotor.Extension1.AB_ROT_RatedTorque_115V = ini.INI_RdUInt("x309F_02", 0);
+            theMotor.Extension1.AB_LIN_RatedForce_115V = ini.INI_RdUInt("x30A4_02", 0);
+            theMotor.Extension1.AB_ROT_RatedCurrent_115V = ini.INI_RdUInt("x309F_03", 0);
+            theMotor.Extension1.AB_LIN_RatedCurrent_115V = ini.INI_RdUInt("x30A4_03", 0);
+            theMotor.Extension1.AB_ROT_RatedSpeed_230V = ini.INI_RdUInt("x309F_04", 0);
+            theMotor.Extension1.AB_LIN_RatedSpeed_230V = ini.INI_RdUInt("x30A4_04", 0);
+            theMotor.Extension1.AB_ROT_RatedTorque_230V = ini.INI_RdUInt("x309F_05", 0);
+            theMotor.Extension1.AB_LIN_RatedForce_230V = ini.INI_RdUInt("x30A4_05", 0);
+            theMotor.Extension1.AB_ROT_RatedCurrent_230V = ini.INI_RdUInt("x309F_06", 0);
+            theMotor.Extension1.AB_LIN_RatedCurrent_230V = ini.INI_RdUInt("x30A4_06", 0);
+            theMotor.Extension1.AB_ROT_RatedSpeed_400V = ini.INI_RdUInt("x309F_07", 0);
+            theMotor.Extension1.AB_LIN_RatedSpeed_400V = ini.INI_RdUInt("x30A4_07", 0);
+            theMotor.Extension1.AB_ROT_RatedTorque_400V = ini.INI_RdUInt("x309F_08", 0);
+            theMotor.Extension1.AB_LIN_RatedForce_400V = ini.INI_RdUInt("x30A4_08", 0);
+            theMotor.Extension1.AB_ROT_RatedCurrent_400V = ini.INI_RdUInt("x309F_09", 0);
+            theMotor.Extension1.AB_LIN_RatedCurrent_400V = ini.INI_RdUInt("x30A4_09", 0);
+            theMotor.Extension1.AB_ROT_RatedSpeed_480V = ini.INI_RdUInt("x309F_0A", 0);
+            theMotor.Extension1.AB_LIN_RatedSpeed_480V = ini.INI_RdUInt("x30A4_0A", 0);
+            theMotor.Extension1.AB_ROT_RatedTorque_480V = ini.INI_RdUInt("x309F_0B", 0);
+            theMotor.Extension1.AB_LIN_RatedForce_480V = ini.INI_RdUInt("x30A4_0B", 0);
+            theMotor.Extension1.AB_ROT_RatedCurrent_480V = ini.INI_RdUInt("x309F_0C", 0);
+            theMotor.Extension1.AB_LIN_RatedCurrent_480V = ini.INI_RdUInt("x30A4_0C", 0);
             theMotor.Extension1.AB_SaturationMinimalInductance = RANGE_SetIfZero(ini.INI_RdUInt("x309E_06", 0), (uint)theMotor.Extension1.SaturationMinimalInductance_default);
             theMotor.Extension1.AB_StartSaturation = RANGE_SetIfZero(ini.INI_RdUInt("x309E_07", 0), (uint)theMotor.Extension1.StartSaturation_default);
             theMotor.Extension1.AB_EndSaturation = RANGE_SetIfZero(ini.INI_RdUInt("x309E_08", 0), (uint)theMotor.Extension1.EndSaturation_default);
@@ -2782,8 +2782,8 @@ namespace DorveRel
             // Uses decimal so the three-factor products of uint values keep full precision before
             // the single division. Example: 1·1·1 over 1·360·1 gives Pos_Inc2UU = 1/360 and
             // Pos_UU2Inc = 360.
-            decimal tz = (decimal)((decimal)outUU.UU_MotorShaft_Numerator * (decimal)outUU.DrivingShaftRevolutions * (decimal)outUU.UU_Numerator);
-            decimal tn = (decimal)((decimal)outUU.UU_MotorShaft_Denominator * (decimal)outUU.Feed * (decimal)outUU.UU_Denominator);
+            decimal tz = (decimal)outUU.UU_MotorShaft_Numerator * (decimal)outUU.DrivingShaftRevolutions * (decimal)outUU.UU_Numerator;
+            decimal tn = (decimal)outUU.UU_MotorShaft_Denominator * (decimal)outUU.Feed * (decimal)outUU.UU_Denominator;
 
             // A zero denominator is reported in ERR_UU_Calculation, not thrown. Zero denominators
             // that can be named are replaced by 1, the user-unit values are reset, and the
@@ -2869,7 +2869,7 @@ namespace DorveRel
         {
             try
             {
-                return (int)((int)b[offset] << 24 | (int)b[offset + 1] << 16 | (int)b[offset + 2] << 8 | b[offset + 3]);
+                return (int)b[offset] << 24 | (int)b[offset + 1] << 16 | (int)b[offset + 2] << 8 | b[offset + 3];
             }
             catch
             {

@@ -105,50 +105,50 @@ namespace DorveRel
 			else if (e.PropertyEnum.Property.Id == 313)
 			{
 				theAxis.Supervision.CurrentMax =
-					(UInt16) this.PAR_Range_UInt16(e.PropertyEnum.Property, value, theAxis.Supervision.CurrentMax);
+					this.PAR_Range_UInt16(e.PropertyEnum.Property, value, theAxis.Supervision.CurrentMax);
 				return true;
 			}
 			else if (e.PropertyEnum.Property.Id == 314)
 			{
 				theAxis.Supervision.CurrentMin =
-					(UInt16) this.PAR_Range_UInt16(e.PropertyEnum.Property, value, theAxis.Supervision.CurrentMin);
+					this.PAR_Range_UInt16(e.PropertyEnum.Property, value, theAxis.Supervision.CurrentMin);
 				return true;
 			}
 			else if (e.PropertyEnum.Property.Id == 315)
 			{
-				theAxis.Limits.SpeedLimit2 = (UInt32) this.PAR_Range_UInt(
+				theAxis.Limits.SpeedLimit2 = this.PAR_Range_UInt(
 					e.PropertyEnum.Property, value, theAxis.Limits.SpeedLimit2);
 				return true;
 			}
 			else if (e.PropertyEnum.Property.Id == 401)
 			{
-				theAxis.Supervision.FollowingErrorWindow = (UInt32) this.PAR_Range_UInt(
+				theAxis.Supervision.FollowingErrorWindow = this.PAR_Range_UInt(
 					e.PropertyEnum.Property, value, theAxis.Supervision.FollowingErrorWindow);
 				return true;
 			}
 			else if (e.PropertyEnum.Property.Id == 402)
 			{
 				theAxis.Supervision.FollowingErrorWindowTime =
-					(UInt16) this.PAR_Range_UInt16(e.PropertyEnum.Property, value,
+					this.PAR_Range_UInt16(e.PropertyEnum.Property, value,
 						theAxis.Supervision.FollowingErrorWindowTime);
 				return true;
 			}
 			else if (e.PropertyEnum.Property.Id == 501)
 			{
-				theAxis.Supervision.PositionWindow = (Int32) this.PAR_Range_Int(
+				theAxis.Supervision.PositionWindow = this.PAR_Range_Int(
 					e.PropertyEnum.Property, value, theAxis.Supervision.PositionWindow);
 				return true;
 			}
 			else if (e.PropertyEnum.Property.Id == 502)
 			{
-				theAxis.Supervision.PositionWindowTime = (Int32) this.PAR_Range_Int(
+				theAxis.Supervision.PositionWindowTime = this.PAR_Range_Int(
 					e.PropertyEnum.Property, value, theAxis.Supervision.PositionWindowTime);
 				return true;
 			}
 			else if (e.PropertyEnum.Property.Id == 701)
 			{
 				theAxis.Supervision.VelocityWindow =
-					(UInt16) this.PAR_Range_UInt16(e.PropertyEnum.Property, value,
+					this.PAR_Range_UInt16(e.PropertyEnum.Property, value,
 						theAxis.Supervision.VelocityWindow);
 				base.OnPropertyChanged(e);
 				return true;
@@ -156,34 +156,34 @@ namespace DorveRel
 			else if (e.PropertyEnum.Property.Id == 702)
 			{
 				theAxis.Supervision.VelocityWindowTime =
-					(UInt16) this.PAR_Range_UInt16(e.PropertyEnum.Property, value,
+					this.PAR_Range_UInt16(e.PropertyEnum.Property, value,
 						theAxis.Supervision.VelocityWindowTime);
 				return true;
 			}
 			else if (e.PropertyEnum.Property.Id == 801)
 			{
 				theAxis.Supervision.VelocityTreshhold =
-					(UInt16) this.PAR_Range_UInt16(e.PropertyEnum.Property, value,
+					this.PAR_Range_UInt16(e.PropertyEnum.Property, value,
 						theAxis.Supervision.VelocityTreshhold);
 				return true;
 			}
 			else if (e.PropertyEnum.Property.Id == 802)
 			{
 				theAxis.Supervision.VelocityThresholdTime =
-					(UInt16) this.PAR_Range_UInt16(e.PropertyEnum.Property, value,
+					this.PAR_Range_UInt16(e.PropertyEnum.Property, value,
 						theAxis.Supervision.VelocityThresholdTime);
 				return true;
 			}
 			else if (e.PropertyEnum.Property.Id == 901)
 			{
-				theAxis.Supervision.AboveVelocityTreshhold = (UInt32) this.PAR_Range_UInt(
+				theAxis.Supervision.AboveVelocityTreshhold = this.PAR_Range_UInt(
 					e.PropertyEnum.Property, value, theAxis.Supervision.AboveVelocityTreshhold);
 				return true;
 			}
 			else if (e.PropertyEnum.Property.Id == 902)
 			{
 				theAxis.Supervision.AboveVelocityThresholdTime =
-					(UInt16) this.PAR_Range_UInt16(e.PropertyEnum.Property, value,
+					this.PAR_Range_UInt16(e.PropertyEnum.Property, value,
 						theAxis.Supervision.AboveVelocityThresholdTime);
 				return true;
 			}
@@ -270,7 +270,7 @@ namespace DorveRel
 			else if (e.PropertyEnum.Property.Id == 113)
 			{
 				// This branch ends at the final return true at the bottom of the method.
-				theAxis.Homing.MultiTurnEmulationWindow = (UInt32) this.PAR_Range_UInt(
+				theAxis.Homing.MultiTurnEmulationWindow = this.PAR_Range_UInt(
 					e.PropertyEnum.Property, value, theAxis.Homing.MultiTurnEmulationWindow);
 			}
 			else if (e.PropertyEnum.Property.Id == 114)
@@ -339,7 +339,7 @@ namespace DorveRel
 				// The debounce time is range-checked against the property; the current value is
 				// passed as the fallback.
 				_metadata.GetAxis.IOconfig.InputDebounceTime =
-					(Int32) this.PAR_Range_Int(e.PropertyEnum.Property, objValue,
+					this.PAR_Range_Int(e.PropertyEnum.Property, objValue,
 						_metadata.GetAxis.IOconfig.InputDebounceTime);
 				base.OnPropertyChanged(e);
 				return true;
@@ -509,13 +509,13 @@ namespace DorveRel
 			}
 			else if (e.PropertyEnum.Property.Id == 0x606D00)
 			{
-				theAxis.Supervision.VelocityWindow = (UInt16) this.PAR_UU_Range_UInt16(
+				theAxis.Supervision.VelocityWindow = this.PAR_UU_Range_UInt16(
 					e.PropertyEnum.Property, theAxis.Supervision.VelocityWindow);
 				return true;
 			}
 			else if (e.PropertyEnum.Property.Id == 0x606F00)
 			{
-				theAxis.Supervision.VelocityTreshhold = (UInt16) this.PAR_UU_Range_UInt16(
+				theAxis.Supervision.VelocityTreshhold = this.PAR_UU_Range_UInt16(
 					e.PropertyEnum.Property, theAxis.Supervision.VelocityTreshhold);
 				return true;
 			}

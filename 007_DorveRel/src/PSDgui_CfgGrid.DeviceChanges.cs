@@ -400,7 +400,7 @@ namespace DorveRel
 				
 			if (e.PropertyEnum.Property.Id == 101)
 			{// mains
-				_metadata.GetDevice.MainsVoltageVAC = _metadata.GetDevice.GetMainsVoltage((string)e.PropertyEnum.Property.Value.GetValue().ToString());
+				_metadata.GetDevice.MainsVoltageVAC = _metadata.GetDevice.GetMainsVoltage(e.PropertyEnum.Property.Value.GetValue().ToString());
                 
                 // A new mains voltage makes the axis extension values stale. Each axis turns them
                 // off and reloads them from the device, and this must happen after MainsVoltageVAC
@@ -425,7 +425,7 @@ namespace DorveRel
 			else if (e.PropertyEnum.Property.Id == 102)
 			{// sto
                 _metadata.GetDevice.STO_setup =
-                    _metadata.GetDevice.GetStoSetupMode((string)e.PropertyEnum.Property.Value.GetValue().ToString()); 
+                    _metadata.GetDevice.GetStoSetupMode(e.PropertyEnum.Property.Value.GetValue().ToString()); 
 
                 base.OnPropertyChanged(e);
                 return true;

@@ -716,7 +716,7 @@ namespace DorveRel
                             {
                                 // A value that cannot be read is treated as empty, so the row is
                                 // handled as a heading below.
-                                tst = ((Object)p.Value.GetValue()).ToString();
+                                tst = p.Value.GetValue().ToString();
                             }
                             catch { tst = "";}
                         }

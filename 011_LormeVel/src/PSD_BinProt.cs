@@ -75,7 +75,7 @@ namespace LormeVel
         public static bool CRC_IsOK(ref  byte[] arrayofbyte, int frameLen)
         {
             int size = arrayofbyte[1];
-            uint tmpcrc = (uint)((uint)arrayofbyte[frameLen - 2] * 256 + arrayofbyte[frameLen - 1]);
+            uint tmpcrc = (uint)arrayofbyte[frameLen - 2] * 256 + arrayofbyte[frameLen - 1];
             uint calccrc = CRC_CalcCRC16(arrayofbyte, frameLen - 2);
             if (tmpcrc == calccrc)
                 return true;

@@ -680,7 +680,7 @@ namespace LormeVel
       if (psd.Extensions.Mode == eODI_ExtensionMode.OD_ReadList)
         {
         // =================== 3==========eODI_ExtensionMode.OD_ReadList      
-        foreach (object item in (List<object>)psd.Extensions.Objects)
+        foreach (object item in psd.Extensions.Objects)
           {
           // Each entry is written with its ValueToWrite. Entries that cannot be cast, or that
           // throw while being written, are ignored so that the rest still get written.
@@ -944,7 +944,7 @@ namespace LormeVel
       // is also true for a NAK answer.
       rdO = theTcpCore.TCP_DoRdObj(index, subindex);
 
-      ((List<Object>)psd.Extensions.Objects).Add(rdO.TheObj);
+      psd.Extensions.Objects.Add(rdO.TheObj);
 
       return rdO.AnswerIsValidOrNAK;
       }
