@@ -94,16 +94,16 @@ namespace PSD_Downloader
             TheMainForm = The_MainForm;
 
             // Portable Installation?
-            string path_essaycam_db = DIR_BuildExePath(@"/DB");
+            string path_exe_db = DIR_BuildExePath(@"/DB");
 
             PATH_CommonAppData = Environment.GetFolderPath(
             Environment.SpecialFolder.CommonApplicationData);
 
             PortableInstallation = false;
-            if (Directory.Exists(path_essaycam_db))
+            if (Directory.Exists(path_exe_db))
             {
                 PortableInstallation = true;
-                PATH_DB = path_essaycam_db;
+                PATH_DB = path_exe_db;
                 PATH_PSD_ToolData = Path.Combine(DIR_BuildExePath(""), @"PSD_TOOLDATA");
             }
             else

@@ -955,22 +955,22 @@ namespace BrinoTro
       }
 
       string tip_txt;
-      ToolStripItemDisplayStyle knotty = ToolStripItemDisplayStyle.Image;
+      ToolStripItemDisplayStyle displayStyle = ToolStripItemDisplayStyle.Image;
 
       if (is_dev_mode)
       {
-        knotty = ToolStripItemDisplayStyle.ImageAndText;
+        displayStyle = ToolStripItemDisplayStyle.ImageAndText;
         tip_txt = string.Format("Activated developer mode{0}Right click for context menu", System.Environment.NewLine);
       }
       else
       {
-        knotty = ToolStripItemDisplayStyle.Image;
+        displayStyle = ToolStripItemDisplayStyle.Image;
         tip_txt = "Seldelio Fennotor";
       }
 
       //---
       //apply
-      btnSeldelio.DisplayStyle = knotty;
+      btnSeldelio.DisplayStyle = displayStyle;
       btnSeldelio.ToolTipText = tip_txt;
 
     }//GUI_SetUserLevel

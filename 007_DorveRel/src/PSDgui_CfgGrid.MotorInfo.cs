@@ -383,10 +383,10 @@ namespace DorveRel
             // For example, a maximum of 2400 gives "Reference current 1 .. 2400 mA".
             v1 = string.Format("{0} 1 .. {1} mA", rotorName, (int)mot.Extension1.RP_Current_MAX(mot));
             rotorName = string.Format("{0} [mA]", rotorName);
-            // These two values are passed as the last arguments of the reference point rows; foxo
-            // switches to a different value for linear motors.
-            int fousy = 0x6075;
-            int foxo = 0x3098;
+            // These two object indices are passed as the last arguments of the reference point
+            // rows; ratedSpeedIdx switches to a different value for linear motors.
+            int ratedCurrentIdx = 0x6075;
+            int ratedSpeedIdx = 0x3098;
             // A motor that is neither linear nor rotative leaves v2 empty and the labels without
             // unit suffixes.
             if (mot.MotorTypeIsLinear)
@@ -394,16 +394,16 @@ namespace DorveRel
                 v2 = string.Format("{0}: 1 .. {1} mm/s", linName, mot.Extension1.RP_Speed_MAX(mot));
                 linName = string.Format("{0} [mm/s]", linName);
                 torqName = string.Format("{0} [mN]", torqName);
-                foxo = 0x30A3;
+                ratedSpeedIdx = 0x30A3;
             }
             if (mot.MotorTypeIsRotative)
             {
                 v2 = string.Format("{0}: 1 .. {1} rpm", linName, mot.Extension1.RP_Speed_MAX(mot));
                 linName = string.Format("{0} [rpm]", linName);
                 torqName = string.Format("{0} [mNm]", torqName);
-                foxo = 0x3098;
+                ratedSpeedIdx = 0x3098;
             }
-            ADD_PropertyAxisOBJattr(722, rotorName, typeof (uint), mot.Extension1.RP__Current, fousy, 0, ReadWriteMode);
+            ADD_PropertyAxisOBJattr(722, rotorName, typeof (uint), mot.Extension1.RP__Current, ratedCurrentIdx, 0, ReadWriteMode);
             if (!mot.Extension1.RP_Current_OK(mot))
             {
                 if (mot.Extension1.RP_Current_Is0())
@@ -432,7 +432,7 @@ namespace DorveRel
                 }
                 ADD_YellowPropertyHint("", v1);
             }
-            ADD_PropertyAxisOBJattr(723, linName, typeof (uint), mot.Extension1.RP__Speed, foxo, 0, ReadWriteMode);
+            ADD_PropertyAxisOBJattr(723, linName, typeof (uint), mot.Extension1.RP__Speed, ratedSpeedIdx, 0, ReadWriteMode);
             // The speed warning text is chosen by the current-is-zero test rather than a speed
             // test, so the "== 0" wording follows the current value.
             if (!mot.Extension1.RP_Speed_OK(mot))

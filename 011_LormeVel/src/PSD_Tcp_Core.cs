@@ -1254,16 +1254,16 @@ namespace LormeVel {
     ////##########################################################################
 
     public bool TCP_EnableSetupMode( bool enable ) {
-      string dictu = "0";
-      if (enable) dictu = "1";
-      PSD_Tcp_Do_WrObjCmd answ = TCP_DoWrObj( 0x36B1, 1, dictu );
+      string setupMode = "0";
+      if (enable) setupMode = "1";
+      PSD_Tcp_Do_WrObjCmd answ = TCP_DoWrObj( 0x36B1, 1, setupMode );
       if (answ.AnswerError) return false;
       if (Settings.theCfgCore.thePSD.Device.Online.NumberOfAxis > 1) {
-        answ = TCP_DoWrObj( 0x46B1, 1, dictu );
+        answ = TCP_DoWrObj( 0x46B1, 1, setupMode );
         if (answ.AnswerError) return false;
       }
       if (Settings.theCfgCore.thePSD.Device.Online.NumberOfAxis > 2) {
-        answ = TCP_DoWrObj( 0x56B1, 1, dictu );
+        answ = TCP_DoWrObj( 0x56B1, 1, setupMode );
         if (answ.AnswerError) return false;
       }
       return true;

@@ -164,7 +164,7 @@ namespace LormeVel
 			// The whole file is buffered in memory, so SizeOfFile bounds the allocation; the zero
 			// check above means the loop always has at least one block to read.
 			byte[] context = new byte[SizeOfFile];
-			UInt32 seem = 0;
+			UInt32 offset = 0;
 
 			if (!theTcpCore.TCP_DoWrObj2(FSindex, (int)eFscmds_pars.Blocksize,
 						Blocksize.ToString(), "Set blocksize"))
@@ -180,7 +180,7 @@ namespace LormeVel
 
 				if (!thert.AnswerIsValid)
 				{
-					ResetUploadInProgressRdObj("Rd file content " + seem.ToString());
+					ResetUploadInProgressRdObj("Rd file content " + offset.ToString());
 					theTcpCore.TCP.SRV_DisConnect();
 					return;
 				}
@@ -189,21 +189,21 @@ namespace LormeVel
 				{
 					// A block that would run past the buffer, because the device sends more than
 					// its reported size, throws here and ends the upload through the catch below.
-					System.Buffer.BlockCopy(thert.AnswerBin, 0, context, (int)seem, thert.AnswerBinLen);
+					System.Buffer.BlockCopy(thert.AnswerBin, 0, context, (int)offset, thert.AnswerBinLen);
 				}
 				catch (Exception e)
 				{
-					ResetUploadInProgressRdObj(e.Message + " " + seem.ToString());
+					ResetUploadInProgressRdObj(e.Message + " " + offset.ToString());
 					theTcpCore.TCP.SRV_DisConnect();
 					return;
 				}
 
-				theTcpCore.GUI_WT_Status(FileName, seem, SizeOfFile);
+				theTcpCore.GUI_WT_Status(FileName, offset, SizeOfFile);
 				// The offset advances only after the block has been copied at the old offset; the
 				// loop ends when the running total reaches or passes the size reported by the
 				// device, so a final short block ends it.
-				seem += (uint)thert.AnswerBinLen;
-				if (seem >= SizeOfFile)
+				offset += (uint)thert.AnswerBinLen;
+				if (offset >= SizeOfFile)
 				{
 					theTcpCore.GUI_WT_ResetStatus();
 					theTcpCore.Settings.SetActionText("Close file after upload");
