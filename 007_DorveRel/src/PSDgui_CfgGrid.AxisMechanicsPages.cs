@@ -207,22 +207,22 @@ namespace DorveRel
                 }
             }
 
-            ADD_PropertyAxisOBJattr(201, "Numerator (Feed)", typeof(uint), uu.Feed, 24722, 1, attr_UU_CfgGui);
-            ADD_PropertyAxisOBJattr(202, "Denominator", typeof(uint), uu.DrivingShaftRevolutions, 24722, 2, attr_UU_CfgGui);
-            ADD_PropertyAxisOBJattr(203, "motor direction", typeof(eInvertMotorDirection), uu.InvertMotorRotation, 24702, 0, attrRW);
+            ADD_PropertyAxisOBJattr(c_PSD.FPI_WorldTable_Feed_Index, "Numerator (Feed)", typeof(uint), uu.Feed, 24722, 1, attr_UU_CfgGui);
+            ADD_PropertyAxisOBJattr(c_PSD.FPI_WorldTable_DrivingShaftRevolutions_Index, "Denominator", typeof(uint), uu.DrivingShaftRevolutions, 24722, 2, attr_UU_CfgGui);
+            ADD_PropertyAxisOBJattr(c_PSD.FPI_WorldTable_InvertMotorRotation_Index, "motor direction", typeof(eInvertMotorDirection), uu.InvertMotorRotation, 24702, 0, attrRW);
 
             // user unit
             if( uu.UU_Enabled)
             {
                 gcatENUM = AppendRootCategory(950, uu.GUI_GetText(eUU_Group.UserUnitsPerGearRev, isLinearMotor));
-                ADD_PropertyAxisOBJattr(951, "Numerator", typeof(uint), uu.UU_Numerator, 12546, 1, attrRO);
-                ADD_PropertyAxisOBJattr(952, "Denominator", typeof(uint), uu.UU_Denominator, 12546, 2, attrRO);
-                ADD_PropertyAxisOBJattr(953, "UserUnit", typeof(string), uu.Get_UserUnit_Name, 12546, 3, attrRO);
+                ADD_PropertyAxisOBJattr(c_PSD.FPI_WorldTable_UserUnits_Numerator_Index, "Numerator", typeof(uint), uu.UU_Numerator, 12546, 1, attrRO);
+                ADD_PropertyAxisOBJattr(c_PSD.FPI_WorldTable_UserUnits_Denominator_Index, "Denominator", typeof(uint), uu.UU_Denominator, 12546, 2, attrRO);
+                ADD_PropertyAxisOBJattr(c_PSD.FPI_WorldTable_UserUnits_Name_Index, "UserUnit", typeof(string), uu.Get_UserUnit_Name, 12546, 3, attrRO);
                 ADD_PropertyRO("Resulting (Fieldbus) Increments per User Unit", uu.GUI_Get_ResultingIncrValue(), "", Color.Wheat);
 
                 gcatENUM = AppendRootCategory(960, uu.GUI_GetText(eUU_Group.GearRevolutionPerMotorRev, isLinearMotor));
-                ADD_PropertyAxisOBJattr(961, "Numerator", typeof(uint), uu.UU_MotorShaft_Numerator, 12544, 1, attrRO);
-                ADD_PropertyAxisOBJattr(962, "Denominator", typeof(uint), uu.UU_MotorShaft_Denominator, 12544, 2, attrRO);
+                ADD_PropertyAxisOBJattr(c_PSD.FPI_WorldTable_OptUserUnits_Numerator_Index, "Numerator", typeof(uint), uu.UU_MotorShaft_Numerator, 12544, 1, attrRO);
+                ADD_PropertyAxisOBJattr(c_PSD.FPI_WorldTable_OptUserUnits_Denominator_Index, "Denominator", typeof(uint), uu.UU_MotorShaft_Denominator, 12544, 2, attrRO);
                 ADD_PropertyRO("Gear ratio i", uu.UU_Gear_Ratio.ToString(), "", Color.Wheat);
 
             }
@@ -233,8 +233,8 @@ namespace DorveRel
                 // The numerator depends on whether user units are shown. It is a double, so it is
                 // displayed as a string.
                 double mod = uu.CALC_UU_DriveModulo_Numerator(PSD_core.WIZ_Show_UserUnit);
-                ADD_PropertyAxisOBJattr(901, uu.GUI_UU_Show("Numerator", PSD_core.WIZ_Show_UserUnit), typeof(string), mod.ToString(), 12576, 11, attr_UU_CfgGui, false);
-                ADD_PropertyAxisOBJattr(902, "Denominator", typeof(uint), uu.DriveModulo_Denominator, 12576, 12, attr_UU_CfgGui);
+                ADD_PropertyAxisOBJattr(c_PSD.FPI_WorldTable_DriveModulo_Numerator_Index, uu.GUI_UU_Show("Numerator", PSD_core.WIZ_Show_UserUnit), typeof(string), mod.ToString(), 12576, 11, attr_UU_CfgGui, false);
+                ADD_PropertyAxisOBJattr(c_PSD.FPI_WorldTable_DriveModulo_Denominator_Index, "Denominator", typeof(uint), uu.DriveModulo_Denominator, 12576, 12, attr_UU_CfgGui);
 
                 if (PSD_core.WIZ_Show_UserUnit)
                 {

@@ -79,17 +79,17 @@ namespace DorveRel
 
 			PSD_Ax ax = _metadata.GetAxis;
 			this.ADD_RootCategory(100, "Supervision - Limits");
-			this.ADD_Property(111, "pos. Speed [Units]", typeof(uint), ax.Supervision.PosSpeed, "--");
-			this.ADD_Property(112, "neg. Speed[Units]", typeof(uint), ax.Supervision.NegSpeed, "--");
-			this.ADD_Property(113, "pos. Current [‰ of rated current]", typeof(int), ax.Supervision.CurrentMax, "--");
-			this.ADD_Property(114, "neg. Current [‰ of rated current]", typeof(int), ax.Supervision.CurrentMin, "--");
+			this.ADD_Property(c_PSD.FPI_SuMotorSpeLiP, "pos. Speed [Units]", typeof(uint), ax.Supervision.PosSpeed, "--");
+			this.ADD_Property(c_PSD.FPI_SuMotorSpeLiN, "neg. Speed[Units]", typeof(uint), ax.Supervision.NegSpeed, "--");
+			this.ADD_Property(c_PSD.FPI_SuMotorCurLiP, "pos. Current [‰ of rated current]", typeof(int), ax.Supervision.CurrentMax, "--");
+			this.ADD_Property(c_PSD.FPI_SuMotorCurLiN, "neg. Current [‰ of rated current]", typeof(int), ax.Supervision.CurrentMin, "--");
 			this.ADD_RootCategory(200, "In position window");
-			this.ADD_Property(201, "In position window [Units]", typeof(int), ax.Supervision.PositionWindow, "--");
-			this.ADD_Property(202, "In position window time [ms]", typeof(int), ax.Supervision.PositionWindowTime, "--");
-			this.ADD_Property(203, "Link to target position value", typeof(bool), ax.Supervision.LinkInPositionwindowToTargetPositionValue, "--");
+			this.ADD_Property(c_PSD.FPI_SuPositionWindow, "In position window [Units]", typeof(int), ax.Supervision.PositionWindow, "--");
+			this.ADD_Property(c_PSD.FPI_SuPositionWindowTime, "In position window time [ms]", typeof(int), ax.Supervision.PositionWindowTime, "--");
+			this.ADD_Property(c_PSD.FPI_SuPositionWindowAutomatic, "Link to target position value", typeof(bool), ax.Supervision.LinkInPositionwindowToTargetPositionValue, "--");
 			this.ADD_RootCategory(400, "Following error");
-			this.ADD_Property(401, "Following error window [Units]", typeof(uint), ax.Supervision.FollowingErrorWindow, "--");
-			this.ADD_Property(402, "Following error window timeout [ms]", typeof(ushort), ax.Supervision.FollowingErrorWindowTime, "--");
+			this.ADD_Property(c_PSD.FPI_SuFollowingErrorWindow, "Following error window [Units]", typeof(uint), ax.Supervision.FollowingErrorWindow, "--");
+			this.ADD_Property(c_PSD.FPI_SuFollowingErrorTime, "Following error window timeout [ms]", typeof(ushort), ax.Supervision.FollowingErrorWindowTime, "--");
 			this.ADD_Axis_ErrorReaction((int)eE_PSD_Error.FollowingError, "Following error error reaction");
 
 			return true;
@@ -186,10 +186,10 @@ namespace DorveRel
 				"Homing jerk", typeof(UInt32), theAxis.JerkRamps.Jerk(eJerk.HomingJerk, PSD_core.WIZ_Show_UserUnit), attrRW);
 
 			gcatENUM = AppendRootCategory(500, "Position options");
-			ADD_PropertyAxisOBJ(501, "Reset position mode",
+			ADD_PropertyAxisOBJ(c_PSD.FPI_AxS_JR_ResetToPositionMode_Index, "Reset position mode",
 				typeof(eBoolValue_I8), theAxis.JerkRamps.ResetPositionMode
 				, (uint)eOD.ResetPositionMode, 0);
-			ADD_PropertyAxisOBJ(502, "Relative positioning options",
+			ADD_PropertyAxisOBJ(c_PSD.FPI_AxS_JR_RelativeOption_Index, "Relative positioning options",
 				typeof(eRelativeOption), theAxis.JerkRamps.RelativeOptionValue
 				, (uint)eOD.RelativeOption, 0);
 
@@ -200,7 +200,7 @@ namespace DorveRel
 			{
 				if (theAxis.UserUnit.DriveModulo_Numerator != 0)
 				{
-					ADD_PropertyAxisOBJ(503, "Rotary axis direction option",
+					ADD_PropertyAxisOBJ(c_PSD.FPI_AxS_JR_RotaryAxisDirOption_Index, "Rotary axis direction option",
 						typeof(eRotaryAxisDirection), theAxis.JerkRamps.RotaryAxisDirectionOption
 						, (uint)eOD.RotaryAxisDirection, 0);
 				}
@@ -392,10 +392,10 @@ namespace DorveRel
 			// The order of the calls below sets the layout: profile and mode, then acyclic access
 			// and timeout reaction, then the mapping action, and finally the size categories.
 			FB_AddSelectedDriveProfile(theAxis, eFieldbusType.Profinet);
-			ADD_PropertyAxisOBJ(101, STR_AxisX_operation_mode, typeof(string)
+			ADD_PropertyAxisOBJ(c_PSD.FPI_Tel_OperationMode_Index, STR_AxisX_operation_mode, typeof(string)
 				, _metadata.GetAxis.Fieldbus.OperationModeSTR(_metadata.GetDevice.FB_Type)
 				, (uint)eOD.OperationMode, 0);
-			ADD_Property(102, "Acyclic Parameter Access (APA)", typeof(eProfiNetPKW), _metadata.GetDevice.FieldBus.APA, "");
+			ADD_Property(c_PSD.FPI_ProfiNetPKW, "Acyclic Parameter Access (APA)", typeof(eProfiNetPKW), _metadata.GetDevice.FieldBus.APA, "");
 			ADD_Axis_ErrorReaction((int)eE_PSD_Error.FieldBusInterfaceTimeout, "FBI timeout 0x7583");
 
 			FB_Add_Edit_Mapping();
@@ -416,10 +416,10 @@ namespace DorveRel
 			// PARAMETER     slot 1&2
 			ADD_RootCategory(100, "Settings");
 			FB_AddSelectedDriveProfile(theAxis, eFieldbusType.Ethernet_IP);
-			ADD_PropertyAxisOBJ(101, STR_AxisX_operation_mode, typeof(string)
+			ADD_PropertyAxisOBJ(c_PSD.FPI_Tel_OperationMode_Index, STR_AxisX_operation_mode, typeof(string)
 				, _metadata.GetAxis.Fieldbus.OperationModeSTR(_metadata.GetDevice.FB_Type)
 				, (uint)eOD.OperationMode, 0);
-			ADD_Property(102, "Acyclic Parameter Access (APA)", typeof(eProfiNetPKW), _metadata.GetDevice.FieldBus.APA, "");
+			ADD_Property(c_PSD.FPI_ProfiNetPKW, "Acyclic Parameter Access (APA)", typeof(eProfiNetPKW), _metadata.GetDevice.FieldBus.APA, "");
 			ADD_Axis_ErrorReaction((int)eE_PSD_Error.FieldBusInterfaceTimeout, "FBI timeout 0x7583");
 
 			FB_Add_Edit_Mapping();
@@ -448,10 +448,10 @@ namespace DorveRel
 			// PARAMETER     slot 1&2
 			ADD_RootCategory(100, "Settings");
 			FB_AddSelectedDriveProfile(theAxis, eFieldbusType.EtherCAT);
-			ADD_PropertyAxisOBJ(101, STR_AxisX_operation_mode, typeof(string)
+			ADD_PropertyAxisOBJ(c_PSD.FPI_Tel_OperationMode_Index, STR_AxisX_operation_mode, typeof(string)
 				, _metadata.GetAxis.Fieldbus.OperationModeSTR(_metadata.GetDevice.FB_Type)
 				, (uint)eOD.OperationMode, 0);
-			ADD_Property(102, "Acyclic Parameter Access (APA)", typeof(eProfiNetPKW), _metadata.GetDevice.FieldBus.APA, "");
+			ADD_Property(c_PSD.FPI_ProfiNetPKW, "Acyclic Parameter Access (APA)", typeof(eProfiNetPKW), _metadata.GetDevice.FieldBus.APA, "");
 			ADD_Axis_ErrorReaction((int)eE_PSD_Error.FieldBusInterfaceTimeout, "FBI timeout 0x7583");
 
 			FB_Add_Edit_Mapping();
@@ -486,12 +486,12 @@ namespace DorveRel
 			// PARAMETER     slot 1&2
 			ADD_RootCategory(100, "Settings");
 			FB_AddSelectedDriveProfile(theAxis, eFieldbusType.CANopen);
-			ADD_PropertyAxisOBJ(101, "CANopen operation mode" , typeof(string)
+			ADD_PropertyAxisOBJ(c_PSD.FPI_Tel_OperationMode_Index, "CANopen operation mode" , typeof(string)
 				, _metadata.GetAxis.Fieldbus.OperationModeSTR(_metadata.GetDevice.FB_Type)
 				, (uint)eOD.OperationMode, 0);
 			// The bit rate is held by the device CANopen object but is written through subindex 2
 			// of the operating-mode object.
-			ADD_PropertyAxisOBJ(105, "BitRate", typeof(PSD_DEV_FB_CANopen.eCANopenBitRate)
+			ADD_PropertyAxisOBJ(c_PSD.FPI_CANopenBitrate, "BitRate", typeof(PSD_DEV_FB_CANopen.eCANopenBitRate)
 				, _metadata.GetDevice.FB_CANopen.eBitRate
 				, (uint)eOD.CANopenFBOperatingMode, 2);
 
@@ -542,10 +542,10 @@ namespace DorveRel
 			{
 				if (_metadata.Core.USER_DevModeActive)
 				{
-					this.ADD_PropertyAxisOBJ(300, "Drive Profile", typeof(eDriveProfile)
+					this.ADD_PropertyAxisOBJ(c_PSD.FPI_ProfiNetSel, "Drive Profile", typeof(eDriveProfile)
 						, dp, (uint)eOD.DriveProfileId, 0);
 				}
-				this.ADD_Property(302, "Size format", typeof(eShowMapping), _metadata.GetDevice.FieldBus.SizeFormat, "");
+				this.ADD_Property(c_PSD.FPI_ProfiNet_Size_Format, "Size format", typeof(eShowMapping), _metadata.GetDevice.FieldBus.SizeFormat, "");
 			}
 
 			this.ADD_PropertyRO(301, "Drive Profile", typeof(string), axis.Fieldbus.DriveProfile(fbtype), "");

@@ -83,7 +83,7 @@ namespace DorveRel
                     }
                     else
                     {
-                        ADD_PropertyAxisOBJ(701, "user selection", typeof (string), ax_Motor.Extension1.AB_UserSelectionStr(), 0x3082);
+                        ADD_PropertyAxisOBJ((int)eCFG_AxisMotorIDs.IX_NominalValuesBasis, "user selection", typeof (string), ax_Motor.Extension1.AB_UserSelectionStr(), 0x3082);
                     }
                     MOTOR_ShowReferencePoint(ax_Motor);
                     // The "??" text stays as the category title when the motor type is neither
@@ -98,7 +98,7 @@ namespace DorveRel
                         catText = "Increased mass motor variant";
                     }
                     ADD_RootCategory(730, catText);
-                    ADD_PropertyAxisOBJ(731, "active", typeof (eAdditiveInertiaMass), ax_Motor.Extension1.AdditiveMassInertiaVariant, 0x30A5);
+                    ADD_PropertyAxisOBJ((int)eCFG_AxisMotorIDs.SI_AdditiveMassInertiaVariant, "active", typeof (eAdditiveInertiaMass), ax_Motor.Extension1.AdditiveMassInertiaVariant, 0x30A5);
                     // Each inertia or mass variant shows only its own value. Standard shows a
                     // placeholder row instead.
                     if (ax_Motor.Extension1.AdditiveMassInertiaVariant == eAdditiveInertiaMass.Standard)
@@ -131,7 +131,7 @@ namespace DorveRel
                     if (ax_Motor.HasTempSensor())
                     {
                         ADD_PropertyRO(302, "Fault   level [Ohm]", typeof (int), ax_Motor.TemperatureFaultLevel, 0x30C1);
-                        ADD_PropertyAxisOBJ(303, "Warning level [Ohm]", typeof (int), ax_Motor.TemperatureWarnLevel, 0x30C2);
+                        ADD_PropertyAxisOBJ((int)eCFG_AxisMotorIDs.TEMP_AWL__TemperatureWarnLevel, "Warning level [Ohm]", typeof (int), ax_Motor.TemperatureWarnLevel, 0x30C2);
                         ADD_AxisWarningReaction(29057, " Motor temperatur warning");
                         // An empty or null hint means no warning temperature is added.
                         string hint = ax_Motor.TEMP_CalcWarningTemperature();
@@ -340,7 +340,7 @@ namespace DorveRel
         {
             PSD_Device ax_Device = _metadata.GetDevice;
             ADD_RootCategory(720, string.Format("Reference Point   Mains Voltage: {0}", ax_Device.mainsVoltageVACstr));
-            ADD_PropertyAxisOBJ(721, "active", typeof (bool), mot.Extension1.RP_Active, 0x308B);
+            ADD_PropertyAxisOBJ((int)eCFG_AxisMotorIDs.RP_EXT_ACTIVE, "active", typeof (bool), mot.Extension1.RP_Active, 0x308B);
             string v1 = "";
             string v2 = "";
             string rotorName = "";
@@ -403,7 +403,7 @@ namespace DorveRel
                 torqName = string.Format("{0} [mNm]", torqName);
                 ratedSpeedIdx = 0x3098;
             }
-            ADD_PropertyAxisOBJattr(722, rotorName, typeof (uint), mot.Extension1.RP__Current, ratedCurrentIdx, 0, ReadWriteMode);
+            ADD_PropertyAxisOBJattr((int)eCFG_AxisMotorIDs.RP_EXT_RG1_THS, rotorName, typeof (uint), mot.Extension1.RP__Current, ratedCurrentIdx, 0, ReadWriteMode);
             if (!mot.Extension1.RP_Current_OK(mot))
             {
                 if (mot.Extension1.RP_Current_Is0())
@@ -432,7 +432,7 @@ namespace DorveRel
                 }
                 ADD_YellowPropertyHint("", v1);
             }
-            ADD_PropertyAxisOBJattr(723, linName, typeof (uint), mot.Extension1.RP__Speed, ratedSpeedIdx, 0, ReadWriteMode);
+            ADD_PropertyAxisOBJattr((int)eCFG_AxisMotorIDs.RP_EXT_RG2_THD, linName, typeof (uint), mot.Extension1.RP__Speed, ratedSpeedIdx, 0, ReadWriteMode);
             // The speed warning text is chosen by the current-is-zero test rather than a speed
             // test, so the "== 0" wording follows the current value.
             if (!mot.Extension1.RP_Speed_OK(mot))
@@ -461,7 +461,7 @@ namespace DorveRel
                 }
                 ADD_YellowPropertyHint("", v2);
             }
-            ADD_PropertyAxisOBJattr(724, torqName, typeof (uint), mot.Extension1.RP__TorqueForce, 0x6076, 0, ReadWriteMode);
+            ADD_PropertyAxisOBJattr((int)eCFG_AxisMotorIDs.RP_EXT_RG3_THM, torqName, typeof (uint), mot.Extension1.RP__TorqueForce, 0x6076, 0, ReadWriteMode);
             if (mot.Extension1.RP_IsNotActive_NominalValueMissing)
             {
                 ADD_YellowPropertyHint("Nominal point missing ", "Please define valid reference point");
