@@ -357,11 +357,11 @@ public class PSDgui_FB_MappingWizard : Form
             lvRPDO.Enabled = true;
             lvRPDO.Items[rPDO_selItemEdit].BackColor = Color.Yellow;
             tsRPDO2.Visible = true;
-            int qq = rPDO_selItemEdit + 1;
+            int entryNo = rPDO_selItemEdit + 1;
             // The prompt goes on the TPDO strip because that panel now shows the RPDO catalog.
-            lblTPDO.Text = string.Format("Select object for RPDO Entry {0}", qq);
+            lblTPDO.Text = string.Format("Select object for RPDO Entry {0}", entryNo);
             lblTPDO.BackColor = PSD_core.colSeldelioGold;
-            btnDelEntryRPDO.Text = string.Format("Delete RPDO Entry {0} and all after", qq);
+            btnDelEntryRPDO.Text = string.Format("Delete RPDO Entry {0} and all after", entryNo);
 
             lvTPDO.Visible = false;
             tvRPDO.Visible = true;
@@ -404,10 +404,10 @@ public class PSDgui_FB_MappingWizard : Form
             lvRPDO.Enabled = true;
             lvTPDO.Items[tPDO_selItemEdit].BackColor = Color.Yellow;
             tsTPDO2.Visible = true;
-            int qq = tPDO_selItemEdit + 1;
-            lblRPDO.Text = string.Format("Select object for TPDO Entry {0}", qq);
+            int entryNo = tPDO_selItemEdit + 1;
+            lblRPDO.Text = string.Format("Select object for TPDO Entry {0}", entryNo);
             lblRPDO.BackColor = PSD_core.colSeldelioGold;
-            btnDelEntryTPDO.Text = string.Format("Delete TPDO Entry {0} and all after", qq);
+            btnDelEntryTPDO.Text = string.Format("Delete TPDO Entry {0} and all after", entryNo);
             lvRPDO.Visible = false;
 
             tvTPDO.Visible = true;
@@ -579,12 +579,11 @@ public class PSDgui_FB_MappingWizard : Form
         TreeNode item;
         for (int n = 1; n <= 32; n++)
         {
-            int qq = n;
-            PSD_Object obj = PSD_core.PSD_GetObjFromCache(idx, qq);
+            PSD_Object obj = PSD_core.PSD_GetObjFromCache(idx, n);
             // Only arguments 2 to 4 appear in the text; column 3, row 5 gives "Col_03 Row05
             // (type)".
             value = string.Format("Col_{2} Row{3} ({4})", idx.ToString("X4"), n.ToString("X2"), col.ToString("D2"), n.ToString("D2"), PSD_Ax_PLC.getColDataType(col));
-            PSD_FB_MappingObj mapobj = new PSD_FB_MappingObj(idx, qq, value, PSD_core.PSD_GetBitSize(obj), 0, 0);
+            PSD_FB_MappingObj mapobj = new PSD_FB_MappingObj(idx, n, value, PSD_core.PSD_GetBitSize(obj), 0, 0);
 
             string tt = metadata.GetAxis.Fieldbus.PDO_GetMappingDisplayName(mapobj);
 
