@@ -886,8 +886,8 @@ public class PSDgui_FB_MappingWizard : Form
 
         string[] splLine = myline.Split(';');
 
-        int aa = splLine.Count();
-        if (aa < 4) return n;
+        int fieldCount = splLine.Count();
+        if (fieldCount < 4) return n;
 
         int idx = IDX_UseWorkingAxis(PSD_core.Str2Int(splLine[1]));
         int subidx = PSD_core.Str2Int(splLine[2]);
@@ -904,10 +904,10 @@ public class PSDgui_FB_MappingWizard : Form
         int size = obj.SizeOf;
 
         uint scale = 0;
-        if (aa > 4) scale = PSD_core.Str2UInt(splLine[4]);
+        if (fieldCount > 4) scale = PSD_core.Str2UInt(splLine[4]);
 
         uint showbas = 0;
-        if (aa > 5) showbas = PSD_core.Str2UInt(splLine[5]);
+        if (fieldCount > 5) showbas = PSD_core.Str2UInt(splLine[5]);
 
         PSD_FB_MappingObj mapobj = new PSD_FB_MappingObj(idx, subidx, dispName, PSD_core.PSD_GetBitSize(obj), scale, showbas);
 

@@ -2059,17 +2059,17 @@ ResultText2 = "** FWP v2 download failed **";
 
 			string Get_Fw_FPGATempFolder(string s, bool isPSD_S) {
 				
-				string xx;
+				string fpgaFolder;
 				
 				if (isPSD_S) {
 					// FPGA images for S devices are in the PSD1SWx subfolder, all others in
 					// PSD1MWx.
-					xx = Path.Combine(theTcpCore.Settings.TheProject.FWP_TempFolder, "PSD1SWx");
+					fpgaFolder = Path.Combine(theTcpCore.Settings.TheProject.FWP_TempFolder, "PSD1SWx");
 				} else {
-					xx = Path.Combine(theTcpCore.Settings.TheProject.FWP_TempFolder, "PSD1MWx");
+					fpgaFolder = Path.Combine(theTcpCore.Settings.TheProject.FWP_TempFolder, "PSD1MWx");
 				}
 			
-				return Path.Combine(xx , s);
+				return Path.Combine(fpgaFolder , s);
 			}
 			
 			
