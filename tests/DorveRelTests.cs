@@ -134,7 +134,7 @@ namespace PSD.Tests
         }
 
         // Project file write (FSW_WR_ProjectFile) then read (PRJ_Load_ProjectFile): a fresh core gets the
-        // device, and every value of the three axes (motor, limits, ramps, homing, fieldbus, safety ...) and of
+        // device, and every value of the three axes (motor, limits, ramps, homing, fieldbus, error reactions, safety ...) and of
         // the device safety, each one distinct: written again, it gives the same file.
         [Fact]
         public void ProjectFileWriteThenRead()
@@ -146,6 +146,7 @@ namespace PSD.Tests
             All(choke).Single(c => c.Name == "edtResistor").Text = "500";
             All(choke).Single(c => c.Name == "edtRatedPower").Text = "120";
             a.thePSDAxis1.Motor.Choke = choke.SelectedMotorChoke;
+            a.thePSDAxis1.ErrorReactions.SetValue(0x7311, eErrorReaction.Ramp_down_with_slow_down_ramp__Stay_controlled);
             Fill(a.thePSDdevice.Safety, 0); Fill(a.thePSDdevice.PLC, 0); Fill(a.thePSDdevice.GearingSource1, 0); Fill(a.thePSDdevice.FieldBus, 0);
             a.thePSDdevice.MainsVoltageVAC = eMainsVoltageVAC._200VAC;
             a.thePSDdevice.Remark = "line 4";
@@ -162,6 +163,7 @@ namespace PSD.Tests
             Assert.Equal(44830, b.thePSDdevice.TcpSettings.Port);
             Assert.Equal(a.thePSDAxis2.Limits.SWLimitPos, b.thePSDAxis2.Limits.SWLimitPos);
             Assert.Equal(a.thePSDAxis3.Fieldbus.SelDriveProfile, b.thePSDAxis3.Fieldbus.SelDriveProfile);
+            Assert.Equal(eErrorReaction.Ramp_down_with_slow_down_ramp__Stay_controlled, b.thePSDAxis1.ErrorReactions.GetValue(0x7311));
             b.FSW_WR_ProjectFile(f2);
             var d1 = Ini(f1); var d2 = Ini(f2);
             Assert.Equal(new[] { "500", "120" }, new[] { "Px30A6_1", "Px30A6_2" }.Select(k => d1.Single(kv => kv.Key.EndsWith(k)).Value));
@@ -350,6 +352,11 @@ namespace PSD.Tests
             Assert.Equal("Example rotary motor DSL", core.thePSDAxis1.Motor.MotorName);
             Assert.True(core.thePSDAxis1.Motor.MotorTypeIsRotative);
             f.Close();
+            // a motor file with its reference point off, read without a device as the dialog lists it,
+            // keeps its rated values
+            string mot = Path.Combine(Tmp(), "off.PSDmot");
+            File.WriteAllText(mot, "[Motor]\nx3084_00=off\nx6402_00=10\nx6075_00=2800\n[MotorExtension1]\nx308B_00=0\n");
+            Assert.Equal(2800u, PSD_core.PSD_ImportMotorFromFile2(mot, null).RatedCurrent);
         }
 
         // IO board 1's encoder link (device I/O board page) opens board 1's encoder page.

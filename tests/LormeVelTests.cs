@@ -319,12 +319,38 @@ namespace PSD.Tests
             core.TCP.SRV_DisConnect();
         }
     
+        // The parameter cache upload writes the drive's dictionary as the cache file of its firmware,
+        // signed limits as read; with the drive gone, the next one fails and leaves that file.
+        [Fact]
+        public void ParameterCacheUploadWritesTheCacheFile()
+        {
+            PSD_Tcp_Core core = StartCore();
+            PSD_core.PATH_DB_LUT = Path.Combine(RootBin, "DB", "LUT");
+            Assert.True(core.GLOBAL_Fill_CodesysObjCache_LUT());   // as the program's start loads it
+            using (var gui = new System.Windows.Forms.Timer { Interval = 50, Enabled = true })
+            {
+                gui.Tick += (s, e) => { foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Close(); };
+                Assert.Equal(File.ReadAllLines(Path.Combine(RootBin, "PSD-DriveStub.csv")).Length, core.PSD_UL_ParameterCache(false));
+                Assert.Equal("-32768", core.GLOBAL_PSD_ObjCache.Single(o => o.Index == 0x3D17 && o.SubIndex == 1).MinValue.ToString());
+                string cache = PSD_core.PATH_PC_ParCacheFile;
+                DateTime written = File.GetLastWriteTimeUtc(cache);
+                drive.Kill();
+                drive.WaitForExit();
+                Assert.Equal(-2, core.PSD_UL_ParameterCache(false));
+                Assert.Equal(written, File.GetLastWriteTimeUtc(cache));
+            }
+        }
+
         [Fact]
         public void MotorNamePlateUploadFillsTheMotorObjectsAndSelectsThePlatesMotor()
         {
             PSD_Tcp_Core core = StartCore();
             Assert.True(core.TCP_DoWrObj2(0x3084, 0, "other"));
             var mnp = new PSD_Tcp_UL_MotorNamePlate(core);
+            // no plate read since power on: refused; once it is read, the next upload runs
+            Assert.True(core.TCP_DoWrObj2(0x3080, 3, "0"));
+            Assert.False(mnp.DoUpload());
+            Assert.True(core.TCP_DoWrObj2(0x3080, 3, "1"));
             Assert.True(mnp.DoUpload(), mnp.ErrorText);
             // the plate's motor (bin/PSD-DriveStub.Plate.csv), copied into the drive's objects
             Assert.Equal("PSM070-30-S", mnp.Motor.MotorName);

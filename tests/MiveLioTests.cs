@@ -67,11 +67,39 @@ namespace PSD.Tests
             Assert.Contains("Proportional gain", f.rtf.Text);
             Assert.DoesNotContain("META", f.rtf.Text);
             Assert.DoesNotContain("Internal note", f.rtf.Text);
+            // a document without an internal part is shown whole, but its first line
+            core.RTF_FilePath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".rtf");
+            File.WriteAllText(core.RTF_FilePath, "{\\rtf1\\ansi\\deff0{\\fonttbl{\\f0 Arial;}}\\f0\\fs20 META Kd\\par\nDerivative gain.\\par\n}");
+            try { Assert.True((bool)typeof(Core).GetMethod("RTF_ShowFile", Priv).Invoke(core, new object[] { "" })); }
+            finally { File.Delete(core.RTF_FilePath); }
+            Assert.Equal("Derivative gain.", f.rtf.Text.Trim());
+            Assert.True(f.rtf.ReadOnly);
 
             typeof(frmMain).GetMethod("CMD_DoCmd", Priv).Invoke(f, new object[] { "controlword" });
             Assert.Equal("0", f.btnSearch.Text);
             core.GUI_SetUserLevel(eObjUserlevel.Developer);
             Assert.NotNull(Node(f.tvObjects.Nodes, "Axis 2", "ControlA2", "ControlwordAxis2"));
+        }
+
+        // The value typed for a write is held to the object's type; text that is no number is
+        // logged and sent as typed for the drive to refuse, never as 0.
+        [Fact]
+        public void WrittenValueIsHeldToTheObjectType()
+        {
+            var f = new frmMain();
+            var core = Start(f, eObjUserlevel.Standard);
+            core.TheSelObj = (cPsdObjectTree)Node(f.tvObjects.Nodes, "Axis 1", "TuningA1", "SpeedA1", "SpeedCtrlAxis1", "KpAxis1").Tag;
+            int errors = f.lbxLog.Items.Cast<string>().Count(s => s.StartsWith("ERR:"));
+            Func<string, string, string> check = (type, text) =>
+            {
+                core.TheSelObj.obj.DataType = type;
+                return (string)typeof(Core).GetMethod("GUI_CheckObjTypeRange", Priv).Invoke(core, new object[] { text });
+            };
+            Assert.Equal("255", check("BYTE", "300"));
+            Assert.Equal("26", check("UINT32", "0x1A"));
+            Assert.Equal("l2", check("INT16", "l2"));
+            Assert.Equal("1.5", check("INT64", "1.5"));
+            Assert.Equal(errors + 2, f.lbxLog.Items.Cast<string>().Count(s => s.StartsWith("ERR:")));
         }
 
         // The CSV export lists Device rows, then axes 1, 2, 3 with their own index and the flag columns.
@@ -116,6 +144,9 @@ namespace PSD.Tests
                 var core = (Core)FormatterServices.GetUninitializedObject(typeof(Core));
                 core.PATH_ToolData_IPC = ipc;
                 Assert.Equal(Path.Combine(ipc, $"PSD{srv.Id}.IPC"), core.IPC_GetInterfaceFile());
+                // standalone, before any ServoManager made the folder: no server
+                core.PATH_ToolData_IPC = Path.Combine(dir, "PSD_TOOLDATA", "none");
+                Assert.Null(core.IPC_GetInterfaceFile());
             }
             finally
             {

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using ValreTro;
 using Xunit;
@@ -55,6 +56,14 @@ namespace PSD.Tests
                 Assert.Equal(0L, BitConverter.ToInt64(b, b.Length - 32));
             }
             finally { File.Delete(path); }
+
+            // the view draws it over its whole panel, also when only a part is repainted
+            var view = new DorveRel.PSDoptInbProfileView(null, null) { Size = new System.Drawing.Size(600, 400) };
+            var panel = ((SplitContainer)typeof(DorveRel.PSDoptInbProfileView).GetField("scProfileViewer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view)).Panel2;
+            using (var g = System.Drawing.Graphics.FromImage(new System.Drawing.Bitmap(600, 400)))
+                typeof(DorveRel.PSDoptInbProfileView).GetMethod("scProfileViewer_Panel2_Paint", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(view, new object[] { panel, new PaintEventArgs(g, new System.Drawing.Rectangle(0, 0, 40, 30)) });
+            Assert.Equal(panel.ClientSize.Width, view.ProfileMode.CalcResults.GUI_Width);
         }
 
         // s = 10: ramps of 0.6 s each at v = 5 cover 3, the rest 7 is driven at 5 in 1.4 s.

@@ -105,8 +105,8 @@ namespace EvmeLin
             core.TheScopeView.RePaint();
         }
         /// <summary>
-        /// Each wheel notch moves the offset by 1. With Ctrl held it moves by the current yDIV
-        /// instead, so one notch shifts the trace by a whole division.
+        /// Each wheel notch moves the offset by 1. With Ctrl held it moves by the division height
+        /// (yDivCnt) instead, so one notch shifts the trace by a whole division.
         /// </summary>
         private void Update_CHxOffset(int chx, bool increase)
         {
@@ -114,7 +114,7 @@ namespace EvmeLin
             int step = 1;
 
             if (core.IsCtrlKEY)
-                step = ch.yDIV;
+                step = ch.yDivCnt;
 
             ch.Offset_Modify(increase, step);
             core.TheScopeView.RePaint();

@@ -532,6 +532,11 @@ namespace DorveRel
             uint oldspeedvalue = this.RP__Speed;
             uint oldtorquevalue = this.RP__TorqueForce;
 
+            // The MV helpers and RP_CheckValue read this field, so it must be set before any
+            // voltage test runs; read before the zeroing, so a missing device leaves the values.
+            // It also stays set for RP_NeedsUserPermission.
+            mainsVoltage = psd.MainsVoltageINT;
+
             // The values are zeroed before the search because each successful RP_CheckValues
             // overwrites them, and the restore check at the end relies on zero meaning that
             // nothing was found.
@@ -539,9 +544,6 @@ namespace DorveRel
             this.RP__Speed = 0;
             this.RP__TorqueForce = 0;
 
-            // The MV helpers and RP_CheckValue read this field, so it must be set before any
-            // voltage test runs. It also stays set for RP_NeedsUserPermission.
-            mainsVoltage = psd.MainsVoltageINT;
             RP__DiffVoltage = 0;
 
             if (this.theMotor.MotorTypeIsLinear)
@@ -1146,8 +1148,8 @@ namespace DorveRel
 
 
         /// <summary>
-        /// Exceptions from the voltage search are discarded here, so the RP values may be left
-        /// partly written.
+        /// Exceptions from the voltage search are discarded here; without a device the RP values
+        /// stay as they were.
         /// </summary>
         public void RP_Update(PSD_Device psd)
         {

@@ -1219,7 +1219,7 @@ namespace DorveRel
             int dummy = PSD_RdKeyInt($"A{axisno}ErrorReactions", "dummy");
 
             PSD_RdAxisErrorReaction(axis, 0x2311);
-            PSD_RdAxisErrorReaction(axis, 0x2311);
+            PSD_RdAxisErrorReaction(axis, 0x7311);
             PSD_RdAxisErrorReaction(axis, 0x2320);
             PSD_RdAxisErrorReaction(axis, 0x2381);
             PSD_RdAxisErrorReaction(axis, 0x4310);

@@ -171,9 +171,9 @@ namespace DorveRel
             this.AutoSizeMode = AutoSizeMode.GrowAndShrink;
             this.AutoValidate = System.Windows.Forms.AutoValidate.EnableAllowFocusChange;
             this.BackColor = System.Drawing.SystemColors.Control;
+            this.Controls.Add(this.theGrid);
             this.Controls.Add(this.tsTOP);
             this.Controls.Add(this.tsBottom);
-            this.Controls.Add(this.theGrid);
             this.Margin = new System.Windows.Forms.Padding(2, 2, 2, 2);
             this.Name = "PSD_OPT_AutoTuningView";
             this.Size = new System.Drawing.Size(406, 325);

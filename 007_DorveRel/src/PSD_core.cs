@@ -3236,11 +3236,10 @@ namespace DorveRel
                     {
                         if (ul >= 32768)
                         {
-                            ul -= 65536;
+                            return (Int64)ul - 65536;
                         }
                     }
-                    // Two-byte values come back as UInt64. A negative INT16 is subtracted in
-                    // unsigned arithmetic.
+                    // Two-byte values come back as UInt64, a negative INT16 as Int64.
                     return ul;
                 }
                 if (p.DataType_is_DWORD)

@@ -22,12 +22,11 @@ namespace DorveRel
             try
             {
 
-                string hlp = File.ReadAllText(helpfile);
+                return File.ReadAllText(helpfile);
             }
             catch (Exception ex)
             {
-                // Returns the error message and the file path; a file that reads without error
-                // gives an empty string.
+                // Returns the error message and the file path.
                 return string.Format("{1}{0}{2}", Environment.NewLine, ex.Message, helpfile);
             }
             return "";

@@ -55,7 +55,9 @@ namespace DorveRel
         {
             if (pm1 != null)
             {
-                pm1.GUI_PaintProfile(e);
+                // The graph takes its size from the rectangle it is given: the whole panel, not
+                // the part that needs repainting.
+                pm1.GUI_PaintProfile(new PaintEventArgs(e.Graphics, scProfileViewer.Panel2.ClientRectangle));
             }
         }
 

@@ -214,11 +214,11 @@ namespace MiveLio
 
         /// <summary>
         /// Returns the first *.ipc file whose process passes PSM_ProcessIDisAlive, or null when
-        /// none does. Directory.GetFiles throws when the IPC folder does not exist, and that
-        /// exception reaches the caller.
+        /// none does or the IPC folder does not exist.
         /// </summary>
         public string IPC_GetInterfaceFile()
 		{
+			if (!Directory.Exists(PATH_ToolData_IPC)) return null;
 			// look for *.ipc files in %ToolDataPath%\IPC
 			string[] ipcfilelist = Directory.GetFiles(PATH_ToolData_IPC, "*.IPC");
 			foreach (string filepath in ipcfilelist)
@@ -1443,9 +1443,9 @@ namespace MiveLio
         {
             int st = theMain.rtf.Find(internalstr, RichTextBoxFinds.WholeWord);
             int ln = theMain.rtf.Rtf.Length;
-            theMain.rtf.Select(st, ln - st);                    //Select(Int32, Int32)Selects a range of text in the RichTextBox
             if (st > 10)                                        // if beginning of region match has been found
             {
+                theMain.rtf.Select(st, ln - st);                    //Select(Int32, Int32)Selects a range of text in the RichTextBox
                 theMain.rtf.SelectedText = "";
                 theMain.rtf.AppendText("\n\n\n\n\n");           // nach unten füllen wegen sichtbarkeit kurzer pdo seiten
             }
@@ -2007,8 +2007,8 @@ namespace MiveLio
 		/// type limits: "0x1A" becomes "26". Other text is read as a double in the current culture
 		/// and clamped to the type: BYTE 0..255, INT8 -127..127, UINT16/WORD 0..65535, INT16,
 		/// UINT32 and INT32 to their listed bounds. Fractions are kept, so "12.7" for INT16 stays
-		/// "12.7". Unparsable text leaves d at 0, so for these types it is sent as "0". Any other
-		/// type returns the text unchanged.
+		/// "12.7". Unparsable text is logged and sent as typed. Any other type returns the text
+		/// unchanged.
 		/// </summary>
 		private string GUI_CheckObjTypeRange(string value)
 		{
@@ -2034,8 +2034,9 @@ namespace MiveLio
 					}
 					d = Convert.ToDouble(value);
 				}
-				catch(FormatException){
-
+				catch(FormatException ex){
+					GUI_AddError(ex.Message, value);
+					return s;
 				}
 				catch (OverflowException) 
 				{
@@ -2088,7 +2089,7 @@ namespace MiveLio
 					return UInt64.Parse(value).ToString();
 				}
 				// Out-of-range input is clamped through d. A non-integer within range, such as
-				// "1.5", leaves res at 0 and sends "0".
+				// "1.5", goes to the outer catch like UINT64 and is sent as typed.
 				if (SelObjis_INT64)
 				{
 					Int64 res = 0;
@@ -2100,7 +2101,7 @@ namespace MiveLio
 					{
 						if (d >= 9223372036854775808) return Int64.MaxValue.ToString();
 						if (d <= -9223372036854775808) return Int64.MinValue.ToString();
-
+						throw;
 					}
 					return res.ToString();
 				}

@@ -237,17 +237,16 @@ namespace LantaNor
             {
                 phase = _FG_Phase[i];
 
-                // Steps of 180 degrees, not 360, so a value can change sign here, e.g. 270 becomes
-                // 90.
+                // Full-turn steps, so e.g. 270 becomes -90.
                 while (phase > 180 || phase < -180)
                 {
                     if (phase > 180)
                     {
-                        phase -= 180;
+                        phase -= 360;
                     }
                     if (phase < -180)
                     {
-                        phase += 180;
+                        phase += 360;
                     }
                 }
 

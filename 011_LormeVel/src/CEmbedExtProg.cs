@@ -159,10 +159,10 @@ namespace LormeVel
         {
             if (theProc != null)
             {
-                // WaitForExit has no timeout, so this blocks the UI thread until the hosted
-                // program exits.
+                // The wait is bounded: a hosted program that prompts or ignores the close request
+                // shares input with this thread and would otherwise block it for good.
                 theProc.CloseMainWindow();
-                theProc.WaitForExit();
+                theProc.WaitForExit(5000);
                 theProc = null;
             }
             base.OnHandleDestroyed(e);

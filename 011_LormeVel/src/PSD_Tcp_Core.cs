@@ -36,8 +36,8 @@ namespace LormeVel {
     /// </summary>
     private int StartTick;
     /// <summary>
-    /// Set by DO_UL_ParCache and read by its callers after the worker has joined. It is not reset
-    /// when the connect fails, so a stale value from an earlier run can remain.
+    /// Set by DO_UL_ParCache and read by its callers after the worker has joined. It starts false
+    /// on each run, so a failed connect or size read reports failure.
     /// </summary>
     private bool ULDL_OK;
     
@@ -508,6 +508,7 @@ namespace LormeVel {
     private void DO_UL_ParCache() {
       string cap = "Upload Parameter Cache";
 
+      ULDL_OK = false;
       if (!tcp.SRV_Connect2( cap )) {
         return;
       }
@@ -876,7 +877,7 @@ namespace LormeVel {
     //##########################################################################
     public bool TCP_DoFileDelete( string filetodelete ) {
       // File to delete
-      if (TCP_DoWrObj( 0x205E, 3, filetodelete ) == null) return false;
+      if (!TCP_DoWrObj( 0x205E, 3, filetodelete ).AnswerIsValid) return false;
 
       // CMD 5 delete
       return TCP_DoFileSystemCommand( eFScommands.Deletefile, filetodelete );
@@ -887,10 +888,10 @@ namespace LormeVel {
     /// can take up to about 90 one-second polls.
     /// </summary>
     public bool TCP_DoCopyIOBoardFirmware( string filetocopy, bool ioboard2 = false ) {
-      if (TCP_DoWrObj( 0x205E, 3, filetocopy ) == null) return false;
+      if (!TCP_DoWrObj( 0x205E, 3, filetocopy ).AnswerIsValid) return false;
       string iostr = "IO OPT1";
       if (ioboard2) iostr = "IO OPT2";
-      if (TCP_DoWrObj( 0x205E, 5, iostr ) == null) return false;
+      if (!TCP_DoWrObj( 0x205E, 5, iostr ).AnswerIsValid) return false;
       return TCP_DoFileSystemCommand( eFScommands.CopyIOBoardFirmware, filetocopy );
     }
 

@@ -431,7 +431,7 @@ namespace LormeVel
         {
             // The target path is written to subindex 3 first, because the delete command acts on
             // the path set there.
-            if (theTcpCore.TCP_DoWrObj(8286, 3, filetodelete) == null)
+            if (!theTcpCore.TCP_DoWrObj(8286, 3, filetodelete).AnswerIsValid)
                 return false;
 
             return theTcpCore.TCP_DoFileSystemCommand(eFScommands.Deletefile, filetodelete);

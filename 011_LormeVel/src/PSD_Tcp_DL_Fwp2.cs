@@ -2040,8 +2040,9 @@ ResultText2 = "** FWP v2 download failed **";
 				theTcpCore.TCP.SRV_DisConnect();
 				this.GUI_ResetStatus();
 				
-				// Returns the class field result, not closeLogFile. The argument only decides
+				// Returns whether the package went down, not closeLogFile. The argument only decides
 				// whether the log file is closed here.
+				result = FwpDlOk;
 				return result;
 			}
 

@@ -119,6 +119,7 @@ namespace LormeVel
     {
       // Assumed successful until a step calls SetError.
       this.result = true;
+      this.errorNo = 0;
 
       //
       // TCP: Verbindung aufbauen
