@@ -82,7 +82,7 @@ namespace PSD.Tests
         }
 
         // The value typed for a write is held to the object's type; text that is no number is
-        // logged and sent as typed for the drive to refuse, never as 0.
+        // logged and not sent (never as 0), a fraction for INT64 goes as typed.
         [Fact]
         public void WrittenValueIsHeldToTheObjectType()
         {
@@ -97,7 +97,7 @@ namespace PSD.Tests
             };
             Assert.Equal("255", check("BYTE", "300"));
             Assert.Equal("26", check("UINT32", "0x1A"));
-            Assert.Equal("l2", check("INT16", "l2"));
+            Assert.Null(check("INT16", "l2"));
             Assert.Equal("1.5", check("INT64", "1.5"));
             Assert.Equal(errors + 2, f.lbxLog.Items.Cast<string>().Count(s => s.StartsWith("ERR:")));
         }

@@ -2007,8 +2007,8 @@ namespace MiveLio
 		/// type limits: "0x1A" becomes "26". Other text is read as a double in the current culture
 		/// and clamped to the type: BYTE 0..255, INT8 -127..127, UINT16/WORD 0..65535, INT16,
 		/// UINT32 and INT32 to their listed bounds. Fractions are kept, so "12.7" for INT16 stays
-		/// "12.7". Unparsable text is logged and sent as typed. Any other type returns the text
-		/// unchanged.
+		/// "12.7". Text that is no number is logged and gives null, so nothing is sent. Any other
+		/// type returns the text unchanged.
 		/// </summary>
 		private string GUI_CheckObjTypeRange(string value)
 		{
@@ -2036,7 +2036,7 @@ namespace MiveLio
 				}
 				catch(FormatException ex){
 					GUI_AddError(ex.Message, value);
-					return s;
+					return null;
 				}
 				catch (OverflowException) 
 				{
@@ -2209,8 +2209,10 @@ namespace MiveLio
         {
             if (!IPC_Available_andNotoffline) return false;
 			// The entered text is converted by GUI_CheckObjType and sent to the axis-specific
-			// index.
-			IPC__DoCmd("WO", TheSelObj.AxisIndex, TheSelObj.obj.SubIndex, GUI_CheckObjType());
+			// index; text it refuses is not sent.
+			string value = GUI_CheckObjType();
+			if (value == null) return false;
+			IPC__DoCmd("WO", TheSelObj.AxisIndex, TheSelObj.obj.SubIndex, value);
 
 			if (theIPC.CurrCMD.CMD_Error)
             {
