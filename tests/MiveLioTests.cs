@@ -67,7 +67,7 @@ namespace PSD.Tests
             Assert.Contains("Proportional gain", f.rtf.Text);
             Assert.DoesNotContain("META", f.rtf.Text);
             Assert.DoesNotContain("Internal note", f.rtf.Text);
-            // a document without an internal part is shown whole, but its first line
+            // a document without an internal part is shown whole but for its first line
             core.RTF_FilePath = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".rtf");
             File.WriteAllText(core.RTF_FilePath, "{\\rtf1\\ansi\\deff0{\\fonttbl{\\f0 Arial;}}\\f0\\fs20 META Kd\\par\nDerivative gain.\\par\n}");
             try { Assert.True((bool)typeof(Core).GetMethod("RTF_ShowFile", Priv).Invoke(core, new object[] { "" })); }
